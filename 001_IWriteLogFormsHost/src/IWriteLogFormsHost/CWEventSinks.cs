@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices.CustomMarshalers;
+
+
+namespace IWriteLogFormsHost
+{
+ #region CW Event Sink Implmentation
+ #endregion
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices.CustomMarshalers;
+
+
+namespace IWriteLogFormsHost
+{
+ #region WriteLogGrid Site/Control Enum Definition
+ #endregion
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices.CustomMarshalers;
+
+
+namespace IWriteLogFormsHost
+{
+ #region WriteLogPacket Site/Control Enum Definition
+ #endregion
+}

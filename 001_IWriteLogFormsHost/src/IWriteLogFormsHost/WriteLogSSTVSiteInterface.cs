@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices.CustomMarshalers;
+
+
+namespace IWriteLogFormsHost
+{
+ #region WriteLogSSTV Site/Control Enum Definition
+ #endregion
+}

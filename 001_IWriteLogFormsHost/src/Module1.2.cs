@@ -1,0 +1,1351 @@
+/*
+ * Builds two chart controls inside native form holders: a band chart with a visible legend and a
+ * rate chart with a hidden one. It also copies a chart to the clipboard and adds contact field
+ * values into a running double. Each chart method finds the hosted Chart through the control-site
+ * pointer at offset 140 of the holder. It wires the chart's MouseClick to a FormClickHandler
+ * reached through a GC handle at offset 152, so that handle must be allocated and given a target
+ * first. The other helpers work on native growable arrays held as three 32-bit words (begin, end,
+ * end of storage) with 24, 12, 8 or 4 byte elements, covering size-limited allocation, growth by
+ * half, moves by pointer stealing and element destruction. Every pointer is read and written as a
+ * 32-bit int, so these offsets and casts hold only in a 32-bit process.
+ */
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Microsoft.VisualC;
+using Microsoft.VisualC.MFC;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Renders the hosted chart to an in-memory BMP, decodes that into a Bitmap and puts it on the
+    /// clipboard in the Bitmap format, so the graph can be pasted exactly as it is currently drawn.
+    /// </summary>
+    internal static unsafe void CopyChartToClipboard(CFormHolderBase* b)
+    {
+        MemoryStream memoryStream1;
+        CWinFormsControlSite* c;
+        DataObject dataObject1 = new DataObject();
+        // The word at offset 140 of the holder is the control-site pointer; zero means no control
+        // is hosted.
+        c = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
+        Chart chart1 = null;
+        if (c != (CWinFormsControlSite*)0)
+        {
+            chart1 = (Chart)GetSiteControl(c);
+        }
+        memoryStream1 = new MemoryStream();
+        chart1.SaveImage(memoryStream1, ImageFormat.Bmp);
+        // SaveImage leaves the stream positioned at its end; rewinding to 0 lets the Bitmap
+        // constructor read the image from its first byte instead of finding no data.
+        memoryStream1.Position = 0L;
+        Bitmap bitmap = new Bitmap(memoryStream1);
+        dataObject1.SetData(DataFormats.Bitmap, bitmap );
+        // Clipboard.SetDataObject requires the calling thread to be in single-threaded apartment
+        // mode.
+        Clipboard.SetDataObject(dataObject1);
+    }
+
+    internal static unsafe void CloseNativeWindow(np* b)
+    {
+        cnp((CWnd*)b);
+    }
+
+    /// <summary>
+    /// Sets up the hosted Chart for the band graph: one line series with a 3-pixel border, a dotted
+    /// gray minor grid on Y, a visible legend titled Bands and a bold 12-point title, placed at the
+    /// top left and sized to fill rect.
+    /// </summary>
+    internal static unsafe void CreateBandsChart(CFormHolder* b, CRect* rect)
+    {
+        Chart chart1;
+        ChartArea chartArea1;
+        CustomLabel customLabel1;
+        Series series1;
+        Title title1;
+        Legend legend;
+        CWinFormsControlSite* c = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
+        chart1 = null;
+        if (c != (CWinFormsControlSite*)0)
+        {
+            chart1 = (Chart)GetSiteControl(c);
+        }
+        chartArea1 = new ChartArea();
+        customLabel1 = new CustomLabel();
+        legend = new Legend();
+        series1 = new Series();
+        Size size = new Size();
+        Point point = new Point();
+        ((ISupportInitialize)(chart1)).BeginInit();
+        chart1.Anchor = AnchorStyles.None;
+        Color color = Color.Black;
+        customLabel1.ForeColor = color;
+        // The custom label spans x from 0.5 to 1.5, so it is centred under the series' single
+        // point at x 1 (the point at x 1, y 9999 added below).
+        customLabel1.FromPosition = 0.5;
+        customLabel1.GridTicks = GridTickTypes.TickMark;
+        Color color1 = Color.Transparent;
+        customLabel1.ImageTransparentColor = color1;
+        Color color2 = Color.Black;
+        customLabel1.MarkColor = color2;
+        customLabel1.Text = "01:00";
+        customLabel1.ToPosition = 1.5;
+        chartArea1.AxisX.CustomLabels.Add(customLabel1);
+        chartArea1.AxisX.IsLabelAutoFit = false;
+        Color color3 = Color.White;
+        chartArea1.AxisX.LabelStyle.ForeColor = color3;
+        chartArea1.AxisX.MajorGrid.Enabled = false;
+        chartArea1.AxisY.MajorTickMark.Interval = 0.0;
+        chartArea1.AxisY.MinorGrid.Enabled = true;
+        Color color4 = Color.Gray;
+        chartArea1.AxisY.MinorGrid.LineColor = color4;
+        chartArea1.AxisY.MinorGrid.LineDashStyle = ChartDashStyle.Dot;
+        chartArea1.AxisY.MinorTickMark.Enabled = true;
+        chartArea1.Name = "ChartArea1";
+        chart1.ChartAreas.Add(chartArea1);
+        legend.Name = "Legend1";
+        legend.Title = "Bands";
+        chart1.Legends.Add(legend);
+        chart1.Name = "chart1";
+        chart1.Palette = ChartColorPalette.Excel;
+        series1.BorderWidth = 3;
+        series1.ChartArea = "ChartArea1";
+        series1.ChartType = SeriesChartType.Line;
+        series1.Legend = "Legend1";
+        series1.Name = "Series1";
+        DataPoint item = new DataPoint(1.0, 9999.0);
+        series1.Points.Add(item);
+        chart1.Series.Add(series1);
+        point.X = 0;
+        point.Y = 0;
+        chart1.Location = point;
+        // CRect holds left, top, right and bottom as consecutive ints at offsets 0, 4, 8 and 12,
+        // so height is bottom minus top and width is right minus left; a rect of (10, 20, 410,
+        // 320) gives a 400 by 300 chart.
+        size.Height = *(int*)((byte*)rect + 12) - *(int*)((byte*)rect + 4);
+        size.Width = *(int*)((byte*)rect + 8) - *(int*)rect;
+        chart1.Size = size;
+        chart1.TabIndex = 0;
+        chart1.Text = "chart1";
+        title1 = new Title();
+        title1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold);
+        title1.Name = "Title1";
+        title1.Text = "title2";
+        chart1.Titles.Add(title1);
+        // Clicks go to the FormClickHandler held by the GC handle at offset 152, so
+        // SetFormClickHandler must already have stored one; the handler is fetched once here, not
+        // on each click.
+        chart1.MouseClick += new System.Windows.Forms.MouseEventHandler(GetFormClickHandler((GcHandleRef*)((byte*)b + 152)).MouseClick);
+        ((ISupportInitialize)(chart1)).EndInit();
+    }
+
+    /// <summary>
+    /// Adds one contact's share for field Exf to *Result. With no field descriptor every contact
+    /// counts 1. Otherwise the text from exfq_place is stripped of leading spaces. When bit 2 of
+    /// exf_attr is set, the text is read as a number and either summed (Total) or counted when
+    /// positive. When the bit is clear, any non-empty text counts 1. Example: numeric "  12" adds
+    /// 12 with Total and 1 without.
+    /// </summary>
+    internal static unsafe void AccumulateExfValue(qso_stru* Qso, double* Result, exf_stru* Exf,
+     [MarshalAs(UnmanagedType.U1)] bool Total)
+    {
+        if (Exf != (exf_stru*)0)
+        {
+            sbyte* b;
+            b = exfq_place(Exf, Qso);
+            // 32 is the space character; the loop stops at the first non-space, which may be the
+            // terminating zero.
+            if (*b == 32)
+            {
+                do
+                {
+                    b = (sbyte*)((byte*)b + 1);
+                }
+                while (*b == 32);
+            }
+            if ((exf_attr(Exf) & 2) != 0)
+            {
+                sbyte* c;
+                int e;
+                sbyte l = *b;
+                // In numeric mode an empty field, or one starting with '?' (63), is skipped
+                // entirely, so it neither sums nor counts.
+                if (l != 0 && l != 63)
+                {
+                    c = b;
+                    do
+                    {
+                        c = (sbyte*)((byte*)c + 1);
+                    }
+                    while (*c != 0);
+                    // m is the count of characters from the first non-space to the terminator,
+                    // trailing spaces included, and is the length handed to cvt_long.
+                    int m = (int)((byte*)c - (byte*)b);
+                    e = (int)cvt_long(b, m);
+                    // Total mode adds the parsed value itself, so negatives reduce the sum; count
+                    // mode adds 1 only for a strictly positive value, so "0" adds nothing.
+                    if (Total)
+                    {
+                        *Result = (double)e + *Result;
+                    }
+                    else if (e > 0)
+                    {
+                        *Result = *Result + 1.0;
+                    }
+                }
+            }
+            else if (*b != 0)
+            {
+                *Result = *Result + 1.0;
+            }
+        }
+        else
+        {
+            *Result = *Result + 1.0;
+        }
+    }
+
+    /// <summary>
+    /// Both calls act on the sub-object 80 bytes into b, not on b itself, first through axo and
+    /// then through cjk as an FpObject.
+    /// </summary>
+    internal static unsafe void ResetDdState(std.dd* b)
+    {
+        std.dd* d;
+        d = (std.dd*)((byte*)b + 80);
+        axo(d);
+        cjk((std.FpObject*)d);
+    }
+
+    /// <summary>
+    /// Copies the single byte at offset 48 of the options into offset 164 of the rate holder.
+    /// </summary>
+    internal static unsafe void CopyGraphFlag(CFormHolderRT* b, RateGraphOptions* v)
+    {
+        *((byte*)b + 164) = *((byte*)v + 48);
+    }
+
+    /// <summary>
+    /// Sets up the hosted Chart for the rate graph like CreateBandsChart, with these differences:
+    /// no minor grid or minor ticks, 3D off, a title with no text, and a legend that is added but
+    /// disabled. The series has no chart type set, so the library default (Column) applies. Before
+    /// any of this, the rect width is stored at offset 160 of the holder.
+    /// </summary>
+    internal static unsafe void CreateRateChart(CFormHolderRT* b, CRect* rect)
+    {
+        *(int*)((byte*)b + 160) = *(int*)((byte*)rect + 8) - *(int*)rect;
+        Chart chart1;
+        ChartArea chartArea1;
+        CustomLabel customLabel1;
+        Series series1;
+        Legend legend;
+        Title title1;
+        CWinFormsControlSite* c = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
+        chart1 = null;
+        if (c != (CWinFormsControlSite*)0)
+        {
+            chart1 = (Chart)GetSiteControl(c);
+        }
+        chartArea1 = new ChartArea();
+        customLabel1 = new CustomLabel();
+        series1 = new Series();
+        Size size = new Size();
+        Point point = new Point();
+        ((ISupportInitialize)(chart1)).BeginInit();
+        chart1.Anchor = AnchorStyles.None;
+        Color color =  Color.Black;
+        customLabel1.ForeColor = color;
+        customLabel1.FromPosition = 0.5;
+        customLabel1.GridTicks = GridTickTypes.TickMark;
+        Color color1 = Color.Transparent;
+        customLabel1.ImageTransparentColor = color1;
+        Color color2 = Color.Black;
+        customLabel1.MarkColor = color2;
+        customLabel1.Text = "01:10";
+        customLabel1.ToPosition = 1.5;
+        chartArea1.AxisX.CustomLabels.Add(customLabel1);
+        chartArea1.AxisX.IsLabelAutoFit = false;
+        Color color3 = Color.White;
+        chartArea1.AxisX.LabelStyle.ForeColor = color3;
+        chartArea1.AxisX.MajorGrid.Enabled = false;
+        chartArea1.AxisY.MajorTickMark.Interval = 0.0;
+        chartArea1.AxisY.MinorGrid.Enabled = false;
+        Color color4 =  Color.Gray;
+        chartArea1.AxisY.MinorGrid.LineColor = color4;
+        chartArea1.AxisY.MinorGrid.LineDashStyle = ChartDashStyle.Dot;
+        chartArea1.AxisY.MinorTickMark.Enabled = false;
+        chartArea1.Name = "ChartArea1";
+        chart1.ChartAreas.Add(chartArea1);
+        chart1.Name = "chart1";
+        chart1.Palette = ChartColorPalette.Excel;
+        series1.BorderWidth = 3;
+        series1.ChartArea = "ChartArea1";
+        series1.Name = "Series1";
+        DataPoint item = new DataPoint(1.0, 9999.0);
+        series1.Points.Add(item);
+        chart1.Series.Add(series1);
+        point.X = 0;
+        point.Y = 0;
+        chart1.Location = point;
+        size.Height = *(int*)((byte*)rect + 12) - *(int*)((byte*)rect + 4);
+        size.Width = *(int*)((byte*)rect + 8) - *(int*)rect;
+        chart1.Size = size;
+        chart1.TabIndex = 0;
+        chart1.Text = "chart1";
+        title1 = new Title();
+        title1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold);
+        title1.Name = "Title1";
+        chart1.Titles.Add(title1);
+        // The area is looked up by the name given above, so this must come after ChartAreas.Add.
+        chart1.ChartAreas["ChartArea1"].Area3DStyle.Enable3D = false;
+        legend = new Legend();
+        legend.Name = "Legend1";
+        legend.Title = "Bands";
+        chart1.Legends.Add(legend);
+        // Adding and then disabling keeps a Legend1 object in the chart without drawing it.
+        legend.Enabled = false;
+        chart1.MouseClick += new System.Windows.Forms.MouseEventHandler(GetFormClickHandler((GcHandleRef*)((byte*)b + 152)).MouseClick);
+        ((ISupportInitialize)(chart1)).EndInit();
+    }
+
+    internal static unsafe void DisposeRateHolder(CFormHolderRT* b)
+    {
+        bny((CFormHolderBase*)b);
+    }
+
+    /// <summary>
+    /// A zero first word means empty; GetNzHandle returns that same word as the holder pointer.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasNzValue(std.NzObject* b)
+    {
+        return *(int*)b != 0;
+    }
+
+    /// <summary>
+    /// Reads the word at offset 4 and calls blg with it only when it is nonzero.
+    /// </summary>
+    internal static unsafe void ReleaseNzHandle(std.NzObject* b)
+    {
+        uint num;
+        num = (uint)*(int*)((byte*)b + 4);
+        if (num != 0U)
+        {
+            blg(num);
+        }
+    }
+
+    /// <summary>
+    /// Tests the word at offset 36; ClearNvValue zeroes that same word, after which this returns
+    /// false.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasNvValue(std.NvObject* b)
+    {
+        return *(int*)((byte*)b + 36) != 0;
+    }
+
+    /// <summary>
+    /// Returns b so the call can be chained.
+    /// </summary>
+    internal static unsafe std.NvObject* ClearNvValue(std.NvObject* b)
+    {
+        *(int*)((byte*)b + 36) = 0;
+        return b;
+    }
+
+    internal static unsafe void ResetOaState(std.oa* b)
+    {
+        bqn(b);
+    }
+
+    /// <summary>
+    /// Same offset-36 test as HasNvValue, paired with ClearNxValue below.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasNxValue(std.NxObject* b)
+    {
+        return *(int*)((byte*)b + 36) != 0;
+    }
+
+    internal static unsafe std.NxObject* ClearNxValue(std.NxObject* b)
+    {
+        *(int*)((byte*)b + 36) = 0;
+        return b;
+    }
+
+    internal static unsafe void ResetObState(std.ob* b)
+    {
+        bqp(b);
+    }
+
+    /// <summary>
+    /// Appends c. When spare capacity remains, c is moved into the slot at the end pointer, which
+    /// zeroes c's three words, and end advances by one 12-byte element. When end already equals end
+    /// of storage, bry is called with that end position and c instead.
+    /// </summary>
+    internal static unsafe void AppendOcItem(std.nr* b, std.OcObject* c)
+    {
+        std.OcObject** e;
+        std.nr* m;
+        uint num;
+        m = (std.nr*)((byte*)b + 4);
+        num = (uint)*(int*)m;
+        if (num != (uint)*(int*)((byte*)b + 8))
+        {
+            e = (std.OcObject**)m;
+            MoveOcInto((std.OcObject*)*(int*)e, c);
+            *(int*)e = *(int*)e + 12;
+        }
+        else
+        {
+            bry(b, num, c);
+        }
+    }
+
+    internal static unsafe void ClearNrItems(std.nr* b)
+    {
+        bqs(b);
+    }
+
+    internal static unsafe void ResetOcItems(std.OcObject* b)
+    {
+        bqt(b);
+    }
+
+    /// <summary>
+    /// Runs cmt on each 12-byte element from begin to end, then sets end back to begin, so size
+    /// becomes zero while end of storage is left as it was.
+    /// </summary>
+    internal static unsafe void ClearNqItems(std.nq* b)
+    {
+        std.OgObject* end;
+        std.OgObject* c;
+        std.OgObject* num;
+        num = (std.OgObject*)*(int*)((byte*)b + 4);
+        c = (std.OgObject*)*(int*)b;
+        // The check lets an empty vector skip the do-while, whose body would otherwise run once on
+        // begin.
+        if (c != num)
+        {
+            end = num;
+            do
+            {
+                cmt(c, 0U);
+                c = (std.OgObject*)((byte*)c + 12);
+            }
+            while (c != end);
+        }
+        *(int*)((byte*)b + 4) = *(int*)b;
+    }
+
+    /// <summary>
+    /// Same append logic as AppendOcItem for 12-byte OgObject elements, with bsb as the
+    /// full-capacity path.
+    /// </summary>
+    internal static unsafe void AppendOgItem(std.nq* b, std.OgObject* c)
+    {
+        std.OgObject** e;
+        std.nq* m;
+        uint num;
+        m = (std.nq*)((byte*)b + 4);
+        num = (uint)*(int*)m;
+        if (num != (uint)*(int*)((byte*)b + 8))
+        {
+            e = (std.OgObject**)m;
+            MoveOgInto((std.OgObject*)*(int*)e, c);
+            *(int*)e = *(int*)e + 12;
+        }
+        else
+        {
+            bsb(b, num, c);
+        }
+    }
+
+    internal static unsafe void ResetNqItems(std.nq* b)
+    {
+        bqu(b);
+    }
+
+    /// <summary>
+    /// Moves the three words of _Right into b and zeroes _Right, so b takes over its buffer and
+    /// _Right is left empty. All three are read and cleared before any write to b, so passing the
+    /// same pointer twice leaves it unchanged. b's earlier words are overwritten without being
+    /// read.
+    /// </summary>
+    internal static unsafe std.nq* MoveNqInto(std.nq* b, std.nq* _Right)
+    {
+        std.OgObject* num;
+        std.OgObject* num1;
+        std.OgObject* num2;
+        num = (std.OgObject*)*(int*)((byte*)_Right + 8);
+        *(int*)((byte*)_Right + 8) = 0;
+        num1 = (std.OgObject*)*(int*)((byte*)_Right + 4);
+        *(int*)((byte*)_Right + 4) = 0;
+        num2 = (std.OgObject*)*(int*)_Right;
+        *(int*)_Right = 0;
+        *(int*)b = (int)num2;
+        *(int*)((byte*)b + 4) = (int)num1;
+        *(int*)((byte*)b + 8) = (int)num;
+        return b;
+    }
+
+    /// <summary>
+    /// Turns the int in the first word back into the GCHandle made by AllocGcHandle and casts its
+    /// Target; the result is null if no handler has been set yet.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal static unsafe FormClickHandler GetFormClickHandler(GcHandleRef* b)
+    {
+        IntPtr intPtr = new System.IntPtr(*(int*)b);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (FormClickHandler)gCHandle.Target;
+    }
+
+    /// <summary>
+    /// Replaces the target of the existing handle; the handle itself, and so the int stored in b,
+    /// stays the same.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe GcHandleRef* SetFormClickHandler(GcHandleRef* b, FormClickHandler t)
+    {
+        IntPtr intPtr = new System.IntPtr(*(int*)b);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        return b;
+    }
+
+    /// <summary>
+    /// Frees the handle and zeroes the stored word; it should run once, after no chart will look up
+    /// the handler again.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void FreeGcHandle(GcHandleRef* b)
+    {
+        IntPtr intPtr = new System.IntPtr(*(int*)b);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)b = 0;
+    }
+
+    /// <summary>
+    /// Allocates a Normal handle with no target and stores it as a 32-bit int in the first word; a
+    /// Normal handle keeps any later target alive until freed. Expected order is AllocGcHandle,
+    /// SetFormClickHandler, chart creation reading it through GetFormClickHandler, then
+    /// FreeGcHandle.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static unsafe GcHandleRef* AllocGcHandle(GcHandleRef* b)
+    {
+        IntPtr nullPtr1 = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null, GCHandleType.Normal);
+        *(int*)b = (int)nullPtr1.ToPointer();
+        return b;
+    }
+
+    /// <summary>
+    /// Initialises iterator c from the result of bsd for _Keyval in b and returns c, so the result
+    /// lands in storage the caller owns.
+    /// </summary>
+    internal static unsafe std.ia* FindKeyValueInto(std.fu* b, std.ia* c, std.BnObject* _Keyval)
+    {
+        InitIteratorFromHead(c, bsd(b, _Keyval), (std.QueueTreeHolder*)b);
+        return c;
+    }
+
+    /// <summary>
+    /// Same pointer-stealing move as MoveNqInto for SlotVectorCore, whose elements are 24 bytes
+    /// (see ReserveFvCapacity).
+    /// </summary>
+    internal static unsafe std.SlotVectorCore* MoveFvInto(std.SlotVectorCore* b, std.SlotVectorCore* _Right)
+    {
+        std.BnObject* num;
+        std.BnObject* num1;
+        std.BnObject* num2;
+        num = (std.BnObject*)*(int*)((byte*)_Right + 8);
+        *(int*)((byte*)_Right + 8) = 0;
+        num1 = (std.BnObject*)*(int*)((byte*)_Right + 4);
+        *(int*)((byte*)_Right + 4) = 0;
+        num2 = (std.BnObject*)*(int*)_Right;
+        *(int*)_Right = 0;
+        *(int*)b = (int)num2;
+        *(int*)((byte*)b + 4) = (int)num1;
+        *(int*)((byte*)b + 8) = (int)num;
+        return b;
+    }
+
+    internal static unsafe void ResetOgItem(std.OgObject* b)
+    {
+        bqz(b);
+    }
+
+    /// <summary>
+    /// The self check keeps bqz from running on the very object about to be read. bqz is applied to
+    /// b's current state before its three words are overwritten, and _Right's words are then zeroed
+    /// so only b refers to the taken pointers.
+    /// </summary>
+    internal static unsafe std.OgObject* AssignOgItem(std.OgObject* b, std.OgObject* _Right)
+    {
+        if (b != _Right)
+        {
+            bqz(b);
+            *(int*)b = *(int*)_Right;
+            *(int*)((byte*)b + 4) = *(int*)((byte*)_Right + 4);
+            *(int*)((byte*)b + 8) = *(int*)((byte*)_Right + 8);
+            *(int*)_Right = 0;
+            *(int*)((byte*)_Right + 4) = 0;
+            *(int*)((byte*)_Right + 8) = 0;
+        }
+        return b;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasFeValue(std.fe* b)
+    {
+        return *(int*)b != 0;
+    }
+
+    internal static unsafe void ReleaseFeBuffer(std.fe* b)
+    {
+        uint num;
+        num = (uint)*(int*)((byte*)b + 4);
+        if (num != 0U)
+        {
+            blg(num);
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasNsValue(std.NsObject* b)
+    {
+        return *(int*)b != 0;
+    }
+
+    internal static unsafe void ReleaseNsBuffer(std.NsObject* b)
+    {
+        uint num;
+        num = (uint)*(int*)((byte*)b + 4);
+        if (num != 0U)
+        {
+            blg(num);
+        }
+    }
+
+    internal static unsafe void ReleaseOpBuffer(std.op* b)
+    {
+        uint num;
+        num = (uint)*(int*)b;
+        if (num != 0U)
+        {
+            azw(num);
+        }
+    }
+
+    internal static unsafe void ReleaseOqBuffer(std.oq* b)
+    {
+        uint num;
+        num = (uint)*(int*)b;
+        if (num != 0U)
+        {
+            bqu(num);
+        }
+    }
+
+    /// <summary>
+    /// Returns the same address typed as std.od; ReserveOcCapacity and ResizeOcVector make the same
+    /// cast inline.
+    /// </summary>
+    internal static unsafe std.od* CastToOdView(std.nr* b)
+    {
+        std.od* tPtr;
+        tPtr = (std.od*)b;
+        return tPtr;
+    }
+
+    /// <summary>
+    /// Points begin and end at a new block of _Newcapacity 12-byte elements and end of storage 12 ×
+    /// _Newcapacity bytes past it, leaving size zero; the old words are overwritten unread, so b
+    /// must hold no buffer when called.
+    /// </summary>
+    internal static unsafe void ReserveNqCapacity(std.nq* b, uint _Newcapacity)
+    {
+        std.OgObject* num;
+        num = AllocOgBuffer((std.ot*)b, _Newcapacity);
+        *(int*)b = (int)num;
+        *(int*)((byte*)b + 4) = (int)num;
+        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 12));
+    }
+
+    /// <summary>
+    /// Runs cmt with 0 on each 12-byte element in [_First, _Last); b itself is not read, and equal
+    /// bounds do nothing.
+    /// </summary>
+    internal static unsafe void DestroyOgRange(std.nq* b, std.OgObject* _First, std.OgObject* _Last)
+    {
+        std.OgObject* num;
+        num = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                cmt(num, 0U);
+                num = (std.OgObject*)((byte*)num + 12);
+            }
+            while (num != _Last);
+        }
+    }
+
+    /// <summary>
+    /// Same as ReserveNqCapacity for 24-byte elements; e.g. capacity 10 sets end of storage 240
+    /// bytes past begin.
+    /// </summary>
+    internal static unsafe void ReserveFvCapacity(std.SlotVectorCore* b, uint _Newcapacity)
+    {
+        std.BnObject* num;
+        num = AllocateBufferNodes((std.BufferAllocator*)b, _Newcapacity);
+        *(int*)b = (int)num;
+        *(int*)((byte*)b + 4) = (int)num;
+        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 24));
+    }
+
+    /// <summary>
+    /// Same transfer as AssignOgItem without the self check, so b and _Right must differ; otherwise
+    /// bqz would run on the source and the source would then be zeroed.
+    /// </summary>
+    internal static unsafe void MoveAssignOg(std.OgObject* b, std.OgObject* _Right, std._Equal_allocators __unnamed001)
+    {
+        bqz(b);
+        *(int*)b = *(int*)_Right;
+        *(int*)((byte*)b + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)((byte*)b + 8) = *(int*)((byte*)_Right + 8);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        *(int*)((byte*)_Right + 8) = 0;
+    }
+
+    /// <summary>
+    /// Runs cmu with 0 on each 12-byte element in [_First, _Last); equal bounds do nothing.
+    /// </summary>
+    internal static unsafe void DestroyOcRange(std.nr* b, std.OcObject* _First, std.OcObject* _Last)
+    {
+        std.OcObject* num;
+        num = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                cmu(num, 0U);
+                num = (std.OcObject*)((byte*)num + 12);
+            }
+            while (num != _Last);
+        }
+    }
+
+    internal static unsafe std.OgObject* AllocOgBuffer(std.ot* b, uint _Count)
+    {
+        void* nullPtr;
+        if (_Count > 357913941)
+        {
+            bmn();
+        }
+        uint _Bytes;
+        _Bytes = _Count * 12U;
+        if (_Bytes < 4096)
+        {
+            if (_Bytes == 0U)
+            {
+                nullPtr = null;
+            }
+            else
+            {
+                nullPtr = @new(_Bytes);
+            }
+        }
+        else
+        {
+            nullPtr = AllocateAligned(_Bytes);
+        }
+        return (std.OgObject*)nullPtr;
+    }
+
+    /// <summary>
+    /// Copies the three words of _Right into b and zeroes _Right; b's old words are dropped with no
+    /// release, so b should not already own a buffer.
+    /// </summary>
+    internal static unsafe void MoveOxInto(std.ox* b, std.ox* _Right)
+    {
+        *(int*)b = *(int*)_Right;
+        *(int*)((byte*)b + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)((byte*)b + 8) = *(int*)((byte*)_Right + 8);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        *(int*)((byte*)_Right + 8) = 0;
+    }
+
+    internal static unsafe void FillOgNoOp(std.OgObject* b, double* _First, double* _Last)
+    {
+    }
+
+    /// <summary>
+    /// Reinterprets the first word as a CFormHolderBase pointer; HasNsValue reports whether that
+    /// word is nonzero.
+    /// </summary>
+    internal static unsafe CFormHolderBase* GetNsHandle(std.NsObject* b)
+    {
+        CFormHolderBase* tPtr;
+        tPtr = (CFormHolderBase*)(*(int*)b);
+        return tPtr;
+    }
+
+    internal static unsafe CFormHolderRT* GetNzHandle(std.NzObject* b)
+    {
+        CFormHolderRT* tPtr;
+        tPtr = (CFormHolderRT*)(*(int*)b);
+        return tPtr;
+    }
+
+    /// <summary>
+    /// Resizes to _Newsize 12-byte elements, with size computed as (end − begin) / 12. For example,
+    /// with size 5 and capacity 8, a new size of 7 has btj add 2 elements at end, and end becomes
+    /// its result. A new size of 10 goes to bte. A new size of 3 runs cmu on elements 3 and 4 and
+    /// moves end to begin + 36.
+    /// </summary>
+    internal static unsafe void ResizeOcVector(std.nr* b, uint _Newsize, std._Value_init_tag* _Val)
+    {
+        std.OcObject* num;
+        std.OcObject* end;
+        uint num1;
+        int num2;
+        int num3;
+        num3 = *(int*)((byte*)b + 4);
+        num2 = *(int*)b;
+        num1 = (uint)((num3 - num2) / 12);
+        // An equal size passes both tests and changes nothing.
+        if (_Newsize >= num1)
+        {
+            if (_Newsize > num1)
+            {
+                if (_Newsize <= (uint)((*(int*)((byte*)b + 8) - num2) / 12))
+                {
+                    end = (std.OcObject*)num3;
+                    *(int*)((byte*)b + 4) = (int)btj(end, _Newsize - num1, (std.od*)b);
+                }
+                else
+                {
+                    bte(b, _Newsize, _Val);
+                }
+            }
+        }
+        else
+        {
+            // num is the address of element _Newsize, the first element removed and the new end.
+            num = (std.OcObject*)((int)(_Newsize * 12) + num2);
+            end = (std.OcObject*)num3;
+            std.OcObject* cursor = num;
+            if (cursor != end)
+            {
+                do
+                {
+                    cmu(cursor, 0U);
+                    cursor = (std.OcObject*)((byte*)cursor + 12);
+                }
+                while (cursor != end);
+            }
+            *(int*)((byte*)b + 4) = (int)num;
+        }
+    }
+
+    /// <summary>
+    /// Calls bqz only when the first word is nonzero; ReleasePcBuffer and ReleasePdBuffer follow
+    /// the same pattern with bqt and bqs.
+    /// </summary>
+    internal static unsafe void ReleasePbBuffer(std.pb* b)
+    {
+        uint num;
+        num = (uint)*(int*)b;
+        if (num != 0U)
+        {
+            bqz(num);
+        }
+    }
+
+    internal static unsafe void ReleasePcBuffer(std.pc* b)
+    {
+        uint num;
+        num = (uint)*(int*)b;
+        if (num != 0U)
+        {
+            bqt(num);
+        }
+    }
+
+    internal static unsafe void ReleasePdBuffer(std.pd* b)
+    {
+        uint num;
+        num = (uint)*(int*)b;
+        if (num != 0U)
+        {
+            bqs(num);
+        }
+    }
+
+    /// <summary>
+    /// Gives the capacity to use when growing to _Newsize: the current capacity in 12-byte elements
+    /// plus half of it, capped at 357913941, or _Newsize if that is larger. For example, capacity
+    /// 10 gives 15, and with _Newsize 20 it gives 20. From capacity 0 the result is just _Newsize.
+    /// </summary>
+    internal static unsafe uint GrowOcCapacity(std.nr* b, uint _Newsize)
+    {
+        uint num;
+        uint num1;
+        uint num2;
+        num = (uint)((*(int*)((byte*)b + 8) - *(int*)b) / 12);
+        num1 = num >> 1;
+        // Comparing against max − half keeps the test itself from overflowing; once adding half
+        // would pass the cap, the cap is returned whatever _Newsize is.
+        if (num > 357913941 - num1)
+        {
+            return 357913941;
+        }
+        num2 = num + num1;
+        if (num2 < _Newsize)
+        {
+            return _Newsize;
+        }
+        return num2;
+    }
+
+    internal static unsafe std.OcObject* AllocOcBuffer(std.od* b, uint _Count)
+    {
+        void* nullPtr;
+        if (_Count > 357913941)
+        {
+            bmn();
+        }
+        uint _Bytes;
+        _Bytes = _Count * 12U;
+        if (_Bytes < 4096)
+        {
+            if (_Bytes == 0U)
+            {
+                nullPtr = null;
+            }
+            else
+            {
+                nullPtr = @new(_Bytes);
+            }
+        }
+        else
+        {
+            nullPtr = AllocateAligned(_Bytes);
+        }
+        return (std.OcObject*)nullPtr;
+    }
+
+    /// <summary>
+    /// Same stealing move with float buffer pointers; AppendOcItem uses it to fill the end slot.
+    /// </summary>
+    internal static unsafe std.OcObject* MoveOcInto(std.OcObject* b, std.OcObject* _Right)
+    {
+        float* num;
+        float* num1;
+        float* num2;
+        num = (float*)*(int*)((byte*)_Right + 8);
+        *(int*)((byte*)_Right + 8) = 0;
+        num1 = (float*)*(int*)((byte*)_Right + 4);
+        *(int*)((byte*)_Right + 4) = 0;
+        num2 = (float*)*(int*)_Right;
+        *(int*)_Right = 0;
+        *(int*)b = (int)num2;
+        *(int*)((byte*)b + 4) = (int)num1;
+        *(int*)((byte*)b + 8) = (int)num;
+        return b;
+    }
+
+    /// <summary>
+    /// Same growth rule as GrowOcCapacity for 12-byte elements.
+    /// </summary>
+    internal static unsafe uint GrowNqCapacity(std.nq* b, uint _Newsize)
+    {
+        uint num;
+        uint num1;
+        uint num2;
+        num = (uint)((*(int*)((byte*)b + 8) - *(int*)b) / 12);
+        num1 = num >> 1;
+        if (num > 357913941 - num1)
+        {
+            return 357913941;
+        }
+        num2 = num + num1;
+        if (num2 < _Newsize)
+        {
+            return _Newsize;
+        }
+        return num2;
+    }
+
+    /// <summary>
+    /// Same rule for 8-byte elements: capacity is the byte span shifted right by 3, and the cap is
+    /// 536870911, the largest count whose byte size fits in 32 bits.
+    /// </summary>
+    internal static unsafe uint GrowOgCapacity(std.OgObject* b, uint _Newsize)
+    {
+        uint num;
+        uint num1;
+        uint num2;
+        num = (uint)(*(int*)((byte*)b + 8) - *(int*)b >> 3);
+        num1 = num >> 1;
+        if (num > 536870911 - num1)
+        {
+            return 536870911;
+        }
+        num2 = num + num1;
+        if (num2 < _Newsize)
+        {
+            return _Newsize;
+        }
+        return num2;
+    }
+
+    /// <summary>
+    /// Same stealing move with double buffer pointers, used by AppendOgItem.
+    /// </summary>
+    internal static unsafe std.OgObject* MoveOgInto(std.OgObject* b, std.OgObject* _Right)
+    {
+        double* num;
+        double* num1;
+        double* num2;
+        num = (double*)*(int*)((byte*)_Right + 8);
+        *(int*)((byte*)_Right + 8) = 0;
+        num1 = (double*)*(int*)((byte*)_Right + 4);
+        *(int*)((byte*)_Right + 4) = 0;
+        num2 = (double*)*(int*)_Right;
+        *(int*)_Right = 0;
+        *(int*)b = (int)num2;
+        *(int*)((byte*)b + 4) = (int)num1;
+        *(int*)((byte*)b + 8) = (int)num;
+        return b;
+    }
+
+    /// <summary>
+    /// Same size rules as AllocOgBuffer for 8-byte doubles with limit 536870911; e.g. 600 doubles
+    /// are 4800 bytes and go through AllocateAligned.
+    /// </summary>
+    internal static unsafe double* AllocDoubleBuffer(std.ol* b, uint _Count)
+    {
+        void* nullPtr;
+        if (_Count > 536870911)
+        {
+            bmn();
+        }
+        uint _Bytes;
+        _Bytes = _Count << 3;
+        if (_Bytes < 4096)
+        {
+            if (_Bytes == 0U)
+            {
+                nullPtr = null;
+            }
+            else
+            {
+                nullPtr = @new(_Bytes);
+            }
+        }
+        else
+        {
+            nullPtr = AllocateAligned(_Bytes);
+        }
+        return (double*)nullPtr;
+    }
+
+    /// <summary>
+    /// Same as ReserveNqCapacity with AllocOcBuffer, leaving size zero and overwriting the old
+    /// words unread.
+    /// </summary>
+    internal static unsafe void ReserveOcCapacity(std.nr* b, uint _Newcapacity)
+    {
+        std.OcObject* num;
+        num = AllocOcBuffer((std.od*)b, _Newcapacity);
+        *(int*)b = (int)num;
+        *(int*)((byte*)b + 4) = (int)num;
+        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 12));
+    }
+
+    /// <summary>
+    /// Same reserve pattern for 4-byte floats, so end of storage lies 4 × _Newcapacity bytes past
+    /// begin.
+    /// </summary>
+    internal static unsafe void ReserveFloatCapacity(std.OcObject* b, uint _Newcapacity)
+    {
+        float* num;
+        num = AllocFloatBuffer((std.oe*)b, _Newcapacity);
+        *(int*)b = (int)num;
+        *(int*)((byte*)b + 4) = (int)num;
+        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 4));
+    }
+
+    /// <summary>
+    /// Same reserve pattern for 8-byte doubles.
+    /// </summary>
+    internal static unsafe void ReserveDoubleCapacity(std.OgObject* b, uint _Newcapacity)
+    {
+        double* num;
+        num = AllocDoubleBuffer((std.ol*)b, _Newcapacity);
+        *(int*)b = (int)num;
+        *(int*)((byte*)b + 4) = (int)num;
+        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity << 3));
+    }
+
+    /// <summary>
+    /// Same size rules for 4-byte floats with limit 1073741823, the largest count whose byte size
+    /// fits in 32 bits.
+    /// </summary>
+    internal static unsafe float* AllocFloatBuffer(std.oe* b, uint _Count)
+    {
+        void* nullPtr;
+        if (_Count > 1073741823)
+        {
+            bmn();
+        }
+        uint _Bytes;
+        _Bytes = _Count << 2;
+        if (_Bytes < 4096)
+        {
+            if (_Bytes == 0U)
+            {
+                nullPtr = null;
+            }
+            else
+            {
+                nullPtr = @new(_Bytes);
+            }
+        }
+        else
+        {
+            nullPtr = AllocateAligned(_Bytes);
+        }
+        return (float*)nullPtr;
+    }
+
+    /// <summary>
+    /// Frees every 24-byte node under _Rootnode, stopping at nodes whose byte at offset 13 is
+    /// nonzero. The link at offset 8 is freed by recursion and the link at offset 0 by looping, so
+    /// stack depth follows only the offset-8 chain. Each node's offset-0 link is read before the
+    /// node is deleted.
+    /// </summary>
+    internal static unsafe void FreeTreeNodes(std.OrderedSetAllocator* b, std.OrderedSetNode* _Al, std.om* _Rootnode)
+    {
+        std.om* m;
+        while (*(sbyte*)((byte*)_Rootnode + 13) == 0)
+        {
+            FreeTreeNodes(b, _Al, (std.om*)*(int*)((byte*)_Rootnode + 8));
+            m = _Rootnode;
+            _Rootnode = (std.om*)*(int*)_Rootnode;
+            delete((void*)m, 24U);
+        }
+    }
+
+    /// <summary>
+    /// memmove allows _Dest to overlap the source; the return value is _Dest advanced by the byte
+    /// count rounded down to whole doubles, e.g. 3 doubles copy 24 bytes and return _Dest + 3.
+    /// </summary>
+    internal static unsafe double* CopyDoubleRange(double* _First, double* _Last, double* _Dest, std.ol* _Al)
+    {
+        int b = (int)((byte*)_Last - (byte*)_First);
+        memmove((void*)_Dest, (void*)_First, (uint)b);
+        return (double*)((byte*)_Dest + (b >> 3 << 3));
+    }
+
+    internal static unsafe void ResetPgState(std.pg* b)
+    {
+    }
+
+    /// <summary>
+    /// Runs cmu on each 12-byte element from begin to end without moving end or freeing storage.
+    /// </summary>
+    internal static unsafe void DestroyOcElements(std.ph* b)
+    {
+        std.OcObject* num;
+        std.OcObject* end;
+        std.OcObject* num1;
+        num1 = (std.OcObject*)*(int*)((byte*)b + 4);
+        num = (std.OcObject*)*(int*)b;
+        if (num != num1)
+        {
+            end = num1;
+            do
+            {
+                cmu(num, 0U);
+                num = (std.OcObject*)((byte*)num + 12);
+            }
+            while (num != end);
+        }
+    }
+
+    /// <summary>
+    /// Runs cmt on each 12-byte element from begin to end without moving end or freeing storage.
+    /// </summary>
+    internal static unsafe void DestroyOgElements(std.pi* b)
+    {
+        std.OgObject* num;
+        std.OgObject* end;
+        std.OgObject* num1;
+        num1 = (std.OgObject*)*(int*)((byte*)b + 4);
+        num = (std.OgObject*)*(int*)b;
+        if (num != num1)
+        {
+            end = num1;
+            do
+            {
+                cmt(num, 0U);
+                num = (std.OgObject*)((byte*)num + 12);
+            }
+            while (num != end);
+        }
+    }
+
+    /// <summary>
+    /// Deletes the 12-byte block at b only when _Dealloc is true; otherwise nothing happens.
+    /// </summary>
+    internal static unsafe void FreePjBuffer(std.pj* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete((void*)b, 12U);
+        }
+    }
+
+    /// <summary>
+    /// Returns the address 4 bytes past b.
+    /// </summary>
+    internal static unsafe void* GetPjData(std.pj* b)
+    {
+        void* tPtr;
+        tPtr = (byte*)b + 4;
+        return tPtr;
+    }
+
+    internal static unsafe void FreePkBuffer(std.pk* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete((void*)b, 12U);
+        }
+    }
+
+    internal static unsafe void* GetPkData(std.pk* b)
+    {
+        void* tPtr;
+        tPtr = (byte*)b + 4;
+        return tPtr;
+    }
+
+    internal static unsafe void FreePpBuffer(std.pp* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete((void*)b, 16U);
+        }
+    }
+
+    internal static unsafe void* GetPpData(std.pp* b)
+    {
+        void* tPtr;
+        tPtr = (byte*)b + 4;
+        return tPtr;
+    }
+
+    /// <summary>
+    /// Hands bvc the object 4 bytes past b, the same address GetPpData returns, along with the
+    /// options.
+    /// </summary>
+    internal static unsafe void ApplyPpOptions(std.pp* b, RateGraphOptions* c)
+    {
+        bvc((std.NuObject*)((byte*)b + 4), c);
+    }
+
+    internal static unsafe void FreePqBuffer(std.pq* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete((void*)b, 16U);
+        }
+    }
+
+    internal static unsafe void* GetPqData(std.pq* b)
+    {
+        void* tPtr;
+        tPtr = (byte*)b + 4;
+        return tPtr;
+    }
+
+    /// <summary>
+    /// Hands bvb the object 4 bytes past b, the address GetPqData returns, along with the options.
+    /// </summary>
+    internal static unsafe void ApplyPqOptions(std.pq* b, RateGraphOptions* c)
+    {
+        bvb((std.NwObject*)((byte*)b + 4), c);
+    }
+
+    /// <summary>
+    /// Writes three zero words at the end slot and advances end by 12; capacity is not checked, so
+    /// end must be below end of storage.
+    /// </summary>
+    internal static unsafe void AppendEmptyOcItem(std.ph* b)
+    {
+        std.OcObject* num;
+        num = (std.OcObject*)*(int*)((byte*)b + 4);
+        *(int*)num = 0;
+        *(int*)((byte*)num + 4) = 0;
+        *(int*)((byte*)num + 8) = 0;
+        *(int*)((byte*)b + 4) = *(int*)((byte*)b + 4) + 12;
+    }
+
+    /// <summary>
+    /// Same overlapping copy for floats; 5 floats move 20 bytes and return _Dest + 5.
+    /// </summary>
+    internal static unsafe float* CopyFloatRange(float* _First, float* _Last, float* _Dest, std.oe* _Al)
+    {
+        int b = (int)((byte*)_Last - (byte*)_First);
+        memmove((void*)_Dest, (void*)_First, (uint)b);
+        return (float*)((byte*)_Dest + (b >> 2 << 2));
+    }
+
+    internal static unsafe double* CopyDoubleRangeTo(double* _First, double* _Last, double* _Dest, std.ol* _Al)
+    {
+        int b = (int)((byte*)_Last - (byte*)_First);
+        memmove((void*)_Dest, (void*)_First, (uint)b);
+        return (double*)((byte*)_Dest + (b >> 3 << 3));
+    }
+
+    /// <summary>
+    /// This holder keeps its GC handle in the word at offset 4; freeing it and zeroing that word
+    /// releases the referenced object for collection.
+    /// </summary>
+    internal static unsafe void FreeControlInfoHandle(CControlCreationInfoEx* b)
+    {
+        System.Runtime.InteropServices.GCHandle c = (GCHandle)new IntPtr(*(int*)((byte*)b + 4));
+        c.Free();
+        *(int*)((byte*)b + 4) = 0;
+    }
+
+    /// <summary>
+    /// Recovers the CWinFormsEventsHelper from the GCHandle stored in b's first word.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal static unsafe CWinFormsEventsHelper GetEventsHelper(HandleRef* b)
+    {
+        IntPtr intPtr = new System.IntPtr(*(int*)b);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (CWinFormsEventsHelper)gCHandle.Target;
+    }
+}

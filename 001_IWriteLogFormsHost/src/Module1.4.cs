@@ -1,0 +1,900 @@
+/*
+ * Submits a contest score through a web service proxy and logs the request and reply. It also
+ * holds mixed-mode runtime support: module load and unload bookkeeping, exit-callback lists, a
+ * per-domain lock object and helpers over native buffers. Native strings are read straight from
+ * their memory layout and turned into managed strings before use. Loading raises a shared load
+ * count inside a constrained region, and each unload or failed load lowers it; whichever drop
+ * reaches zero runs the final teardown. Exit callbacks sit in encoded, growable arrays guarded by
+ * a monitor on a lazily created object with a reference count.
+ */
+using Microsoft.VisualC;
+using Microsoft.VisualC.MFC;
+using msclr.interop;
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.EnterpriseServices;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Text;
+using System.Threading;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using UDP;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Reads the three native strings and points the proxy at url when it is non-empty. It then
+    /// sends xml, and when logFile is non-empty it appends the sent XML and the reply, wrapped in
+    /// response tags, to that file. Any exception from the call or the log write ends the method
+    /// with nothing returned or rethrown.
+    /// </summary>
+    internal unsafe static void SubmitContestScore(std.BnObject* url, std.BnObject* xml, std.BnObject* logFile)
+    {
+        StreamWriter streamWriter;
+        sbyte* text;
+        string text2;
+        sbyte* l;
+        sbyte* m;
+        ContestScoreService contestScoreService = new ContestScoreService();
+        // Offset 16 holds the string's length and offset 20 its capacity; an empty url keeps the
+        // proxy's default address.
+        if ((uint)(*(int*)((uint)url + 16U)) > 0U)
+        {
+            m = (sbyte*)((void*)url);
+            // A capacity below 16 means the characters sit inline at the object's start; at 16 or
+            // more the first word points to a heap buffer. For example, capacity 15 is read in
+            // place and capacity 31 follows the pointer.
+            if (16U <= (uint)(*(int*)((uint)url + 20U)))
+            {
+                m = (sbyte*)(*(int*)url);
+            }
+            contestScoreService.Url = new string(m);
+        }
+        try
+        {
+            l = (sbyte*)((void*)xml);
+            // Same inline-or-heap choice as for url.
+            if (16U <= (uint)(*(int*)((uint)xml + 20U)))
+            {
+                l = (sbyte*)(*(int*)xml);
+            }
+            text2 = new string(l);
+            string text3 = contestScoreService.SubmitScore(text2);
+            if (*(int*)((uint)logFile + 16U) != 0)
+            {
+                text = (sbyte*)((void*)logFile);
+                if (16U <= (uint)(*(int*)((uint)logFile + 20U)))
+                {
+                    text = (sbyte*)(*(int*)logFile);
+                }
+                // Opened for appending with UTF-16 encoding, so each call adds a request line and
+                // a response line at the end of the file.
+                streamWriter = new StreamWriter(new string(text), true, new UnicodeEncoding());
+                streamWriter.Write(text2);
+                streamWriter.Write(streamWriter.NewLine);
+                streamWriter.Write("<response>");
+                streamWriter.Write(text3);
+                streamWriter.Write("</response>");
+                streamWriter.Write(streamWriter.NewLine);
+                streamWriter.Close();
+                if (streamWriter != null)
+                {
+                    streamWriter.Dispose();
+                }
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Both overloads hand the object to cet; this one only reinterprets the pointer type.
+    /// </summary>
+    internal unsafe static void DestroyTaBuffer(std.SuObject* self)
+    {
+        cet((std.ta*)((void*)self));
+    }
+
+    internal unsafe static void DestroyTaBufferAlt(std.ta* self)
+    {
+        cet(self);
+    }
+
+    internal unsafe static void FreeHeldBlock(std.hq* self)
+    {
+        // The word at offset 4 holds the block; zero leaves nothing to free.
+        uint num = (uint)(*(int*)((uint)self + 4U));
+        if (num != 0U)
+        {
+            blg(num);
+        }
+    }
+
+    /// <summary>
+    /// Moves a three-word buffer. Target's own contents are released by azo first, then the three
+    /// words are taken over and zeroed in the source, so only target frees them later.
+    /// Self-assignment returns target unchanged.
+    /// </summary>
+    internal unsafe static std.RecordVector* MoveAssignBuffer(std.RecordVector* target, std.RecordVector* _Right)
+    {
+        if (target != _Right)
+        {
+            azo(target);
+            *(int*)target = *(int*)_Right;
+            *(int*)((uint)target + 4U) = *(int*)((uint)_Right + 4U);
+            *(int*)((uint)target + 8U) = *(int*)((uint)_Right + 8U);
+            *(int*)_Right = 0;
+            *(int*)((uint)_Right + 4U) = 0;
+            *(int*)((uint)_Right + 8U) = 0;
+        }
+        return target;
+    }
+
+    internal unsafe static void NoOpDestructor(std.te* self)
+    {
+    }
+
+    /// <summary>
+    /// Runs cfw on the object, then frees it with the 60-byte sized delete only when _Dealloc is
+    /// true, so the same path serves in-place and heap destruction.
+    /// </summary>
+    internal unsafe static void DestroyFixedBlock(std.tg* self, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    {
+        cfw(self);
+        if (_Dealloc)
+        {
+            void* p = (void*)self;
+            delete(p, 60U);
+        }
+    }
+
+    /// <summary>
+    /// The contained data starts after the first 4-byte word; GetSmallDataAddress uses the same
+    /// offset for the smaller type.
+    /// </summary>
+    internal unsafe static void* GetDataAddress(std.tg* self)
+    {
+        return (void*)((uint)self + 4U);
+    }
+
+    internal unsafe static void ClearContainer(std.tg* self)
+    {
+        cgh((std.sv*)((uint)self + 4U));
+    }
+
+    /// <summary>
+    /// Always returns null, whatever _Where is.
+    /// </summary>
+    internal unsafe static std.StreamIterator* GetInsertNull(std.tg* self, void* _Where)
+    {
+        return null;
+    }
+
+    internal unsafe static std.StreamIterator* GetBeginIterator(std.tg* self, void* _Where)
+    {
+        return (std.StreamIterator*)cgb((std.sv*)((uint)self + 4U));
+    }
+
+    /// <summary>
+    /// Nothing to tear down besides the 16-byte block itself, which is freed only when _Dealloc is
+    /// true.
+    /// </summary>
+    internal unsafe static void DestroySmallBlock(std.th* self, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            void* p = (void*)self;
+            delete(p, 16U);
+        }
+    }
+
+    internal unsafe static void* GetSmallDataAddress(std.th* self)
+    {
+        return (void*)((uint)self + 4U);
+    }
+
+    internal unsafe static void InsertRange(std.th* self, sbyte** _Elem1, sbyte** _Elem2)
+    {
+        cgg((std.st*)((uint)self + 4U), _Elem1, _Elem2);
+    }
+
+    /// <summary>
+    /// Frees the guarded 60-byte object if the guard's word is non-zero; a zero word leaves nothing
+    /// to free.
+    /// </summary>
+    internal unsafe static void ReleaseGuard(std.j.__l2._Guard_type* self)
+    {
+        uint num = (uint)(*(int*)self);
+        if (num != 0U)
+        {
+            delete((void*)num, 60U);
+        }
+    }
+
+    internal unsafe static void ReleaseGuardAlt(std.i.__l2._Guard_type* self)
+    {
+        uint num = (uint)(*(int*)self);
+        if (num != 0U)
+        {
+            delete((void*)num, 60U);
+        }
+    }
+
+    /// <summary>
+    /// Copies the first word directly and delegates the member at offset 4 to cel.
+    /// </summary>
+    [SpecialName]
+    internal unsafe static std.sw* CopyAssign(std.sw* target, std.sw* A_0)
+    {
+        *(int*)target = *(int*)A_0;
+        cel((std.sx*)((uint)target + 4U), (std.sx*)((uint)A_0 + 4U));
+        return target;
+    }
+
+    /// <summary>
+    /// These helpers always throw, giving the load path typed loader exceptions; the nested form
+    /// carries both the first failure and the one raised while cleaning up.
+    /// </summary>
+    internal static void ThrowNestedLoadFailure(Exception innerException, Exception nestedException)
+    {
+        throw new ModuleLoader.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+    }
+
+    internal static void ThrowLoadFailure(string errorMessage)
+    {
+        throw new ModuleLoader.ModuleLoadException(errorMessage);
+    }
+
+    internal static void ThrowLoadFailure(string errorMessage, Exception innerException)
+    {
+        throw new ModuleLoader.ModuleLoadException(errorMessage, innerException);
+    }
+
+    internal static void RegisterUnloadHandler(EventHandler handler)
+    {
+        ModuleLoader.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+    }
+
+    /// <summary>
+    /// Rebuilds the GUID from its native layout: a 32-bit field at 0, 16-bit fields at 4 and 6,
+    /// then single bytes at 8 through 15.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal unsafe static Guid ToManagedGuid(_GUID* guid)
+    {
+        Guid result = new Guid((uint)(*(int*)guid), *(ushort*)((uint)guid + 4U), *(ushort*)((uint)guid + 6U), *(byte*)((uint)guid + 8U), *(byte*)((uint)guid + 9U), *(byte*)((uint)guid + 10U), *(byte*)((uint)guid + 11U), *(byte*)((uint)guid + 12U), *(byte*)((uint)guid + 13U), *(byte*)((uint)guid + 14U), *(byte*)((uint)guid + 15U));
+        return result;
+    }
+
+    /// <summary>
+    /// Returns false while the stored DllMain reason is 0 or 1 (process detach or attach) and true
+    /// for any other value.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool __scrt_is_safe_for_managed_code()
+    {
+        uint num = __scrt_native_dllmain_reason;
+        if (num == 0U || num == 1U)
+        {
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Ignores cookie and always returns 0.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal unsafe static int NoOpExitCallback(void* cookie)
+    {
+        GC.KeepAlive(2147483647);
+        return 0;
+    }
+
+    [SecuritySafeCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNativeStartupPending()
+    {
+        int num;
+        // True when cgr() holds and ash is unset, or when cgs() holds, aso is unset and native
+        // startup is still uninitialized.
+        if ((cgr() && !ash) || (cgs() && !aso && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized))
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        return num != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsStartupFlagSet()
+    {
+        return asf;
+    }
+
+    /// <summary>
+    /// These reset the load and unload bookkeeping: counters go to zero, the flag to false and each
+    /// progress slot to None.
+    /// </summary>
+    internal static void ClearInitCounter()
+    {
+        ProgressCountB = 0;
+    }
+
+    /// <summary>
+    /// Clearing ProgressCountA reopens the once-only latch that OnModuleUnload takes.
+    /// </summary>
+    internal static void ClearUnloadFlag()
+    {
+        ProgressCountA = 0;
+    }
+
+    internal static void ClearMonitorFlag()
+    {
+        ProgressFlag = false;
+    }
+
+    internal static void ResetExitProgress()
+    {
+        ProgressSlotD = ModuleLoader.Progress.None;
+    }
+
+    internal static void ResetUnloadProgress()
+    {
+        ProgressSlotC = ModuleLoader.Progress.None;
+    }
+
+    internal static void ResetRegisterProgress()
+    {
+        ProgressSlotA = ModuleLoader.Progress.None;
+    }
+
+    internal static void ResetLoadProgress()
+    {
+        ProgressSlotB = ModuleLoader.Progress.None;
+    }
+
+    /// <summary>
+    /// Sets the failure message first so that, if cgv throws, LoadCppModule reports this phase.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal unsafe static void InitializeDefaultAppDomain(ModuleLoader.LanguageSupport* exceptionContext)
+    {
+        SetHandleTarget((GcHandleSlot*)exceptionContext, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        cgv();
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static void RegisterUnloadEvents(ModuleLoader.LanguageSupport* exceptionContext)
+    {
+        // Records this phase's message before registering OnModuleUnload, for the same reason.
+        SetHandleTarget((GcHandleSlot*)exceptionContext, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterUnloadHandler(new EventHandler(OnModuleUnload));
+    }
+
+    [SecurityCritical]
+    internal static void RunAppExitCallback()
+    {
+        _app_exit_callback();
+    }
+
+    /// <summary>
+    /// Runs the registered exit callbacks and clears ash. Native teardown with _cexit runs only
+    /// when asl is set, and afterwards the startup state returns to uninitialized. aso is cleared
+    /// in every case.
+    /// </summary>
+    [SecurityCritical]
+    internal unsafe static int RunExitCallbacks(void* cookie)
+    {
+        _exit_callback();
+        ash = false;
+        if (asl)
+        {
+            _cexit();
+            __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_uninitialized;
+            asl = false;
+        }
+        aso = false;
+        return 0;
+    }
+
+    /// <summary>
+    /// Acts only once ProgressCountB is non-zero, and only once: Interlocked.Exchange latches
+    /// ProgressCountA to 1, so repeated or concurrent unload events return. It then lowers the load
+    /// count asi, runs the app exit callback, and calls chm only when the count reached zero.
+    /// </summary>
+    [SecurityCritical]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [PrePrepareMethod]
+    internal static void OnModuleUnload(object A_0, EventArgs A_1)
+    {
+        if (ProgressCountB != 0 && Interlocked.Exchange(ref ProgressCountA, 1) == 0)
+        {
+            bool flag = Interlocked.Decrement(ref asi) == 0;
+            RunAppExitCallback();
+            if (flag)
+            {
+                chm();
+            }
+        }
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal unsafe static void DecrementLoadCountOnFailure(ModuleLoader.LanguageSupport* exceptionContext, Exception innerException)
+    {
+        // Undoes the increment made in LoadCppModule; any exception here is wrapped together with
+        // the original load failure.
+        try
+        {
+            bool flag = Interlocked.Decrement(ref asi) == 0;
+            RunAppExitCallback();
+            if (flag)
+            {
+                chm();
+            }
+        }
+        catch (Exception ex)
+        {
+            ThrowNestedLoadFailure(innerException, ex);
+        }
+    }
+
+    [SecurityCritical]
+    internal unsafe static ModuleLoader.LanguageSupport* AllocateHandleSlot(ModuleLoader.LanguageSupport* self)
+    {
+        AllocGcHandle((GcHandleSlot*)self);
+        return self;
+    }
+
+    [SecurityCritical]
+    internal unsafe static void FreeHandleSlot(ModuleLoader.LanguageSupport* exceptionContext)
+    {
+        ReleaseGcHandle((GcHandleSlot*)exceptionContext);
+    }
+
+    /// <summary>
+    /// Main load path: sets the generic failure message, raises the load count and runs chj. Later
+    /// phases overwrite the message, so the error names where loading stopped.
+    /// </summary>
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal unsafe static void LoadCppModule(ModuleLoader.LanguageSupport* exceptionContext)
+    {
+        bool flag = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            SetHandleTarget((GcHandleSlot*)exceptionContext, "The C++ module failed to load.\n");
+            RuntimeHelpers.PrepareConstrainedRegions();
+            // Work in the finally block of a constrained region cannot be cut short by a thread
+            // abort, so flag is true exactly when asi was raised.
+            try
+            {
+            }
+            finally
+            {
+                Interlocked.Increment(ref asi);
+                flag = true;
+            }
+            chj(exceptionContext);
+        }
+        catch (Exception ex)
+        {
+            // The count is lowered only if it was raised. The failure is then rethrown with the
+            // phase message from the handle slot and the original exception.
+            if (flag)
+            {
+                DecrementLoadCountOnFailure(exceptionContext, ex);
+            }
+            ThrowLoadFailure(GetHandleTarget((GcHandleSlot*)exceptionContext), ex);
+        }
+    }
+
+    /// <summary>
+    /// The slot's first 4-byte word holds a GCHandle as an integer. These methods read or replace
+    /// its target string or free it, and AllocGcHandle must have filled the slot first.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal unsafe static string GetHandleTarget(GcHandleSlot* self)
+    {
+        IntPtr value = new IntPtr(*(int*)self);
+        GCHandle gchandle = GCHandle.FromIntPtr(value);
+        return (string)gchandle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static GcHandleSlot* SetHandleTarget(GcHandleSlot* self, string t)
+    {
+        IntPtr value = new IntPtr(*(int*)self);
+        GCHandle gchandle = GCHandle.FromIntPtr(value);
+        gchandle.Target = t;
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static void ReleaseGcHandle(GcHandleSlot* self)
+    {
+        IntPtr value = new IntPtr(*(int*)self);
+        GCHandle gchandle = GCHandle.FromIntPtr(value);
+        // Zeroing the word after Free leaves the slot no longer naming the freed handle.
+        gchandle.Free();
+        *(int*)self = 0;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal unsafe static GcHandleSlot* AllocGcHandle(GcHandleSlot* self)
+    {
+        // Allocates a handle with no target; SetHandleTarget fills it in later.
+        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(int*)self = value.ToInt32();
+        return self;
+    }
+
+    internal unsafe static void RegisterAtExitCallback()
+    {
+        _atexit_m(&chx);
+    }
+
+    /// <summary>
+    /// Prepends a node for _This to the list headed by ata: word 0 links to the old head and word 4
+    /// holds the facet. If setup throws, the finally block frees the 8-byte allocation.
+    /// </summary>
+    internal unsafe static void PushFacetNode(std._Facet_base* _This)
+    {
+        std._Fac_node* ptr = (std._Fac_node*)@new(8U);
+        std._Fac_node* node;
+        bool constructed = false;
+        try
+        {
+            if (ptr != null)
+            {
+                *(int*)ptr = (int)ata;
+                *(int*)((uint)ptr + 4U) = (int)_This;
+                node = ptr;
+            }
+            else
+            {
+                node = null;
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)ptr, 8U);
+            }
+        }
+        ata = node;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static ValueType GetStoredObject()
+    {
+        // AppDomainData holds a GCHandle as a raw pointer; null means nothing has been stored.
+        if (AppDomainData != null)
+        {
+            IntPtr value = new IntPtr(AppDomainData);
+            return (ValueType)GCHandle.FromIntPtr(value);
+        }
+        return null;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static void StoreObject(object value)
+    {
+        // Clears the old raw value before cib stores the new object.
+        AppDomainData = null;
+        cib(value);
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool HasStoredObject()
+    {
+        int num;
+        if (cic() == null)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = 1;
+        }
+        return (byte)num != 0;
+    }
+
+    /// <summary>
+    /// Creates the lock object on first entry with its count at zero, then counts this entry.
+    /// ExitLockScope calls cid when the count falls back to zero, so entries and exits must pair.
+    /// </summary>
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void EnterLockScope()
+    {
+        if (!HasStoredObject())
+        {
+            StoreObject(new object());
+            AppDomainState = 0;
+        }
+        AppDomainState = AppDomainState + 1;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void ExitLockScope()
+    {
+        AppDomainState = AppDomainState - 1;
+        if (AppDomainState == 0)
+        {
+            cid();
+        }
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void EnterMonitor()
+    {
+        Monitor.Enter(cic());
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void ExitMonitor()
+    {
+        Monitor.Exit(cic());
+    }
+
+    /// <summary>
+    /// Locks only when the object exists and reports whether it did; TryExitMonitor is the matching
+    /// release in _atexit_helper's finally block.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryEnterMonitor()
+    {
+        bool flag = false;
+        if (HasStoredObject())
+        {
+            EnterMonitor();
+            flag = true;
+        }
+        return flag;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryExitMonitor()
+    {
+        bool flag = false;
+        if (HasStoredObject())
+        {
+            ExitMonitor();
+            flag = true;
+        }
+        return flag;
+    }
+
+    /// <summary>
+    /// Enters a lock scope, creating the object if needed, and reports whether it now exists;
+    /// ReleaseLockScope ends the scope.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool EnsureStoredObject()
+    {
+        EnterLockScope();
+        return HasStoredObject();
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void ReleaseLockScope()
+    {
+        ExitLockScope();
+    }
+
+    /// <summary>
+    /// Appends func to an exit list held as encoded begin and end pointers plus a capacity in
+    /// entries, under the lock object's monitor. Returns 0 once func is stored, and -1 for a null
+    /// func, a missing lock object or an allocation failure.
+    /// </summary>
+    [SecurityCritical]
+    internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
+    {
+        bool doLock = true;
+        delegate*<void> registered = null;
+        if (func == null)
+        {
+            return -1;
+        }
+        if (TryEnterMonitor() == doLock)
+        {
+            try
+            {
+                try
+                {
+                    delegate*<void>* onexitbegin = (delegate*<void>*)DecodePointer(*(int*)__ponexitbegin_e);
+                    delegate*<void>* onexitend = (delegate*<void>*)DecodePointer(*(int*)__ponexitend_e);
+                    // used is the byte length of the stored entries. With 4-byte entries, used >>
+                    // 2 is their count, so the list grows once the count reaches the capacity.
+                    int used = (int)((byte*)onexitend - (byte*)onexitbegin);
+                    if (*__pexit_list_size - 1U < ((uint)used >> 2))
+                    {
+                        try
+                        {
+                            // Growth adds the current byte size, capped at 2048 bytes, and raises
+                            // the capacity by its current value, capped at 512 entries. For
+                            // example, 32 entries (128 bytes) become 64 entries in 256 bytes, and
+                            // 1024 entries (4096 bytes) become 1536 entries in 6144 bytes.
+                            uint num = *__pexit_list_size * 4U;
+                            uint num3;
+                            if (num < 2048U)
+                            {
+                                num3 = num;
+                            }
+                            else
+                            {
+                                num3 = 2048U;
+                            }
+                            IntPtr ptr = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(num + num3)));
+                            // ReAllocHGlobal may move the block, so end is rebuilt from the saved
+                            // byte length before begin is replaced.
+                            onexitend = (delegate*<void>*)((byte*)ptr.ToPointer() + used);
+                            onexitbegin = (delegate*<void>*)ptr.ToPointer();
+                            uint num4 = *__pexit_list_size;
+                            uint num5;
+                            if (512U < num4)
+                            {
+                                num5 = 512U;
+                            }
+                            else
+                            {
+                                num5 = num4;
+                            }
+                            *__pexit_list_size = num4 + num5;
+                        }
+                        catch (OutOfMemoryException)
+                        {
+                            // If the larger growth fails, a second reallocation asks for a small
+                            // fixed increase.
+                            IntPtr ptr2 = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(*__pexit_list_size * 4U + 8U)));
+                            onexitend = (delegate*<void>*)((byte*)ptr2.ToPointer() + used);
+                            onexitbegin = (delegate*<void>*)ptr2.ToPointer();
+                            *__pexit_list_size = *__pexit_list_size + 4U;
+                        }
+                    }
+                    *onexitend = func;
+                    onexitend++;
+                    // registered marks success; both pointers are stored back encoded only after
+                    // the entry is written.
+                    registered = func;
+                    *(int*)__ponexitbegin_e = (int)EncodePointer((void*)onexitbegin);
+                    *(int*)__ponexitend_e = (int)EncodePointer((void*)onexitend);
+                }
+                catch (OutOfMemoryException)
+                {
+                }
+            }
+            finally
+            {
+                // The monitor is released even when allocation failed.
+                TryExitMonitor();
+            }
+            if (registered != null)
+            {
+                return 0;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// Creates the lock object, then allocates an empty 128-byte list of 32 four-byte entries, with
+    /// begin equal to end. Returns 1 only when the lock object exists.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static int _initatexit_m()
+    {
+        bool doLock = true;
+        int result = 0;
+        if (EnsureStoredObject() == doLock)
+        {
+            IntPtr intPtr = Marshal.AllocHGlobal(128);
+            atb = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            atf = atb;
+            atc = 32U;
+            result = 1;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Same setup for the app-domain exit list, but returns 1 whether or not the lock object
+    /// exists.
+    /// </summary>
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_app_domain()
+    {
+        bool doLock = true;
+        if (EnsureStoredObject() == doLock)
+        {
+            IntPtr intPtr = Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32U;
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// Exception filter that reads the record through the first word of the exception pointers. Any
+    /// code other than the one checked returns 0, leaving the exception to other handlers. A match
+    /// is saved as the current exception, with its context from the second word, and terminate is
+    /// called.
+    /// </summary>
+    [SecurityCritical]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SecurityPermission(SecurityAction.Assert, UnmanagedCode = true)]
+    internal unsafe static int FilterCppException(_EXCEPTION_POINTERS* pExPtrs)
+    {
+        EHExceptionRecord* ptr = (EHExceptionRecord*)(*(int*)pExPtrs);
+        if (*(int*)ptr != -529697949)
+        {
+            return 0;
+        }
+        *(int*)__current_exception() = (int)ptr;
+        int context = *(int*)((uint)pExPtrs + 4U);
+        *(int*)__current_exception_context() = context;
+        terminate();
+        return 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(ModuleLoader.ThisModule).Module.ModuleHandle;
+    }
+
+    /// <summary>
+    /// Treats the pointer value as a metadata token, resolves it within this module and returns the
+    /// method's native entry point.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+    {
+        ModuleHandle moduleHandle = GetThisModuleHandle();
+        RuntimeMethodHandle methodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
+        IntPtr functionPointer = methodHandle.GetFunctionPointer();
+        return (delegate*<void*>)functionPointer.ToPointer();
+    }
+}

@@ -1,0 +1,336 @@
+/*
+ * Routes the audio site's LoginComplete, ConnectionEnded and FailureMessage events from the COM
+ * object's connection point to .NET handlers. The first subscription looks up the connection point
+ * through Init. Each subscription then advises its own sink helper and adds it to a shared list.
+ * Unsubscribing unadvises the matching sink, and removing the last sink releases the connection
+ * point and clears the list. A lock on the instance serializes every add and remove.
+ */
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Threading;
+
+namespace WlSoundTypes
+{
+    internal sealed partial class AudioControlSiteEvents_EventProvider : AudioControlSiteEvents_Event, IDisposable
+    {
+        /// <summary>
+        /// A weak reference to the COM source, so subscribing does not extend its lifetime; it is
+        /// dereferenced only in Init.
+        /// </summary>
+        private WeakReference m_wkConnectionPointContainer;
+        /// <summary>
+        /// One entry per live subscription, whatever the event; null while nothing is subscribed.
+        /// </summary>
+        private ArrayList m_aEventSinkHelpers;
+        /// <summary>
+        /// Always set or cleared together with the list: Init sets both and the last remove nulls
+        /// both.
+        /// </summary>
+        private IConnectionPoint m_ConnectionPoint;
+        /// <summary>
+        /// Runs only under the lock and only when the connection point is null, so repeated adds
+        /// reuse one lookup.
+        /// </summary>
+        private void Init()
+        {
+            IConnectionPoint connectionPoint = null;
+            Guid eventsGuid;
+            // The bytes make up the interface ID of the site's events interface, used to choose
+            // its connection point on the container.
+            byte[] guidBytes = new byte[16] { 117, 106, 60, 229, 90, 203, 45, 78, 157, 109, 102, 211, 195, 188, 48, 234 };
+            eventsGuid = new Guid(guidBytes);
+            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
+            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            // A new, empty list accompanies each fresh connection point.
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        public event AudioControlSiteEvents_LoginCompleteEventHandler LoginComplete
+        {
+            add
+            {
+                AudioControlSiteEvents_SinkHelper sinkHelper;
+                int cookie;
+                bool lockTaken = default;
+                try
+                {
+                    // Acquires the instance lock shared by all six accessors; the finally block
+                    // exits only if lockTaken was set.
+                    Monitor.Enter(this, ref lockTaken);
+                    // True on the first subscription and again after the last unsubscription
+                    // released the connection point.
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+
+                    sinkHelper = new AudioControlSiteEvents_SinkHelper();
+                    cookie = 0;
+                    // Advise registers the sink with the COM source and yields the cookie that
+                    // ties this subscription to its sink.
+                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                    sinkHelper.m_dwCookie = cookie;
+                    // The sink is new, so Combine with its null field returns value alone; each
+                    // sink forwards exactly one handler.
+                    sinkHelper.m_LoginCompleteDelegate = (AudioControlSiteEvents_LoginCompleteEventHandler)AudioControlSiteEvents_LoginCompleteEventHandler.Combine(sinkHelper.m_LoginCompleteDelegate, value);
+                    // Listed only after a successful Advise, so remove can always unadvise a
+                    // listed sink by its cookie.
+                    m_aEventSinkHelpers.Add(sinkHelper);
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+
+            // Looks for the first sink whose LoginComplete delegate equals value and unsubscribes
+            // only that one. A handler that was never added, or a remove with no subscriptions,
+            // does nothing.
+            remove
+            {
+                int count, index;
+                AudioControlSiteEvents_SinkHelper sinkHelper;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        // The count is captured before RemoveAt, so a count of 1 means the removed
+                        // sink was the last one.
+                        count = m_aEventSinkHelpers.Count;
+                        index = 0;
+                        if (0 < count)
+                        {
+                            do
+                            {
+                                sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
+                                // Sinks for other events have a null delegate here and are passed
+                                // over; equality matches on target and method.
+                                if (sinkHelper.m_LoginCompleteDelegate != null && ((Delegate)sinkHelper.m_LoginCompleteDelegate).Equals(value))
+                                {
+                                    m_aEventSinkHelpers.RemoveAt(index);
+                                    // Stops the COM source from calling this sink, using the
+                                    // cookie stored at add time.
+                                    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                                    if (count > 1)
+                                    {
+                                        break;
+                                    }
+
+                                    // Example: with only one LoginComplete handler, count is 1.
+                                    // Its removal releases the connection point and nulls both
+                                    // fields, so the next add of any event calls Init again.
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                    break;
+                                }
+
+                                index++;
+                            }
+                            while (index < count);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Follows the same pattern as LoginComplete with the m_ConnectionEndedDelegate slot; the
+        /// reason string passes straight to the handler.
+        /// </summary>
+        public event AudioControlSiteEvents_ConnectionEndedEventHandler ConnectionEnded
+        {
+            add
+            {
+                AudioControlSiteEvents_SinkHelper sinkHelper;
+                int cookie;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+
+                    sinkHelper = new AudioControlSiteEvents_SinkHelper();
+                    cookie = 0;
+                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                    sinkHelper.m_dwCookie = cookie;
+                    sinkHelper.m_ConnectionEndedDelegate = (AudioControlSiteEvents_ConnectionEndedEventHandler)AudioControlSiteEvents_ConnectionEndedEventHandler.Combine(sinkHelper.m_ConnectionEndedDelegate, value);
+                    m_aEventSinkHelpers.Add(sinkHelper);
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+
+            remove
+            {
+                int count, index;
+                AudioControlSiteEvents_SinkHelper sinkHelper;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        count = m_aEventSinkHelpers.Count;
+                        index = 0;
+                        if (0 < count)
+                        {
+                            do
+                            {
+                                sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
+                                if (sinkHelper.m_ConnectionEndedDelegate != null && ((Delegate)sinkHelper.m_ConnectionEndedDelegate).Equals(value))
+                                {
+                                    m_aEventSinkHelpers.RemoveAt(index);
+                                    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                                    if (count > 1)
+                                    {
+                                        break;
+                                    }
+
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                    break;
+                                }
+
+                                index++;
+                            }
+                            while (index < count);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Follows the same pattern with m_FailureMessageDelegate. All three events share one list,
+        /// so the last remove of any kind tears down the connection point.
+        /// </summary>
+        public event AudioControlSiteEvents_FailureMessageEventHandler FailureMessage
+        {
+            add
+            {
+                AudioControlSiteEvents_SinkHelper sinkHelper;
+                int cookie;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+
+                    sinkHelper = new AudioControlSiteEvents_SinkHelper();
+                    cookie = 0;
+                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                    sinkHelper.m_dwCookie = cookie;
+                    sinkHelper.m_FailureMessageDelegate = (AudioControlSiteEvents_FailureMessageEventHandler)AudioControlSiteEvents_FailureMessageEventHandler.Combine(sinkHelper.m_FailureMessageDelegate, value);
+                    m_aEventSinkHelpers.Add(sinkHelper);
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+
+            remove
+            {
+                int count, index;
+                AudioControlSiteEvents_SinkHelper sinkHelper;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        count = m_aEventSinkHelpers.Count;
+                        index = 0;
+                        if (0 < count)
+                        {
+                            do
+                            {
+                                sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
+                                if (sinkHelper.m_FailureMessageDelegate != null && ((Delegate)sinkHelper.m_FailureMessageDelegate).Equals(value))
+                                {
+                                    m_aEventSinkHelpers.RemoveAt(index);
+                                    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                                    if (count > 1)
+                                    {
+                                        break;
+                                    }
+
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                    break;
+                                }
+
+                                index++;
+                            }
+                            while (index < count);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Stores the container weakly and looks up nothing yet. The cast throws
+        /// InvalidCastException when the object is not an IConnectionPointContainer.
+        /// </summary>
+        public AudioControlSiteEvents_EventProvider(object container)
+        {
+            m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)container, false);
+        }
+
+        /// <summary>
+        /// Invokes Finalize itself and then tells the garbage collector not to finalize this object
+        /// again.
+        /// </summary>
+        public void Dispose()
+        {
+            Finalize();
+            GC.SuppressFinalize(this);
+        }
+    }
+}

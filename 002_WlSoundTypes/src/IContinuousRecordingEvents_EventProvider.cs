@@ -1,0 +1,334 @@
+/*
+ * Connects .NET handlers for the continuous-recording events to a COM object's connection point. A
+ * lazily initialized connection point and one list of sink helpers are shared by FileStarted,
+ * FailureMessage and Heartbeat. Each add advises a new sink that holds only that handler. Each
+ * remove unadvises the matching sink and tears the connection point down when no sinks remain. A
+ * lock on the instance guards the shared fields.
+ */
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Threading;
+
+namespace WlSoundTypes
+{
+
+    internal sealed partial class IContinuousRecordingEvents_EventProvider : IContinuousRecordingEvents_Event, IDisposable
+    {
+        /// <summary>
+        /// A weak reference, so this provider never keeps the COM source alive by itself; only Init
+        /// dereferences it.
+        /// </summary>
+        private WeakReference m_wkConnectionPointContainer;
+        /// <summary>
+        /// Sinks for all three events in subscription order; null whenever no handler is
+        /// subscribed.
+        /// </summary>
+        private ArrayList m_aEventSinkHelpers;
+        /// <summary>
+        /// Set by Init and cleared by the last remove, always together with the list.
+        /// </summary>
+        private IConnectionPoint m_ConnectionPoint;
+        /// <summary>
+        /// Called with the lock held and only when no connection point exists, so one lookup serves
+        /// every add until all handlers are gone.
+        /// </summary>
+        private void Init()
+        {
+            IConnectionPoint connectionPoint = null;
+            Guid eventsGuid;
+            // The bytes build the interface ID of the events interface, which FindConnectionPoint
+            // uses to select the matching connection point.
+            byte[] guidBytes = new byte[16] { 119, 153, 107, 175, 128, 47, 6, 68, 174, 92, 111, 199, 114, 149, 40, 111 };
+            eventsGuid = new Guid(guidBytes);
+            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
+            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        public event IContinuousRecordingEvents_FileStartedEventHandler FileStarted
+        {
+            add
+            {
+                IContinuousRecordingEvents_SinkHelper sinkHelper;
+                int cookie;
+                bool lockTaken = default;
+                try
+                {
+                    // Takes the shared lock; lockTaken makes sure the finally block releases only
+                    // a lock this call holds.
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+
+                    sinkHelper = new IContinuousRecordingEvents_SinkHelper();
+                    cookie = 0;
+                    // The cookie from Advise is the only way to unadvise this sink later, so it is
+                    // stored on the sink right away.
+                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                    sinkHelper.m_dwCookie = cookie;
+                    // Assigned directly instead of combined. On a fresh sink the field is null, so
+                    // the result is the same and the sink still holds one handler.
+                    sinkHelper.m_FileStartedDelegate = value;
+                    // Adds the sink only after Advise succeeded, so every listed sink has a live
+                    // cookie.
+                    m_aEventSinkHelpers.Add(sinkHelper);
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+
+            // Unsubscribes the first sink whose FileStarted delegate equals value. Unknown values
+            // and removes made while nothing is subscribed leave all state alone.
+            remove
+            {
+                int count, index;
+                IContinuousRecordingEvents_SinkHelper sinkHelper;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        // The count is read before RemoveAt, so count equal to 1 identifies
+                        // removal of the only remaining sink.
+                        count = m_aEventSinkHelpers.Count;
+                        index = 0;
+                        if (0 < count)
+                        {
+                            do
+                            {
+                                sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
+                                // Only sinks created for FileStarted have this delegate set, so
+                                // sinks of the other two events are skipped.
+                                if (sinkHelper.m_FileStartedDelegate != null && ((Delegate)sinkHelper.m_FileStartedDelegate).Equals(value))
+                                {
+                                    m_aEventSinkHelpers.RemoveAt(index);
+                                    // Ends the COM subscription for this sink; the list entry is
+                                    // already gone.
+                                    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                                    if (count > 1)
+                                    {
+                                        break;
+                                    }
+
+                                    // Example: one FileStarted and one Heartbeat handler give
+                                    // count 2, so removing one only breaks out. Removing the
+                                    // second then finds count 1 and reaches this release, after
+                                    // which the next add calls Init again.
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                    break;
+                                }
+
+                                index++;
+                            }
+                            while (index < count);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Uses the same subscription pattern as FileStarted, storing value in
+        /// m_FailureMessageDelegate; the message text is passed through to the handler.
+        /// </summary>
+        public event IContinuousRecordingEvents_FailureMessageEventHandler FailureMessage
+        {
+            add
+            {
+                IContinuousRecordingEvents_SinkHelper sinkHelper;
+                int cookie;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+
+                    sinkHelper = new IContinuousRecordingEvents_SinkHelper();
+                    cookie = 0;
+                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                    sinkHelper.m_dwCookie = cookie;
+                    sinkHelper.m_FailureMessageDelegate = value;
+                    m_aEventSinkHelpers.Add(sinkHelper);
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+
+            remove
+            {
+                int count, index;
+                IContinuousRecordingEvents_SinkHelper sinkHelper;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        count = m_aEventSinkHelpers.Count;
+                        index = 0;
+                        if (0 < count)
+                        {
+                            do
+                            {
+                                sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
+                                if (sinkHelper.m_FailureMessageDelegate != null && ((Delegate)sinkHelper.m_FailureMessageDelegate).Equals(value))
+                                {
+                                    m_aEventSinkHelpers.RemoveAt(index);
+                                    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                                    if (count > 1)
+                                    {
+                                        break;
+                                    }
+
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                    break;
+                                }
+
+                                index++;
+                            }
+                            while (index < count);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Uses the same pattern for Heartbeat. Sinks of all three events share the list and the
+        /// connection point.
+        /// </summary>
+        public event IContinuousRecordingEvents_HeartbeatEventHandler Heartbeat
+        {
+            add
+            {
+                IContinuousRecordingEvents_SinkHelper sinkHelper;
+                int cookie;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+
+                    sinkHelper = new IContinuousRecordingEvents_SinkHelper();
+                    cookie = 0;
+                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                    sinkHelper.m_dwCookie = cookie;
+                    sinkHelper.m_HeartbeatDelegate = value;
+                    m_aEventSinkHelpers.Add(sinkHelper);
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+
+            remove
+            {
+                int count, index;
+                IContinuousRecordingEvents_SinkHelper sinkHelper;
+                bool lockTaken = default;
+                try
+                {
+                    Monitor.Enter(this, ref lockTaken);
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        count = m_aEventSinkHelpers.Count;
+                        index = 0;
+                        if (0 < count)
+                        {
+                            do
+                            {
+                                sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
+                                if (sinkHelper.m_HeartbeatDelegate != null && ((Delegate)sinkHelper.m_HeartbeatDelegate).Equals(value))
+                                {
+                                    m_aEventSinkHelpers.RemoveAt(index);
+                                    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                                    if (count > 1)
+                                    {
+                                        break;
+                                    }
+
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                    break;
+                                }
+
+                                index++;
+                            }
+                            while (index < count);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (lockTaken)
+                    {
+                        Monitor.Exit(this);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Keeps only a weak reference to the container, cast to IConnectionPointContainer; the
+        /// cast throws InvalidCastException for an object without that interface.
+        /// </summary>
+        public IContinuousRecordingEvents_EventProvider(object container)
+        {
+            m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)container, false);
+        }
+
+        /// <summary>
+        /// Calls Finalize directly and then suppresses finalization, so that work does not run
+        /// again when the object is collected.
+        /// </summary>
+        public void Dispose()
+        {
+            Finalize();
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace WlSoundTypes
+{
+    using System.Runtime.CompilerServices;
+}
