@@ -1,0 +1,6 @@
+namespace Microsoft.VisualC.MFC
+{
+	public struct HWND__
+	{
+	}
+}
