@@ -15,6 +15,9 @@ using System.Windows.Forms;
 using Microsoft.VisualC.MFC;
 using GCHandle = System.Runtime.InteropServices.GCHandle;
 using UnmanagedType = System.Runtime.InteropServices.UnmanagedType;
+using std;
+using TreeNode = std.TreeNode;
+using ControlClient = ControlSiteForms.WriteLogRigSocket;
 
 internal partial class Module1
 {
@@ -821,7 +824,7 @@ internal partial class Module1
         return grown >= newSize ? grown : newSize;
     }
 
-    internal static unsafe EntryNotificationHandle* AllocateEntryArray(EntryAllocator* allocator, uint count)
+    internal static unsafe EntryNotificationHandle* AllocateEntryNotificationArray(EntryAllocator* allocator, uint count)
     {
         if (count > 1073741823u)
         {

@@ -8,6 +8,8 @@
  */
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
+using ATL;
+using std;
 
 internal partial class Module1
 {

@@ -1,0 +1,4 @@
+namespace ATL
+{
+	internal struct AtlString { }
+}
