@@ -18,6 +18,7 @@ using UnmanagedType = System.Runtime.InteropServices.UnmanagedType;
 using std;
 using TreeNode = std.TreeNode;
 using ControlClient = ControlSiteForms.WriteLogRigSocket;
+using IntPtr = HandleWord;
 
 internal partial class Module1
 {
