@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using WriteLogRigTypes;
+using WlRigDesignator;
 
 namespace ControlSiteForms
 {
@@ -330,6 +331,7 @@ namespace ControlSiteForms
                 if ((timeNow - lastMsgSent).TotalSeconds > SEND_IDLE_TIMER)
                 {
                     m_fph.SendIdle();
+                    lastMsgSent = timeNow;
                 }
             }
             m_running = false;

@@ -15,16 +15,13 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using RadioPanelUsb;
-using WlRigTypes;
+using WriteLogRigTypes;
 using ControlSiteRig;
 using WlRigDesignator;
 using System.Runtime.InteropServices;
-using WlRpcInterface;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.Serialization.Json;
 using AudioHelper;
-using WlogRigs;
-using LogMessage;
 
 namespace ControlSiteForms
 {

@@ -12,10 +12,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using MacroKeyHelper;
-using WriteLogIWriteLogInterface;
-using WriteLogLibrary;
-using rigenums;
 using ControlSiteRig;
 
 namespace ControlSiteForms

@@ -17,5 +17,9 @@ namespace IWlControlSite
 
     public interface ISetupRigManager
     {
+        short GetNumChoices(int Index, short clearCache);
+        string GetRadioName(int Index, short RadioIndex);
+        short GetSavedChoice(int Index, short SlotNumber);
+        WriteLogRigTypes.IWlRig GetRigObject(int Index, short RadioChoice, short SlotNumber);
     }
 }
