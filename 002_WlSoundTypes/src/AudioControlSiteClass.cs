@@ -70,5 +70,12 @@ namespace WlSoundTypes
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(15)]
         public virtual extern float GetChannelVolume([In] uint chan);
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event AudioControlSiteEvents_LoginCompleteEventHandler LoginComplete;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event AudioControlSiteEvents_ConnectionEndedEventHandler ConnectionEnded;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event AudioControlSiteEvents_FailureMessageEventHandler FailureMessage;
     }
 }

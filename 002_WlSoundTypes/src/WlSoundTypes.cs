@@ -146,6 +146,18 @@ namespace WlSoundTypes {
         public virtual extern void Start([In] ushort port, [In, MarshalAs(UnmanagedType.BStr)] string password);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void Stop();
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event IWlsbNotify_MessageCompleteEventHandler MessageComplete;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event IWlsbNotify_MicRecordingStartedEventHandler MicRecordingStarted;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event IWlsbNotify_MicRecordingStoppedEventHandler MicRecordingStopped;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event IContinuousRecordingEvents_FileStartedEventHandler FileStarted;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event IContinuousRecordingEvents_FailureMessageEventHandler FailureMessage;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event IContinuousRecordingEvents_HeartbeatEventHandler Heartbeat;
     }
 
     /// <summary>

@@ -98,5 +98,17 @@ namespace WlSoundTypes
         public extern virtual void Start([In] ushort port, [In, MarshalAs(UnmanagedType.BStr)] string password);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual void Stop();
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IWlsbNotify_MessageCompleteEventHandler MessageComplete;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IWlsbNotify_MicRecordingStartedEventHandler MicRecordingStarted;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IWlsbNotify_MicRecordingStoppedEventHandler MicRecordingStopped;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IContinuousRecordingEvents_FileStartedEventHandler FileStarted;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IContinuousRecordingEvents_FailureMessageEventHandler FailureMessage;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IContinuousRecordingEvents_HeartbeatEventHandler Heartbeat;
     }
 }
