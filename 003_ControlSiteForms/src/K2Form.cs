@@ -207,6 +207,7 @@ namespace ControlSiteForms
                     else
                         str += ((bit & range) == 0 ? "- " : " -");
                 }
+                labelAnunciators.Text = str;
             }
         }
 

@@ -12,7 +12,9 @@ namespace ControlSiteForms
     /// <summary>
     /// The control site's main window: the station's address, port and password, the front panels
     /// found on USB and each panel slot's status. Connect logs in and runs one FrontPanelRC1101 per
-    /// panel, panel n with designator FrontPanel1 + n - 1; closing the window stops them.
+    /// panel, panel n with designator FrontPanel1 + n - 1, and then offers the logging program's side
+    /// the panels as radios (RigManager) and the RPC channel on Communications1 (RpcChannel), both
+    /// over the same socket. Closing the window stops the panels and saves the settings.
     /// </summary>
     class MainForm : Form
     {
@@ -37,10 +39,11 @@ namespace ControlSiteForms
             public WindowTopLeft WindowTopLeft = new WindowTopLeft();
             public string Status = "";
             public string AfGain = "";
+            public string Slot = "";
 
             public override string ToString()
             {
-                return Prefix + Panel.GetUsbSerialNumber() + "   " + Status + "   " + AfGain;
+                return Prefix + Panel.GetUsbSerialNumber() + "   " + Status + "   " + AfGain + "   " + Slot;
             }
         }
 
@@ -53,8 +56,15 @@ namespace ControlSiteForms
         internal ListBox listBoxPanels = new ListBox { Location = new Point(10, 125), Size = new Size(410, 120) };
         WriteLogRigSocket m_socket;
         Dictionary<int, IFrontPanelInterface> m_fpms = new Dictionary<int, IFrontPanelInterface>();
-        Dictionary<int, AFgainConsolidator> m_afGains = new Dictionary<int, AFgainConsolidator>();
+        internal Dictionary<int, AFgainConsolidator> m_afGains = new Dictionary<int, AFgainConsolidator>();
         Dictionary<int, int> m_flags = new Dictionary<int, int>();
+        internal ControlSiteRigManager RigManager;
+        internal WlRpcChannel RpcChannel;
+
+        public WriteLogRigSocket Client
+        {
+            get { return m_socket; }
+        }
 
         /// <summary>
         /// Arguments address=... and port=... fill in the station; the loopback is the default.
@@ -129,6 +139,14 @@ namespace ControlSiteForms
                 listBoxPanels.Items[i] = item;
                 fp.Run();
             }
+            RigManager = new ControlSiteRigManager(socket, m_fpms, m_afGains, m_flags, (local, remote) =>
+                ShowSlot(remote, () => ((FpListItem)listBoxPanels.Items[remote]).Slot = "slot " + local));
+            RpcChannel = new WlRpcChannel(socket, RigDesignator.Communications1, (split, ifMono) =>
+            {
+                foreach (var afg in m_afGains.Values)
+                    afg.SetMono(ifMono);
+                BeginInvoke((Action)(() => labelStatus.Text = "Headphones " + (split ? "split" : "joined") + (ifMono != 0 ? ", mono" : "")));
+            });
         }
 
         /// <summary>

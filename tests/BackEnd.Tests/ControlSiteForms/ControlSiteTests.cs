@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -16,8 +17,14 @@ namespace BackEnd.Tests
     public class ControlSiteTests
     {
         const string Password = "pw";
-        readonly StringWriter m_output = new StringWriter();
+        readonly Output m_output = new Output();
         readonly Station.Station m_station;
+
+        class Output : StringWriter
+        {
+            public override void WriteLine(string s) { lock (this) base.WriteLine(s); }
+            public override string ToString() { lock (this) return base.ToString(); }
+        }
 
         public ControlSiteTests()
         {
@@ -59,6 +66,9 @@ namespace BackEnd.Tests
             form.Connect();
             Assert.Equal("Connected", form.labelStatus.Text);
             WaitFor(() => form.listBoxPanels.Items.Cast<MainForm.FpListItem>().All(i => i.Status == "in control"), "every slot in control");
+            // The loop sends nothing until it has run the queued ContinueUpdating.
+            var settled = DateTime.Now.AddMilliseconds(300);
+            WaitFor(() => DateTime.Now > settled, "the panel loops run");
             return form;
         }
 
@@ -99,6 +109,135 @@ namespace BackEnd.Tests
             public void RigCommandResult(uint data, byte[] res) { Add("result " + data + " " + Encoding.ASCII.GetString(res)); }
             public bool ResetDisplayDefaults(string fn) { Add("reset " + (fn ?? "null")); return true; }
             public bool SetEncoderSwitchState(byte mask) { Add("switches " + mask); return true; }
+        }
+
+        static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void RigWindowsSendCommandsAndShowReplies()
+        {
+            var form = StartMainForm();
+            try
+            {
+                m_station.Command("129 SET_RIG_TYPE K3");
+                WaitFor(() => Application.OpenForms.OfType<K3Form>().Any(), "the K3 window opens");
+                m_station.Command("129 SET_RIG_TYPE K3");
+                var k3 = Application.OpenForms.OfType<K3Form>().Single();
+                Assert.False(k3.rbCW.Visible);
+                Find<Button>(k3, "btnMenu").PerformClick();
+                WaitForStation(@"^rd=129 seq=\d+ REQUEST_RIG_COMMAND 0 ""SWT14;""");
+                Find<NumericUpDown>(k3, "numericUpDownPWR").Value = 5.5m;
+                WaitForStation(@"REQUEST_RIG_COMMAND 0 ""K22;PC0550;""");
+                Find<NumericUpDown>(k3, "numericUpDownWIDTH").Value = 1005;
+                WaitForStation(@"REQUEST_RIG_COMMAND 0 ""BW0100;""");
+                m_station.Command(@"129 RIG_COMMAND_RESULTS 0 DS@14\xb0250<M;");
+                m_station.Command("129 RIG_COMMAND_RESULTS 0 DB7.025;X");
+                WaitFor(() => Find<Label>(k3, "labelVFOA").Text == " 14.0250L" && Find<Label>(k3, "labelVFOB").Text == "7.025", "the K3 shows the DS and DB replies");
+                Assert.Single(Application.OpenForms.OfType<K3Form>());
+            }
+            finally
+            {
+                form.Close();
+            }
+            Assert.Empty(Application.OpenForms.OfType<K3Form>());
+
+            var wtl = new MainForm.WindowTopLeft();
+            int closed = 0;
+            var fph = new FpHelper { m_remoteHost = Connect(), m_rigNumber = RigDesignator.FrontPanel1 + 1 };
+            var k2 = new K2Form(wtl, fph, () => closed++, true);
+            k2.Run();
+            k2.Location = new System.Drawing.Point(120, 90);
+            k2.FrontPanelControls.RigCommandResult(0, new byte[] { 0x44, 0x53, 0x40, 0x37, 0xb0, 0x30, 0x32, 0x35, 0x4b, 0x51, 0x44, 0x3b });
+            Assert.Equal(" 7.0025HO", Find<Label>(k2, "labelVFOA").Text);
+            Assert.Equal("-    -  ", Find<Label>(k2, "labelAnunciators").Text);
+            k2.FrontPanelControls.SetEncoderCenter(1, 702500);
+            Assert.Equal("7025.00", k2.lblTxFreq.Text);
+            var wheel = Message.Create(k2.lblTxFreq.Handle, 0x020A, (IntPtr)(120 << 16), IntPtr.Zero);
+            k2.lblTxFreq.WindowTarget.OnMessage(ref wheel);
+            WaitForStation(@"^rd=130 seq=\d+ REQUEST_RIG_COMMAND 0 ""FB00007025010;""");
+            k2.rbCW.Checked = true;
+            k2.cbSplit.Checked = true;
+            WaitForStation(@"REQUEST_RIG_COMMAND 0 ""MD3;""");
+            WaitForStation(@"REQUEST_RIG_COMMAND 0 ""FT1;""");
+            k2.Stop();
+            k2.Close();
+            Assert.Equal(1, closed);
+            Assert.Equal(new System.Drawing.Point(120, 90), wtl.TopLeft);
+            var again = new K2Form(wtl, fph, null, false);
+            again.Run();
+            Assert.Equal(wtl.TopLeft, again.Location);
+            again.Stop();
+        }
+
+        [Fact]
+        public void RigManagerSavesRestoresAndCachesTheChoice()
+        {
+            m_station.Flags = 5;
+            var form = StartMainForm();
+            try
+            {
+                var manager = (IWlControlSite.ISetupRigManager)form.RigManager;
+                ControlSiteForms.Properties.Settings.Default.SavedRadio = new[] { "RC1101-SIM0001" };
+                Assert.Equal(2, manager.GetNumChoices(0, 0));
+                Assert.Equal("RC1101-SIM0002", manager.GetRadioName(0, 1));
+                Assert.Throws<COMException>(() => manager.GetNumChoices(1, 0));
+                Assert.Equal(-1, manager.GetSavedChoice(0, 2));
+                var rig = manager.GetRigObject(0, 1, 2);
+                Assert.Equal(new[] { "RC1101-SIM0001", "", "RC1101-SIM0002" }, ControlSiteForms.Properties.Settings.Default.SavedRadio);
+                WaitForStation(@"^rd=3 seq=0 rig OPEN 5 ""RC1101-SIM0002""");
+                WaitFor(() => ((MainForm.FpListItem)form.listBoxPanels.Items[1]).Slot == "slot 2", "the window shows the assigned slot");
+                Assert.Same(rig, manager.GetRigObject(0, -1, 2));
+                Assert.Same(rig, manager.GetRigObject(0, 1, 0));
+                m_station.Command("3 SET_MONO 1");
+                WaitFor(() => form.m_afGains[2].Mono == 1, "the rig sets its panel's headphones mono");
+
+                ControlSiteForms.Properties.Settings.Default.Save();
+                ControlSiteForms.Properties.Settings.Default.Reload();
+                var restarted = new ControlSiteRigManager(form.Client, new Dictionary<int, IFrontPanelInterface>
+                    { { 1, new FrontPanelRC1101(form, null) { FrontPanel = RadioPanelUsb.FT232H.FindPanels()[1] } } },
+                    form.m_afGains, new Dictionary<int, int> { { 1, 0 } }, null);
+                Assert.Equal(0, restarted.GetSavedChoice(0, 2));
+                Assert.Equal(-1, restarted.GetSavedChoice(0, 1));
+                Assert.NotNull(restarted.GetRigObject(0, -1, 2));
+                Assert.Throws<COMException>(() => restarted.GetRigObject(0, -1, 1));
+                Assert.Throws<NotSupportedException>(() => form.RigManager.GetRigObject(0));
+                WaitForStation(@"^rd=3 seq=1 rig CLOSE");
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void RpcChannelFramesCallsAndSetsUpHeadphones()
+        {
+            var form = StartMainForm();
+            try
+            {
+                var channel = (IWlControlSite.IRpcChannel)form.RpcChannel;
+                var received = new List<string>();
+                channel.rpcDataReceived = (id, data) => received.Add(id + ":" + BitConverter.ToString(data));
+                bool ok;
+                Assert.Equal(0, channel.Send(new byte[] { 1, 2, 3 }, out ok));
+                Assert.True(ok);
+                Assert.Equal(1, channel.Send(new byte[0], out ok));
+                WaitForStation(@"^rd=1 seq=0 rpc 01 02 03\r?$");
+                WaitForStation(@"^rd=1 seq=1 rpc\r?$");
+                m_station.Command("raw 1 4660 AA BB");
+                WaitFor(() => received.Contains("4660:AA-BB"), "the reply reaches the handler with its command id");
+
+                ((IWlControlSite.ILocalHeadphones)form.RpcChannel).SetupHeadphones(true, 1);
+                Assert.All(form.m_afGains.Values, afg => Assert.Equal(1, afg.Mono));
+                WaitFor(() => form.labelStatus.Text == "Headphones split, mono", "the window shows the headphones");
+            }
+            finally
+            {
+                form.Close();
+            }
         }
 
         static byte[] Reply(FromWriteLog code, params byte[] fields)
