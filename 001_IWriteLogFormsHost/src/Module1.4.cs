@@ -726,7 +726,7 @@ internal partial class Module1
     /// func, a missing lock object or an allocation failure.
     /// </summary>
     [SecurityCritical]
-    internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
+    internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, void** __ponexitend_e, void** __ponexitbegin_e)
     {
         bool doLock = true;
         delegate*<void> registered = null;
@@ -740,8 +740,8 @@ internal partial class Module1
             {
                 try
                 {
-                    delegate*<void>* onexitbegin = (delegate*<void>*)DecodePointer(*(int*)__ponexitbegin_e);
-                    delegate*<void>* onexitend = (delegate*<void>*)DecodePointer(*(int*)__ponexitend_e);
+                    void** onexitbegin = (void**)DecodePointer(*(int*)__ponexitbegin_e);
+                    void** onexitend = (void**)DecodePointer(*(int*)__ponexitend_e);
                     // used is the byte length of the stored entries. With 4-byte entries, used >>
                     // 2 is their count, so the list grows once the count reaches the capacity.
                     int used = (int)((byte*)onexitend - (byte*)onexitbegin);
@@ -766,8 +766,8 @@ internal partial class Module1
                             IntPtr ptr = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(num + num3)));
                             // ReAllocHGlobal may move the block, so end is rebuilt from the saved
                             // byte length before begin is replaced.
-                            onexitend = (delegate*<void>*)((byte*)ptr.ToPointer() + used);
-                            onexitbegin = (delegate*<void>*)ptr.ToPointer();
+                            onexitend = (void**)((byte*)ptr.ToPointer() + used);
+                            onexitbegin = (void**)ptr.ToPointer();
                             uint num4 = *__pexit_list_size;
                             uint num5;
                             if (512U < num4)
@@ -785,8 +785,8 @@ internal partial class Module1
                             // If the larger growth fails, a second reallocation asks for a small
                             // fixed increase.
                             IntPtr ptr2 = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(*__pexit_list_size * 4U + 8U)));
-                            onexitend = (delegate*<void>*)((byte*)ptr2.ToPointer() + used);
-                            onexitbegin = (delegate*<void>*)ptr2.ToPointer();
+                            onexitend = (void**)((byte*)ptr2.ToPointer() + used);
+                            onexitbegin = (void**)ptr2.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4U;
                         }
                     }
