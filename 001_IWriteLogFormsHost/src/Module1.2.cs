@@ -755,7 +755,7 @@ internal partial class Module1
         void* nullPtr;
         if (_Count > 357913941)
         {
-            bmn();
+            ThrowBadArrayLength();
         }
         uint _Bytes;
         _Bytes = _Count * 12U;
@@ -929,7 +929,7 @@ internal partial class Module1
         void* nullPtr;
         if (_Count > 357913941)
         {
-            bmn();
+            ThrowBadArrayLength();
         }
         uint _Bytes;
         _Bytes = _Count * 12U;
@@ -1045,7 +1045,7 @@ internal partial class Module1
         void* nullPtr;
         if (_Count > 536870911)
         {
-            bmn();
+            ThrowBadArrayLength();
         }
         uint _Bytes;
         _Bytes = _Count << 3;
@@ -1114,7 +1114,7 @@ internal partial class Module1
         void* nullPtr;
         if (_Count > 1073741823)
         {
-            bmn();
+            ThrowBadArrayLength();
         }
         uint _Bytes;
         _Bytes = _Count << 2;

@@ -1,6 +1,6 @@
 /*
- * Owns one native pointer and releases it through cmb on disposal. Both Dispose paths do the same
- * release, and GC.KeepAlive keeps the holder reachable until cmb has returned.
+ * Owns one native pointer and releases it through DeleteArray on disposal. Both Dispose paths do the same
+ * release, and GC.KeepAlive keeps the holder reachable until DeleteArray has returned.
  */
 using msclr.interop;
 using System;
@@ -20,7 +20,7 @@ namespace msclr.interop
 
 		private unsafe void ReleasePointer()
 		{
-			Module1.cmb(_ptr);
+			Module1.DeleteArray(_ptr);
 			GC.KeepAlive(this);
 		}
 
@@ -29,7 +29,7 @@ namespace msclr.interop
 		{
 			if (A_0)
 			{
-				Module1.cmb(_ptr);
+				Module1.DeleteArray(_ptr);
 				GC.KeepAlive(this);
 				return;
 			}
