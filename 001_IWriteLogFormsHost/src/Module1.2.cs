@@ -558,7 +558,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ia* FindKeyValueInto(std.fu* b, std.ia* c, std.BnObject* _Keyval)
     {
-        InitIteratorFromHead(c, bsd(b, _Keyval), (std.QueueTreeHolder*)b);
+        InitIteratorFromHead((std.QueueIterator*)c, bsd(b, _Keyval), (std.QueueTreeHolder*)b);
         return c;
     }
 
