@@ -221,7 +221,7 @@ internal partial class Module1
             // offset 0. The character count passed on is the word at offset 16.
             if (*(uint*)((byte*)source + 20) >= 8u)
             {
-                chars = *(char**)source;
+                chars = (char*)*(int*)source;
             }
             AssignChars(target, chars, *(uint*)((byte*)source + 16));
         }
@@ -340,11 +340,11 @@ internal partial class Module1
         // Works on begin, end and capacity end at offsets 0, 4 and 8. With room left, a new
         // GCHandle copy is built at end and end moves on by the 4-byte slot size. When the vector
         // is full, GrowAndAppendHandle receives the current end as the insertion position.
-        RemoteSiteRpcHandle** last = (RemoteSiteRpcHandle**)((byte*)vector + 4);
-        if (*last != *(RemoteSiteRpcHandle**)((byte*)vector + 8))
+        int* last = (int*)((byte*)vector + 4);
+        if (*last != *(int*)((byte*)vector + 8))
         {
-            CopyRemoteSiteRpcHandle(*last, value);
-            *last = (RemoteSiteRpcHandle*)((byte*)*last + 4);
+            CopyRemoteSiteRpcHandle((RemoteSiteRpcHandle*)*last, value);
+            *last += 4;
         }
         else
         {
@@ -414,24 +414,24 @@ internal partial class Module1
     {
         // Frees the handle in every slot from begin to end, then sets end back to begin. The
         // vector becomes empty but keeps its storage and capacity.
-        EntryNotificationHandle* last = *(EntryNotificationHandle**)((byte*)vector + 4);
-        EntryNotificationHandle* current = *(EntryNotificationHandle**)vector;
+        EntryNotificationHandle* last = (EntryNotificationHandle*)*(int*)((byte*)vector + 4);
+        EntryNotificationHandle* current = (EntryNotificationHandle*)*(int*)vector;
         while (current != last)
         {
             FreeEntryNotificationHandle(current);
             current = (EntryNotificationHandle*)((byte*)current + 4);
         }
-        *(EntryNotificationHandle**)((byte*)vector + 4) = *(EntryNotificationHandle**)vector;
+        *(int*)((byte*)vector + 4) = *(int*)vector;
     }
 
     internal static unsafe void AppendEntryNotification(EntryNotificationVector* vector, EntryNotificationHandle* value)
     {
-        EntryNotificationHandle** last = (EntryNotificationHandle**)((byte*)vector + 4);
+        int* last = (int*)((byte*)vector + 4);
         // Follows the same append rule as AppendHandle for 4-byte notification slots.
-        if (*last != *(EntryNotificationHandle**)((byte*)vector + 8))
+        if (*last != *(int*)((byte*)vector + 8))
         {
-            CopyEntryNotificationHandle(*last, value);
-            *last = (EntryNotificationHandle*)((byte*)*last + 4);
+            CopyEntryNotificationHandle((EntryNotificationHandle*)*last, value);
+            *last += 4;
         }
         else
         {
@@ -448,25 +448,25 @@ internal partial class Module1
     {
         // Shortcut elements are 40 bytes apart. Each one is destroyed in place, then end is reset
         // to begin, so the storage stays allocated for reuse.
-        CExternalShortcutsImpl.ShortCut* last = *(CExternalShortcutsImpl.ShortCut**)((byte*)vector + 4);
-        CExternalShortcutsImpl.ShortCut* current = *(CExternalShortcutsImpl.ShortCut**)vector;
+        CExternalShortcutsImpl.ShortCut* last = (CExternalShortcutsImpl.ShortCut*)*(int*)((byte*)vector + 4);
+        CExternalShortcutsImpl.ShortCut* current = (CExternalShortcutsImpl.ShortCut*)*(int*)vector;
         while (current != last)
         {
             DestroyShortcut(current);
             current = (CExternalShortcutsImpl.ShortCut*)((byte*)current + 40);
         }
-        *(CExternalShortcutsImpl.ShortCut**)((byte*)vector + 4) = *(CExternalShortcutsImpl.ShortCut**)vector;
+        *(int*)((byte*)vector + 4) = *(int*)vector;
     }
 
     internal static unsafe void AppendShortcut(ShortcutVector* vector, CExternalShortcutsImpl.ShortCut* value)
     {
-        CExternalShortcutsImpl.ShortCut** last = (CExternalShortcutsImpl.ShortCut**)((byte*)vector + 4);
+        int* last = (int*)((byte*)vector + 4);
         // Example: with begin at 1000 and capacity end at 1080, two 40-byte elements fit. After
         // two appends end equals 1080, so a third append goes through GrowAndAppendShortcut.
-        if (*last != *(CExternalShortcutsImpl.ShortCut**)((byte*)vector + 8))
+        if (*last != *(int*)((byte*)vector + 8))
         {
-            CopyShortcut(*last, value);
-            *last = (CExternalShortcutsImpl.ShortCut*)((byte*)*last + 40);
+            CopyShortcut((CExternalShortcutsImpl.ShortCut*)*last, value);
+            *last += 40;
         }
         else
         {
@@ -650,7 +650,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ByteVectorIterator* InitStringView(ByteVectorIterator* view, byte* pointer, std._Container_base0* container)
     {
-        *(byte**)view = pointer;
+        *(int*)view = (int)pointer;
         return view;
     }
 
@@ -918,9 +918,9 @@ internal partial class Module1
         // only goes down one side and the loop handles the other.
         while (*((sbyte*)rootNode + 13) == 0)
         {
-            DestroyNodeTree(tree, allocator, *(TreeNode**)((byte*)rootNode + 8));
+            DestroyNodeTree(tree, allocator, (TreeNode*)*(int*)((byte*)rootNode + 8));
             TreeNode* erased = rootNode;
-            rootNode = *(TreeNode**)rootNode;
+            rootNode = (TreeNode*)*(int*)rootNode;
             DestroyNode(allocator, erased);
         }
     }
@@ -937,8 +937,8 @@ internal partial class Module1
     internal static unsafe void DestroyShortcutTable(ShortcutTable* table)
     {
         // Destroys each 40-byte element but leaves begin and end unchanged and frees no storage.
-        CExternalShortcutsImpl.ShortCut* last = *(CExternalShortcutsImpl.ShortCut**)((byte*)table + 4);
-        CExternalShortcutsImpl.ShortCut* current = *(CExternalShortcutsImpl.ShortCut**)table;
+        CExternalShortcutsImpl.ShortCut* last = (CExternalShortcutsImpl.ShortCut*)*(int*)((byte*)table + 4);
+        CExternalShortcutsImpl.ShortCut* current = (CExternalShortcutsImpl.ShortCut*)*(int*)table;
         while (current != last)
         {
             DestroyShortcut(current);
@@ -949,8 +949,8 @@ internal partial class Module1
     internal static unsafe void DestroyEntryNotificationList(EntryNotificationList* list)
     {
         // Frees every handle from begin to end without resetting end or releasing the array.
-        EntryNotificationHandle* last = *(EntryNotificationHandle**)((byte*)list + 4);
-        EntryNotificationHandle* current = *(EntryNotificationHandle**)list;
+        EntryNotificationHandle* last = (EntryNotificationHandle*)*(int*)((byte*)list + 4);
+        EntryNotificationHandle* current = (EntryNotificationHandle*)*(int*)list;
         while (current != last)
         {
             FreeEntryNotificationHandle(current);
@@ -962,8 +962,8 @@ internal partial class Module1
     {
         // Frees every remote-site handle from begin to end and leaves the list's pointers and
         // storage as they are.
-        RemoteSiteRpcHandle* last = *(RemoteSiteRpcHandle**)((byte*)list + 4);
-        RemoteSiteRpcHandle* current = *(RemoteSiteRpcHandle**)list;
+        RemoteSiteRpcHandle* last = (RemoteSiteRpcHandle*)*(int*)((byte*)list + 4);
+        RemoteSiteRpcHandle* current = (RemoteSiteRpcHandle*)*(int*)list;
         while (current != last)
         {
             FreeRemoteSiteRpcHandle(current);

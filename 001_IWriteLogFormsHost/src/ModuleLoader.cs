@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The load path of the library's native half: Load runs Module1.LoadCppModule with a handle slot
-/// that names the phase in progress, and the unload handlers registered along the way run when the
-/// application domain unloads or the process exits, the last registered first.
+/// The load path of the library's native half: when the runtime loads this module, Load runs
+/// Module1.LoadCppModule with a handle slot that names the phase in progress, and the unload
+/// handlers registered along the way run when the application domain unloads or the process exits,
+/// the last registered first.
 /// </summary>
 internal class ModuleLoader
 {
@@ -84,6 +85,7 @@ internal class ModuleLoader
         }
     }
 
+    [System.Runtime.CompilerServices.ModuleInitializer]
     internal static unsafe void Load()
     {
         LanguageSupport languageSupport;
@@ -96,5 +98,17 @@ internal class ModuleLoader
         {
             Module1.FreeHandleSlot(&languageSupport);
         }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// Marks the method the runtime calls when it loads the module; the framework this library
+    /// targets does not declare it.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Xml.Serialization;
 using IWriteLogFormsHost;
 using UDP;
@@ -15,8 +16,27 @@ namespace FormsHostExample
         static void Main(string[] args)
         {
             string call = args.Length > 0 ? args[0] : "W1AW";
+            NativeHost.Loaded();
             SiteEvents();
-            ScoreXml(call);
+            dynamicresults results = ScoreXml(call);
+            NativeHost.SubmitScore(Serialize(results));
+            NativeHost.Broadcast(results);
+            NativeHost.ContestState();
+            NativeHost.Shortcuts(call);
+            NativeHost.ControlSiteSlots();
+            NativeHost.Profile();
+            var charts = new Thread(NativeHost.Charts);
+            charts.SetApartmentState(ApartmentState.STA);
+            charts.Start();
+            charts.Join();
+            NativeHost.Unload();
+        }
+
+        static string Serialize(dynamicresults results)
+        {
+            var xml = new StringWriter();
+            new XmlSerializer(typeof(dynamicresults)).Serialize(xml, results);
+            return xml.ToString();
         }
 
         /// <summary>
@@ -62,7 +82,7 @@ namespace FormsHostExample
         /// <summary>
         /// Builds the score XML with its class and breakdown, prints it and reads it back.
         /// </summary>
-        static void ScoreXml(string call)
+        static dynamicresults ScoreXml(string call)
         {
             var results = new dynamicresults
             {
@@ -86,6 +106,7 @@ namespace FormsHostExample
             Console.WriteLine(xml);
             var back = (dynamicresults)serializer.Deserialize(new StringReader(xml.ToString()));
             Console.WriteLine("read back: {0} score {1}, {2} qso entries, first {3} on {4} m", back.call, back.score, back.breakdown.qso.Length, back.breakdown.qso[0].Value, back.breakdown.qso[0].band);
+            return results;
         }
     }
 }
