@@ -1,3 +1,4 @@
+// Stand-in for the contest score web service: the console start of the SOAP endpoint in ScoreServer.cs.
 using System;
 using System.Configuration;
 
