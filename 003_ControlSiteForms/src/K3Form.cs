@@ -439,7 +439,7 @@ namespace ControlSiteForms
 
         private void btnTEXT_Click(object sender, EventArgs e)
         {
-            m_helper.SendRigCommand(0, Encoding.ASCII.GetBytes("SWT40;"));
+            m_helper.SendRigCommand(0, Encoding.ASCII.GetBytes("SWH40;"));
         }
 
         private void btnCWT_Click(object sender, EventArgs e)

@@ -137,6 +137,8 @@ namespace BackEnd.Tests
                 m_station.Command("129 RIG_COMMAND_RESULTS 0 DB7.025;X");
                 WaitFor(() => Find<Label>(k3, "labelVFOA").Text == " 14.0250L" && Find<Label>(k3, "labelVFOB").Text == "7.025", "the K3 shows the DS and DB replies");
                 Assert.Single(Application.OpenForms.OfType<K3Form>());
+                Find<Button>(k3, "btnTEXT").PerformClick();
+                WaitForStation(@"REQUEST_RIG_COMMAND 0 ""SWH40;""");
             }
             finally
             {
