@@ -148,9 +148,9 @@ namespace ControlSiteForms
             if (res.Length >= 2 &&
                 System.Text.Encoding.ASCII.GetString(new byte[] {res[0], res[1]}) == "DS")
             {
-                // A DS reply must carry eight display bytes after the prefix. A shorter one
-                // returns early and leaves the label unchanged.
-                if (res.Length < 10)
+                // A DS reply must carry eight display bytes and the annunciator byte after the
+                // prefix. A shorter one returns early and leaves the labels unchanged.
+                if (res.Length < 11)
                     return;
 
                 String str = "";
