@@ -28,8 +28,8 @@ namespace ControlSiteForms
         /// </summary>
         private bool m_stop;
         /// <summary>
-        /// True only while head runs; GetIdString and SetIdString use it to choose between a direct
-        /// call and a queued one.
+        /// True only while head's polling loop runs; GetIdString and SetIdString use it to choose
+        /// between a direct call and a queued one.
         /// </summary>
         private bool m_running;
         /// <summary>
@@ -38,8 +38,8 @@ namespace ControlSiteForms
         /// </summary>
         private bool m_continueUpdating;
         /// <summary>
-        /// Written by the connection completion callback before it signals waitHandle; head returns
-        /// without polling when it is false.
+        /// Written by the connection completion callback before waitHandle is signalled; head
+        /// returns without polling when it is false.
         /// </summary>
         private bool m_connectionCompletionStatus = true;
         /// <summary>
@@ -109,7 +109,7 @@ namespace ControlSiteForms
         public void Stop()
         {
             // The form references are cleared first, so the loop and the host callbacks stop
-            // posting work to the UI.
+            // posting work to the UI, and work already posted finds no form and does nothing.
             m_fpc = null;
             m_invoker = null;
             m_stop = true;
@@ -149,7 +149,6 @@ namespace ControlSiteForms
         private void head()
         {
             DoUpdateAgain doAgain = null;
-            m_running = true;
             m_encCenters = new uint[NUMBER_OF_ENCODERS];
             DateTime lastMsgSent = DateTime.MinValue;
             DoUpdateAgain doQueue = null;
@@ -174,6 +173,7 @@ namespace ControlSiteForms
                     return;
                 }
             }
+            m_running = true;
             if (m_brightness != 0)
             {
                 m_frontPanel.SetTrellisBrightness(m_brightness);
@@ -247,15 +247,14 @@ namespace ControlSiteForms
                             };
                             if (m_invoker != null && m_fpc != null)
                             {
-                                // The on-screen form is updated only when i is 1 or more, so a
-                                // change to encoder 0 alone is not mirrored there.
-                                if (i >= 1)
+                                // The on-screen form is updated only when an encoder changed.
+                                if (i >= 0)
                                 {
                                     m_invoker.BeginInvoke((Action)(() =>
                                     {
                                         for (uint j = 0; j <= i; j++)
                                         {
-                                            m_fpc.SetEncoderCenter(j, update[j]);
+                                            m_fpc?.SetEncoderCenter(j, update[j]);
                                         }
                                     }));
                                 }
@@ -339,9 +338,11 @@ namespace ControlSiteForms
 
         protected void ProcessFromWriteLog(byte[] b)
         {
-            // Runs on the host socket's thread. The completion callback stores the result, reports
-            // an empty status on success or "Slot Control Rejected" on failure, and releases head.
-            // Any returned command is queued for the polling loop.
+            // Runs on the host socket's thread. The completion callback stores the result and
+            // reports an empty status on success or "Slot Control Rejected" on failure. Any
+            // returned command is queued for the polling loop before head is released, so its
+            // first pass runs ContinueUpdating and sends the full state.
+            bool completed = false;
             var cmd = m_fph.ProcessFromWriteLog(b, this, (ok, flags) =>
             {
                 m_connectionCompletionStatus = ok;
@@ -349,7 +350,7 @@ namespace ControlSiteForms
                 {
                     m_updateSlotStatusDisplay(ok ? "" : "Slot Control Rejected", !ok, flags);
                 }
-                waitHandle.Set();
+                completed = true;
             });
             if (cmd != null)
             {
@@ -357,6 +358,10 @@ namespace ControlSiteForms
                 {
                     m_queue.Add(cmd);
                 }
+            }
+            if (completed)
+            {
+                waitHandle.Set();
             }
        }
 
@@ -455,7 +460,7 @@ namespace ControlSiteForms
                 // invoker exist.
                 m_invoker.BeginInvoke((Action)(() =>
                 {
-                    m_fpc.RigCommandResult(data, res);
+                    m_fpc?.RigCommandResult(data, res);
                 }));
             }
         }
@@ -515,7 +520,7 @@ namespace ControlSiteForms
             {
                 m_invoker.BeginInvoke((Action)(() =>
                 {
-                    m_fpc.SetEncoderCenter(which, freq10Hz);
+                    m_fpc?.SetEncoderCenter(which, freq10Hz);
                 }));
             }
             return ret;

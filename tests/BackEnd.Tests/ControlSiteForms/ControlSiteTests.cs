@@ -81,6 +81,9 @@ namespace BackEnd.Tests
                 Assert.Equal(2, form.listBoxPanels.Items.Count);
                 WaitForStation(@"^rd=129 seq=0 REQUEST_INIT_CONTROLS 1 1");
                 WaitForStation(@"^rd=130 seq=0 REQUEST_INIT_CONTROLS 1 1");
+                // Each loop's first pass runs ContinueUpdating and sends the panel's full state.
+                WaitForStation(@"^rd=129 seq=1 ENCODER_TRELLIS_CHANGE 0 0 0 0 0 0 0 0 0\r?$");
+                WaitForStation(@"^rd=130 seq=1 ENCODER_TRELLIS_CHANGE 0 0 0 0 0 0 0 0 0\r?$");
                 var panel = ((MainForm.FpListItem)form.listBoxPanels.Items[1]).Panel;
                 panel.MoveEncoder(2, -5);
                 WaitForStation(@"^rd=130 seq=\d+ ENCODER_TRELLIS_CHANGE \d+ \d+ \d+ \d+ 4294967291\r?$");
@@ -172,6 +175,31 @@ namespace BackEnd.Tests
             again.Run();
             Assert.Equal(wtl.TopLeft, again.Location);
             again.Stop();
+        }
+
+        [Fact]
+        public void FrontPanelLoopIdlesOnceAndStopsWhileWaiting()
+        {
+            var panels = RadioPanelUsb.FT232H.FindPanels();
+            // A brightness queued before the start runs ahead of ContinueUpdating, so the first pass
+            // sends nothing but the idle message, and it goes out once, not on every pass.
+            var fp = new FrontPanelRC1101(null, null) { FrontPanel = panels[0], RemoteHost = Connect(), RigDesignator = RigDesignator.FrontPanel1, Brightness = 5 };
+            fp.Run();
+            WaitForStation(@"^rd=129 seq=\d+ ON_IDLE");
+            Thread.Sleep(500);
+            fp.Stop();
+            Assert.Single(Regex.Matches(m_output.ToString(), @"^rd=129 seq=\d+ ON_IDLE", RegexOptions.Multiline).Cast<Match>());
+            // A host that never answers the control request: once Stop ends the wait, the title is
+            // read from the panel.
+            var waiting = new FrontPanelRC1101(null, null) { FrontPanel = panels[1], RemoteHost = Connect(), RigDesignator = RigDesignator.Communications2 };
+            waiting.Run();
+            WaitForStation(@"^rd=2 seq=0 ");
+            waiting.Stop();
+            string title = null;
+            var reader = new Thread(() => title = waiting.Title) { IsBackground = true };
+            reader.Start();
+            Assert.True(reader.Join(5000), "the title is read");
+            Assert.Equal("RC1101-SIM0002", title);
         }
 
         [Fact]
