@@ -78,17 +78,24 @@ internal partial class Module1
                 }
                 // Opened for appending with UTF-16 encoding, so each call adds a request line and
                 // a response line at the end of the file.
+                // The file is closed even when a write fails.
                 streamWriter = new StreamWriter(new string(text), true, new UnicodeEncoding());
-                streamWriter.Write(text2);
-                streamWriter.Write(streamWriter.NewLine);
-                streamWriter.Write("<response>");
-                streamWriter.Write(text3);
-                streamWriter.Write("</response>");
-                streamWriter.Write(streamWriter.NewLine);
-                streamWriter.Close();
-                if (streamWriter != null)
+                try
                 {
-                    streamWriter.Dispose();
+                    streamWriter.Write(text2);
+                    streamWriter.Write(streamWriter.NewLine);
+                    streamWriter.Write("<response>");
+                    streamWriter.Write(text3);
+                    streamWriter.Write("</response>");
+                    streamWriter.Write(streamWriter.NewLine);
+                }
+                finally
+                {
+                    streamWriter.Close();
+                    if (streamWriter != null)
+                    {
+                        streamWriter.Dispose();
+                    }
                 }
             }
         }
@@ -783,8 +790,8 @@ internal partial class Module1
                         catch (OutOfMemoryException)
                         {
                             // If the larger growth fails, a second reallocation asks for a small
-                            // fixed increase.
-                            IntPtr ptr2 = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(*__pexit_list_size * 4U + 8U)));
+                            // fixed increase of four entries, which the capacity then counts.
+                            IntPtr ptr2 = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(*__pexit_list_size * 4U + 16U)));
                             onexitend = (void**)((byte*)ptr2.ToPointer() + used);
                             onexitbegin = (void**)ptr2.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4U;
