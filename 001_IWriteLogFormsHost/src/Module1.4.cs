@@ -77,8 +77,7 @@ internal partial class Module1
                     text = (sbyte*)(*(int*)logFile);
                 }
                 // Opened for appending with UTF-16 encoding, so each call adds a request line and
-                // a response line at the end of the file.
-                // The file is closed even when a write fails.
+                // a response line at the end of the file; it is closed even when a write fails.
                 streamWriter = new StreamWriter(new string(text), true, new UnicodeEncoding());
                 try
                 {
