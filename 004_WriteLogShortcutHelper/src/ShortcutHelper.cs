@@ -11,8 +11,7 @@ namespace WriteLogShortcutHelper
     {
         public void InvokeShortcut(int i, object WriteLogDispatch)
         {
-            WriteLogClrTypes.IWriteL wl = (WriteLogClrTypes.IWriteL)WriteLogDispatch;
-            InvokeShortcut(i, wl);
+            InvokeShortcut(i, (IWriteL)WriteLogDispatch);
         }
 
         public abstract int ShortcutCount
