@@ -36,11 +36,7 @@ namespace WlSoundTypes
         private void Init()
         {
             IConnectionPoint connectionPoint = null;
-            Guid eventsGuid;
-            // The bytes make up the interface ID of the site's events interface, used to choose
-            // its connection point on the container.
-            byte[] guidBytes = new byte[16] { 117, 106, 60, 229, 90, 203, 45, 78, 157, 109, 102, 211, 195, 188, 48, 234 };
-            eventsGuid = new Guid(guidBytes);
+            Guid eventsGuid = typeof(AudioControlSiteEvents).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
             m_ConnectionPoint = (IConnectionPoint)connectionPoint;
             // A new, empty list accompanies each fresh connection point.

@@ -37,11 +37,7 @@ namespace WlSoundTypes
         private void Init()
         {
             IConnectionPoint connectionPoint = null;
-            Guid eventsGuid;
-            // The bytes build the interface ID of the events interface, which FindConnectionPoint
-            // uses to select the matching connection point.
-            byte[] guidBytes = new byte[16] { 119, 153, 107, 175, 128, 47, 6, 68, 174, 92, 111, 199, 114, 149, 40, 111 };
-            eventsGuid = new Guid(guidBytes);
+            Guid eventsGuid = typeof(IContinuousRecordingEvents).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
             m_ConnectionPoint = (IConnectionPoint)connectionPoint;
             m_aEventSinkHelpers = new ArrayList();

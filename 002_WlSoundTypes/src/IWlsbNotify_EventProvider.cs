@@ -39,11 +39,7 @@ namespace WlSoundTypes
         private void Init()
         {
             IConnectionPoint connectionPoint = null;
-            Guid eventsGuid;
-            // These 16 bytes form the interface ID of the source interface that
-            // FindConnectionPoint looks up on the container.
-            byte[] guidBytes = new byte[16] { 160, 188, 65, 58, 199, 150, 209, 17, 132, 25, 0, 64, 5, 52, 166, 77 };
-            eventsGuid = new Guid(guidBytes);
+            Guid eventsGuid = typeof(IWlsbNotify).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
             m_ConnectionPoint = (IConnectionPoint)connectionPoint;
             m_aEventSinkHelpers = new ArrayList();
