@@ -38,7 +38,7 @@ namespace WlSoundTypes
             IConnectionPoint connectionPoint = null;
             Guid eventsGuid = typeof(AudioControlSiteEvents).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             // A new, empty list accompanies each fresh connection point.
             m_aEventSinkHelpers = new ArrayList();
         }
@@ -108,7 +108,7 @@ namespace WlSoundTypes
                                 sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
                                 // Sinks for other events have a null delegate here and are passed
                                 // over; equality matches on target and method.
-                                if (sinkHelper.m_LoginCompleteDelegate != null && ((Delegate)sinkHelper.m_LoginCompleteDelegate).Equals(value))
+                                if (sinkHelper.m_LoginCompleteDelegate != null && sinkHelper.m_LoginCompleteDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     // Stops the COM source from calling this sink, using the
@@ -196,7 +196,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_ConnectionEndedDelegate != null && ((Delegate)sinkHelper.m_ConnectionEndedDelegate).Equals(value))
+                                if (sinkHelper.m_ConnectionEndedDelegate != null && sinkHelper.m_ConnectionEndedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -279,7 +279,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_FailureMessageDelegate != null && ((Delegate)sinkHelper.m_FailureMessageDelegate).Equals(value))
+                                if (sinkHelper.m_FailureMessageDelegate != null && sinkHelper.m_FailureMessageDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);

@@ -39,7 +39,7 @@ namespace WlSoundTypes
             IConnectionPoint connectionPoint = null;
             Guid eventsGuid = typeof(IContinuousRecordingEvents).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -105,7 +105,7 @@ namespace WlSoundTypes
                                 sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
                                 // Only sinks created for FileStarted have this delegate set, so
                                 // sinks of the other two events are skipped.
-                                if (sinkHelper.m_FileStartedDelegate != null && ((Delegate)sinkHelper.m_FileStartedDelegate).Equals(value))
+                                if (sinkHelper.m_FileStartedDelegate != null && sinkHelper.m_FileStartedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     // Ends the COM subscription for this sink; the list entry is
@@ -194,7 +194,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_FailureMessageDelegate != null && ((Delegate)sinkHelper.m_FailureMessageDelegate).Equals(value))
+                                if (sinkHelper.m_FailureMessageDelegate != null && sinkHelper.m_FailureMessageDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -277,7 +277,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_HeartbeatDelegate != null && ((Delegate)sinkHelper.m_HeartbeatDelegate).Equals(value))
+                                if (sinkHelper.m_HeartbeatDelegate != null && sinkHelper.m_HeartbeatDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);

@@ -41,7 +41,7 @@ namespace WlSoundTypes
             IConnectionPoint connectionPoint = null;
             Guid eventsGuid = typeof(IWlsbNotify).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -108,7 +108,7 @@ namespace WlSoundTypes
                                 sinkHelper = (IWlsbNotify_SinkHelper)m_aEventSinkHelpers[index];
                                 // Delegate equality compares target and method, so a new delegate
                                 // built from the same method on the same object still matches.
-                                if (sinkHelper.m_MessageCompleteDelegate != null && ((Delegate)sinkHelper.m_MessageCompleteDelegate).Equals(value))
+                                if (sinkHelper.m_MessageCompleteDelegate != null && sinkHelper.m_MessageCompleteDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     // After Unadvise with the stored cookie, the COM source stops
@@ -199,7 +199,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IWlsbNotify_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_MicRecordingStartedDelegate != null && ((Delegate)sinkHelper.m_MicRecordingStartedDelegate).Equals(value))
+                                if (sinkHelper.m_MicRecordingStartedDelegate != null && sinkHelper.m_MicRecordingStartedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -282,7 +282,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IWlsbNotify_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_MicRecordingStoppedDelegate != null && ((Delegate)sinkHelper.m_MicRecordingStoppedDelegate).Equals(value))
+                                if (sinkHelper.m_MicRecordingStoppedDelegate != null && sinkHelper.m_MicRecordingStoppedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
