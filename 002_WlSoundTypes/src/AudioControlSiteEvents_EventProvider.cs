@@ -63,7 +63,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    cookie = 0;
                     // Advise registers the sink with the COM source and yields the cookie that
                     // ties this subscription to its sink.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
@@ -164,7 +163,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_ConnectionEndedDelegate = (AudioControlSiteEvents_ConnectionEndedEventHandler)AudioControlSiteEvents_ConnectionEndedEventHandler.Combine(sinkHelper.m_ConnectionEndedDelegate, value);
@@ -247,7 +245,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_FailureMessageDelegate = (AudioControlSiteEvents_FailureMessageEventHandler)AudioControlSiteEvents_FailureMessageEventHandler.Combine(sinkHelper.m_FailureMessageDelegate, value);

@@ -61,7 +61,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    cookie = 0;
                     // The cookie from Advise is the only way to unadvise this sink later, so it is
                     // stored on the sink right away.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
@@ -162,7 +161,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_FailureMessageDelegate = value;
@@ -245,7 +243,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_HeartbeatDelegate = value;

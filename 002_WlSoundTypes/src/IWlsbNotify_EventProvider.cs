@@ -66,7 +66,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    cookie = 0;
                     // Advise gives the sink to the COM source and returns the cookie for this
                     // subscription; if it throws, the sink never reaches the list.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
@@ -167,7 +166,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_MicRecordingStartedDelegate = (IWlsbNotify_MicRecordingStartedEventHandler)IWlsbNotify_MicRecordingStartedEventHandler.Combine(sinkHelper.m_MicRecordingStartedDelegate, value);
@@ -250,7 +248,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_MicRecordingStoppedDelegate = (IWlsbNotify_MicRecordingStoppedEventHandler)IWlsbNotify_MicRecordingStoppedEventHandler.Combine(sinkHelper.m_MicRecordingStoppedDelegate, value);
