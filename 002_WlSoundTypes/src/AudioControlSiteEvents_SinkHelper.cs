@@ -50,10 +50,6 @@ namespace WlSoundTypes
 
         internal AudioControlSiteEvents_SinkHelper()
         {
-            m_dwCookie = 0;
-            m_LoginCompleteDelegate = null;
-            m_ConnectionEndedDelegate = null;
-            m_FailureMessageDelegate = null;
         }
     }
 }

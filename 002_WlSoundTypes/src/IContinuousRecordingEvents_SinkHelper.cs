@@ -55,10 +55,6 @@ namespace WlSoundTypes
 
         internal IContinuousRecordingEvents_SinkHelper()
         {
-            m_dwCookie = 0;
-            m_FileStartedDelegate = null;
-            m_FailureMessageDelegate = null;
-            m_HeartbeatDelegate = null;
         }
     }
 }

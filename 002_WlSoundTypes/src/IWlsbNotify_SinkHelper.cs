@@ -53,10 +53,6 @@ namespace WlSoundTypes
 
         internal IWlsbNotify_SinkHelper()
         {
-            m_dwCookie = 0;
-            m_MessageCompleteDelegate = null;
-            m_MicRecordingStartedDelegate = null;
-            m_MicRecordingStoppedDelegate = null;
         }
     }
 }
