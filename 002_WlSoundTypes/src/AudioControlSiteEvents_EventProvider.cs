@@ -67,9 +67,8 @@ namespace WlSoundTypes
                     // ties this subscription to its sink.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    // The sink is new, so Combine with its null field returns value alone; each
-                    // sink forwards exactly one handler.
-                    sinkHelper.m_LoginCompleteDelegate = (AudioControlSiteEvents_LoginCompleteEventHandler)AudioControlSiteEvents_LoginCompleteEventHandler.Combine(sinkHelper.m_LoginCompleteDelegate, value);
+                    // Each sink forwards exactly one handler.
+                    sinkHelper.m_LoginCompleteDelegate = value;
                     // Listed only after a successful Advise, so remove can always unadvise a
                     // listed sink by its cookie.
                     m_aEventSinkHelpers.Add(sinkHelper);
@@ -165,7 +164,7 @@ namespace WlSoundTypes
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_ConnectionEndedDelegate = (AudioControlSiteEvents_ConnectionEndedEventHandler)AudioControlSiteEvents_ConnectionEndedEventHandler.Combine(sinkHelper.m_ConnectionEndedDelegate, value);
+                    sinkHelper.m_ConnectionEndedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -247,7 +246,7 @@ namespace WlSoundTypes
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_FailureMessageDelegate = (AudioControlSiteEvents_FailureMessageEventHandler)AudioControlSiteEvents_FailureMessageEventHandler.Combine(sinkHelper.m_FailureMessageDelegate, value);
+                    sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally

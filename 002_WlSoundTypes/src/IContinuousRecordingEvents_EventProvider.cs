@@ -65,8 +65,7 @@ namespace WlSoundTypes
                     // stored on the sink right away.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    // Assigned directly instead of combined. On a fresh sink the field is null, so
-                    // the result is the same and the sink still holds one handler.
+                    // Each sink holds this one handler.
                     sinkHelper.m_FileStartedDelegate = value;
                     // Adds the sink only after Advise succeeded, so every listed sink has a live
                     // cookie.

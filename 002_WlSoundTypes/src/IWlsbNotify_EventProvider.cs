@@ -70,9 +70,8 @@ namespace WlSoundTypes
                     // subscription; if it throws, the sink never reaches the list.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    // Combining with the still-null field of a fresh sink yields just value, so
-                    // each sink carries a single handler.
-                    sinkHelper.m_MessageCompleteDelegate = (IWlsbNotify_MessageCompleteEventHandler)IWlsbNotify_MessageCompleteEventHandler.Combine(sinkHelper.m_MessageCompleteDelegate, value);
+                    // Each sink carries a single handler.
+                    sinkHelper.m_MessageCompleteDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -168,7 +167,7 @@ namespace WlSoundTypes
                     sinkHelper = new IWlsbNotify_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_MicRecordingStartedDelegate = (IWlsbNotify_MicRecordingStartedEventHandler)IWlsbNotify_MicRecordingStartedEventHandler.Combine(sinkHelper.m_MicRecordingStartedDelegate, value);
+                    sinkHelper.m_MicRecordingStartedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -250,7 +249,7 @@ namespace WlSoundTypes
                     sinkHelper = new IWlsbNotify_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_MicRecordingStoppedDelegate = (IWlsbNotify_MicRecordingStoppedEventHandler)IWlsbNotify_MicRecordingStoppedEventHandler.Combine(sinkHelper.m_MicRecordingStoppedDelegate, value);
+                    sinkHelper.m_MicRecordingStoppedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
