@@ -23,7 +23,6 @@ namespace WlSoundTypes
             if (m_LoginCompleteDelegate != null)
             {
                 m_LoginCompleteDelegate();
-                return;
             }
         }
 
@@ -35,7 +34,6 @@ namespace WlSoundTypes
             if (m_ConnectionEndedDelegate != null)
             {
                 m_ConnectionEndedDelegate(reason);
-                return;
             }
         }
 
@@ -44,7 +42,6 @@ namespace WlSoundTypes
             if (m_FailureMessageDelegate != null)
             {
                 m_FailureMessageDelegate(message);
-                return;
             }
         }
 

@@ -28,7 +28,6 @@ namespace WlSoundTypes
             if (m_FileStartedDelegate != null)
             {
                 m_FileStartedDelegate(fileName);
-                return;
             }
         }
 
@@ -37,7 +36,6 @@ namespace WlSoundTypes
             if (m_FailureMessageDelegate != null)
             {
                 m_FailureMessageDelegate(message);
-                return;
             }
         }
 
@@ -49,7 +47,6 @@ namespace WlSoundTypes
             if (m_HeartbeatDelegate != null)
             {
                 m_HeartbeatDelegate();
-                return;
             }
         }
 

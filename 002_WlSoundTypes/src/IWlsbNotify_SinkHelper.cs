@@ -29,7 +29,6 @@ namespace WlSoundTypes
             if (m_MessageCompleteDelegate != null)
             {
                 m_MessageCompleteDelegate(code);
-                return;
             }
         }
 
@@ -38,7 +37,6 @@ namespace WlSoundTypes
             if (m_MicRecordingStartedDelegate != null)
             {
                 m_MicRecordingStartedDelegate();
-                return;
             }
         }
 
@@ -47,7 +45,6 @@ namespace WlSoundTypes
             if (m_MicRecordingStoppedDelegate != null)
             {
                 m_MicRecordingStoppedDelegate();
-                return;
             }
         }
 
