@@ -21,14 +21,14 @@ namespace WlSoundTypes
         public IWlsbNotify_MicRecordingStartedEventHandler m_MicRecordingStartedDelegate;
         public IWlsbNotify_MicRecordingStoppedEventHandler m_MicRecordingStoppedDelegate;
         /// <summary>
-        /// The code is passed through unchanged; on sinks made for the other two events this
+        /// The Cookie is passed through unchanged; on sinks made for the other two events this
         /// delegate is null and the call is a no-op.
         /// </summary>
-        public void MessageComplete(int code)
+        public void MessageComplete(int Cookie)
         {
             if (m_MessageCompleteDelegate != null)
             {
-                m_MessageCompleteDelegate(code);
+                m_MessageCompleteDelegate(Cookie);
             }
         }
 
