@@ -36,7 +36,7 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint = null;
+            IConnectionPoint connectionPoint;
             Guid eventsGuid = typeof(IContinuousRecordingEvents).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
             m_ConnectionPoint = connectionPoint;

@@ -38,7 +38,7 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint = null;
+            IConnectionPoint connectionPoint;
             Guid eventsGuid = typeof(IWlsbNotify).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
             m_ConnectionPoint = connectionPoint;
