@@ -35,14 +35,10 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint = null;
-            Guid eventsGuid;
-            // The bytes make up the interface ID of the site's events interface, used to choose
-            // its connection point on the container.
-            byte[] guidBytes = new byte[16] { 117, 106, 60, 229, 90, 203, 45, 78, 157, 109, 102, 211, 195, 188, 48, 234 };
-            eventsGuid = new Guid(guidBytes);
+            IConnectionPoint connectionPoint;
+            Guid eventsGuid = typeof(AudioControlSiteEvents).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             // A new, empty list accompanies each fresh connection point.
             m_aEventSinkHelpers = new ArrayList();
         }
@@ -67,14 +63,12 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    cookie = 0;
                     // Advise registers the sink with the COM source and yields the cookie that
                     // ties this subscription to its sink.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    // The sink is new, so Combine with its null field returns value alone; each
-                    // sink forwards exactly one handler.
-                    sinkHelper.m_LoginCompleteDelegate = (AudioControlSiteEvents_LoginCompleteEventHandler)AudioControlSiteEvents_LoginCompleteEventHandler.Combine(sinkHelper.m_LoginCompleteDelegate, value);
+                    // Each sink forwards exactly one handler.
+                    sinkHelper.m_LoginCompleteDelegate = value;
                     // Listed only after a successful Advise, so remove can always unadvise a
                     // listed sink by its cookie.
                     m_aEventSinkHelpers.Add(sinkHelper);
@@ -112,7 +106,7 @@ namespace WlSoundTypes
                                 sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
                                 // Sinks for other events have a null delegate here and are passed
                                 // over; equality matches on target and method.
-                                if (sinkHelper.m_LoginCompleteDelegate != null && ((Delegate)sinkHelper.m_LoginCompleteDelegate).Equals(value))
+                                if (sinkHelper.m_LoginCompleteDelegate != null && sinkHelper.m_LoginCompleteDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     // Stops the COM source from calling this sink, using the
@@ -168,10 +162,9 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_ConnectionEndedDelegate = (AudioControlSiteEvents_ConnectionEndedEventHandler)AudioControlSiteEvents_ConnectionEndedEventHandler.Combine(sinkHelper.m_ConnectionEndedDelegate, value);
+                    sinkHelper.m_ConnectionEndedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -200,7 +193,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_ConnectionEndedDelegate != null && ((Delegate)sinkHelper.m_ConnectionEndedDelegate).Equals(value))
+                                if (sinkHelper.m_ConnectionEndedDelegate != null && sinkHelper.m_ConnectionEndedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -251,10 +244,9 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_FailureMessageDelegate = (AudioControlSiteEvents_FailureMessageEventHandler)AudioControlSiteEvents_FailureMessageEventHandler.Combine(sinkHelper.m_FailureMessageDelegate, value);
+                    sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -283,7 +275,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (AudioControlSiteEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_FailureMessageDelegate != null && ((Delegate)sinkHelper.m_FailureMessageDelegate).Equals(value))
+                                if (sinkHelper.m_FailureMessageDelegate != null && sinkHelper.m_FailureMessageDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);

@@ -36,14 +36,10 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint = null;
-            Guid eventsGuid;
-            // The bytes build the interface ID of the events interface, which FindConnectionPoint
-            // uses to select the matching connection point.
-            byte[] guidBytes = new byte[16] { 119, 153, 107, 175, 128, 47, 6, 68, 174, 92, 111, 199, 114, 149, 40, 111 };
-            eventsGuid = new Guid(guidBytes);
+            IConnectionPoint connectionPoint;
+            Guid eventsGuid = typeof(IContinuousRecordingEvents).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -65,13 +61,11 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    cookie = 0;
                     // The cookie from Advise is the only way to unadvise this sink later, so it is
                     // stored on the sink right away.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    // Assigned directly instead of combined. On a fresh sink the field is null, so
-                    // the result is the same and the sink still holds one handler.
+                    // Each sink holds this one handler.
                     sinkHelper.m_FileStartedDelegate = value;
                     // Adds the sink only after Advise succeeded, so every listed sink has a live
                     // cookie.
@@ -109,7 +103,7 @@ namespace WlSoundTypes
                                 sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
                                 // Only sinks created for FileStarted have this delegate set, so
                                 // sinks of the other two events are skipped.
-                                if (sinkHelper.m_FileStartedDelegate != null && ((Delegate)sinkHelper.m_FileStartedDelegate).Equals(value))
+                                if (sinkHelper.m_FileStartedDelegate != null && sinkHelper.m_FileStartedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     // Ends the COM subscription for this sink; the list entry is
@@ -166,7 +160,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_FailureMessageDelegate = value;
@@ -198,7 +191,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_FailureMessageDelegate != null && ((Delegate)sinkHelper.m_FailureMessageDelegate).Equals(value))
+                                if (sinkHelper.m_FailureMessageDelegate != null && sinkHelper.m_FailureMessageDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -249,7 +242,6 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
                     sinkHelper.m_HeartbeatDelegate = value;
@@ -281,7 +273,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IContinuousRecordingEvents_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_HeartbeatDelegate != null && ((Delegate)sinkHelper.m_HeartbeatDelegate).Equals(value))
+                                if (sinkHelper.m_HeartbeatDelegate != null && sinkHelper.m_HeartbeatDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);

@@ -28,7 +28,6 @@ namespace WlSoundTypes
             if (m_FileStartedDelegate != null)
             {
                 m_FileStartedDelegate(fileName);
-                return;
             }
         }
 
@@ -37,7 +36,6 @@ namespace WlSoundTypes
             if (m_FailureMessageDelegate != null)
             {
                 m_FailureMessageDelegate(message);
-                return;
             }
         }
 
@@ -49,16 +47,11 @@ namespace WlSoundTypes
             if (m_HeartbeatDelegate != null)
             {
                 m_HeartbeatDelegate();
-                return;
             }
         }
 
         internal IContinuousRecordingEvents_SinkHelper()
         {
-            m_dwCookie = 0;
-            m_FileStartedDelegate = null;
-            m_FailureMessageDelegate = null;
-            m_HeartbeatDelegate = null;
         }
     }
 }

@@ -38,14 +38,10 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint = null;
-            Guid eventsGuid;
-            // These 16 bytes form the interface ID of the source interface that
-            // FindConnectionPoint looks up on the container.
-            byte[] guidBytes = new byte[16] { 160, 188, 65, 58, 199, 150, 209, 17, 132, 25, 0, 64, 5, 52, 166, 77 };
-            eventsGuid = new Guid(guidBytes);
+            IConnectionPoint connectionPoint;
+            Guid eventsGuid = typeof(IWlsbNotify).GUID;
             ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -70,14 +66,12 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    cookie = 0;
                     // Advise gives the sink to the COM source and returns the cookie for this
                     // subscription; if it throws, the sink never reaches the list.
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    // Combining with the still-null field of a fresh sink yields just value, so
-                    // each sink carries a single handler.
-                    sinkHelper.m_MessageCompleteDelegate = (IWlsbNotify_MessageCompleteEventHandler)IWlsbNotify_MessageCompleteEventHandler.Combine(sinkHelper.m_MessageCompleteDelegate, value);
+                    // Each sink carries a single handler.
+                    sinkHelper.m_MessageCompleteDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -112,7 +106,7 @@ namespace WlSoundTypes
                                 sinkHelper = (IWlsbNotify_SinkHelper)m_aEventSinkHelpers[index];
                                 // Delegate equality compares target and method, so a new delegate
                                 // built from the same method on the same object still matches.
-                                if (sinkHelper.m_MessageCompleteDelegate != null && ((Delegate)sinkHelper.m_MessageCompleteDelegate).Equals(value))
+                                if (sinkHelper.m_MessageCompleteDelegate != null && sinkHelper.m_MessageCompleteDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     // After Unadvise with the stored cookie, the COM source stops
@@ -171,10 +165,9 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_MicRecordingStartedDelegate = (IWlsbNotify_MicRecordingStartedEventHandler)IWlsbNotify_MicRecordingStartedEventHandler.Combine(sinkHelper.m_MicRecordingStartedDelegate, value);
+                    sinkHelper.m_MicRecordingStartedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -203,7 +196,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IWlsbNotify_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_MicRecordingStartedDelegate != null && ((Delegate)sinkHelper.m_MicRecordingStartedDelegate).Equals(value))
+                                if (sinkHelper.m_MicRecordingStartedDelegate != null && sinkHelper.m_MicRecordingStartedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -254,10 +247,9 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    cookie = 0;
                     m_ConnectionPoint.Advise(sinkHelper, out cookie);
                     sinkHelper.m_dwCookie = cookie;
-                    sinkHelper.m_MicRecordingStoppedDelegate = (IWlsbNotify_MicRecordingStoppedEventHandler)IWlsbNotify_MicRecordingStoppedEventHandler.Combine(sinkHelper.m_MicRecordingStoppedDelegate, value);
+                    sinkHelper.m_MicRecordingStoppedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
@@ -286,7 +278,7 @@ namespace WlSoundTypes
                             do
                             {
                                 sinkHelper = (IWlsbNotify_SinkHelper)m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_MicRecordingStoppedDelegate != null && ((Delegate)sinkHelper.m_MicRecordingStoppedDelegate).Equals(value))
+                                if (sinkHelper.m_MicRecordingStoppedDelegate != null && sinkHelper.m_MicRecordingStoppedDelegate.Equals(value))
                                 {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);

@@ -21,15 +21,14 @@ namespace WlSoundTypes
         public IWlsbNotify_MicRecordingStartedEventHandler m_MicRecordingStartedDelegate;
         public IWlsbNotify_MicRecordingStoppedEventHandler m_MicRecordingStoppedDelegate;
         /// <summary>
-        /// The code is passed through unchanged; on sinks made for the other two events this
+        /// The Cookie is passed through unchanged; on sinks made for the other two events this
         /// delegate is null and the call is a no-op.
         /// </summary>
-        public void MessageComplete(int code)
+        public void MessageComplete(int Cookie)
         {
             if (m_MessageCompleteDelegate != null)
             {
-                m_MessageCompleteDelegate(code);
-                return;
+                m_MessageCompleteDelegate(Cookie);
             }
         }
 
@@ -38,7 +37,6 @@ namespace WlSoundTypes
             if (m_MicRecordingStartedDelegate != null)
             {
                 m_MicRecordingStartedDelegate();
-                return;
             }
         }
 
@@ -47,16 +45,11 @@ namespace WlSoundTypes
             if (m_MicRecordingStoppedDelegate != null)
             {
                 m_MicRecordingStoppedDelegate();
-                return;
             }
         }
 
         internal IWlsbNotify_SinkHelper()
         {
-            m_dwCookie = 0;
-            m_MessageCompleteDelegate = null;
-            m_MicRecordingStartedDelegate = null;
-            m_MicRecordingStoppedDelegate = null;
         }
     }
 }
