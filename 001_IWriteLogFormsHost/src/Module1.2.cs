@@ -55,7 +55,7 @@ internal partial class Module1
 
     internal static unsafe void CloseNativeWindow(np* b)
     {
-        cnp((CWnd*)b);
+        DestroyWindow((CWnd*)b);
     }
 
     /// <summary>
@@ -213,15 +213,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Both calls act on the sub-object 80 bytes into b, not on b itself, first through axo and
-    /// then through cjk as an FpObject.
+    /// Both calls act on the sub-object 80 bytes into b, not on b itself, first through
+    /// ClearNestedSection and then through ReleaseIosBase as an ios_base.
     /// </summary>
     internal static unsafe void ResetDdState(std.dd* b)
     {
         std.dd* d;
         d = (std.dd*)((byte*)b + 80);
-        axo(d);
-        cjk((std.FpObject*)d);
+        ClearNestedSection(d);
+        ReleaseIosBase((std.ios_base*)d);
     }
 
     /// <summary>
@@ -317,37 +317,37 @@ internal partial class Module1
 
     internal static unsafe void DisposeRateHolder(CFormHolderRT* b)
     {
-        bny((CFormHolderBase*)b);
+        DestroyFormHolderBase((CFormHolderBase*)b);
     }
 
     /// <summary>
-    /// A zero first word means empty; GetNzHandle returns that same word as the holder pointer.
+    /// A zero first word means empty; GetRateHolder returns that same word as the holder pointer.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasNzValue(std.NzObject* b)
+    internal static unsafe bool HasRateHolder(std.SharedRateHolder* b)
     {
         return *(int*)b != 0;
     }
 
     /// <summary>
-    /// Reads the word at offset 4 and calls blg with it only when it is nonzero.
+    /// Reads the word at offset 4 and calls ReleaseSharedReference with it only when it is nonzero.
     /// </summary>
-    internal static unsafe void ReleaseNzHandle(std.NzObject* b)
+    internal static unsafe void ReleaseRateHolder(std.SharedRateHolder* b)
     {
         uint num;
         num = (uint)*(int*)((byte*)b + 4);
         if (num != 0U)
         {
-            blg(num);
+            ReleaseSharedReference(num);
         }
     }
 
     /// <summary>
-    /// Tests the word at offset 36; ClearNvValue zeroes that same word, after which this returns
-    /// false.
+    /// Tests the word at offset 36; ClearFunctionTarget zeroes that same word, after which this
+    /// returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasNvValue(std.NvObject* b)
+    internal static unsafe bool HasFunctionTarget(std.NvObject* b)
     {
         return *(int*)((byte*)b + 36) != 0;
     }
@@ -355,82 +355,82 @@ internal partial class Module1
     /// <summary>
     /// Returns b so the call can be chained.
     /// </summary>
-    internal static unsafe std.NvObject* ClearNvValue(std.NvObject* b)
+    internal static unsafe std.NvObject* ClearFunctionTarget(std.NvObject* b)
     {
         *(int*)((byte*)b + 36) = 0;
         return b;
     }
 
-    internal static unsafe void ResetOaState(std.oa* b)
+    internal static unsafe void ResetFunction(std.oa* b)
     {
-        bqn(b);
+        TidyFunction(b);
     }
 
     /// <summary>
-    /// Same offset-36 test as HasNvValue, paired with ClearNxValue below.
+    /// Same offset-36 test as HasFunctionTarget, paired with ClearFunctionTarget below.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasNxValue(std.NxObject* b)
+    internal static unsafe bool HasFunctionTarget(std.NxObject* b)
     {
         return *(int*)((byte*)b + 36) != 0;
     }
 
-    internal static unsafe std.NxObject* ClearNxValue(std.NxObject* b)
+    internal static unsafe std.NxObject* ClearFunctionTarget(std.NxObject* b)
     {
         *(int*)((byte*)b + 36) = 0;
         return b;
     }
 
-    internal static unsafe void ResetObState(std.ob* b)
+    internal static unsafe void ResetFunction(std.ob* b)
     {
-        bqp(b);
+        TidyFunction(b);
     }
 
     /// <summary>
     /// Appends c. When spare capacity remains, c is moved into the slot at the end pointer, which
     /// zeroes c's three words, and end advances by one 12-byte element. When end already equals end
-    /// of storage, bry is called with that end position and c instead.
+    /// of storage, ReallocInsertFloatVector is called with that end position and c instead.
     /// </summary>
-    internal static unsafe void AppendOcItem(std.nr* b, std.OcObject* c)
+    internal static unsafe void AppendFloatVector(std.FloatVectorVector* b, std.FloatVector* c)
     {
-        std.OcObject** e;
-        std.nr* m;
+        std.FloatVector** e;
+        std.FloatVectorVector* m;
         uint num;
-        m = (std.nr*)((byte*)b + 4);
+        m = (std.FloatVectorVector*)((byte*)b + 4);
         num = (uint)*(int*)m;
         if (num != (uint)*(int*)((byte*)b + 8))
         {
-            e = (std.OcObject**)m;
-            MoveOcInto((std.OcObject*)*(int*)e, c);
+            e = (std.FloatVector**)m;
+            MoveFloatVectorInto((std.FloatVector*)*(int*)e, c);
             *(int*)e = *(int*)e + 12;
         }
         else
         {
-            bry(b, num, c);
+            ReallocInsertFloatVector(b, num, c);
         }
     }
 
-    internal static unsafe void ClearNrItems(std.nr* b)
+    internal static unsafe void ReleaseFloatVectorVector(std.FloatVectorVector* b)
     {
-        bqs(b);
+        TidyFloatVectorVector(b);
     }
 
-    internal static unsafe void ResetOcItems(std.OcObject* b)
+    internal static unsafe void ReleaseFloatVector(std.FloatVector* b)
     {
-        bqt(b);
+        TidyFloatVector(b);
     }
 
     /// <summary>
-    /// Runs cmt on each 12-byte element from begin to end, then sets end back to begin, so size
-    /// becomes zero while end of storage is left as it was.
+    /// Runs DeleteDoubleVector on each 12-byte element from begin to end, then sets end back to
+    /// begin, so size becomes zero while end of storage is left as it was.
     /// </summary>
-    internal static unsafe void ClearNqItems(std.nq* b)
+    internal static unsafe void ClearDoubleVectorVector(std.DoubleVectorVector* b)
     {
-        std.OgObject* end;
-        std.OgObject* c;
-        std.OgObject* num;
-        num = (std.OgObject*)*(int*)((byte*)b + 4);
-        c = (std.OgObject*)*(int*)b;
+        std.DoubleVector* end;
+        std.DoubleVector* c;
+        std.DoubleVector* num;
+        num = (std.DoubleVector*)*(int*)((byte*)b + 4);
+        c = (std.DoubleVector*)*(int*)b;
         // The check lets an empty vector skip the do-while, whose body would otherwise run once on
         // begin.
         if (c != num)
@@ -438,8 +438,8 @@ internal partial class Module1
             end = num;
             do
             {
-                cmt(c, 0U);
-                c = (std.OgObject*)((byte*)c + 12);
+                DeleteDoubleVector(c, 0U);
+                c = (std.DoubleVector*)((byte*)c + 12);
             }
             while (c != end);
         }
@@ -447,31 +447,31 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same append logic as AppendOcItem for 12-byte OgObject elements, with bsb as the
-    /// full-capacity path.
+    /// Same append logic as AppendFloatVector for 12-byte DoubleVector elements, with
+    /// ReallocInsertDoubleVector as the full-capacity path.
     /// </summary>
-    internal static unsafe void AppendOgItem(std.nq* b, std.OgObject* c)
+    internal static unsafe void AppendDoubleVector(std.DoubleVectorVector* b, std.DoubleVector* c)
     {
-        std.OgObject** e;
-        std.nq* m;
+        std.DoubleVector** e;
+        std.DoubleVectorVector* m;
         uint num;
-        m = (std.nq*)((byte*)b + 4);
+        m = (std.DoubleVectorVector*)((byte*)b + 4);
         num = (uint)*(int*)m;
         if (num != (uint)*(int*)((byte*)b + 8))
         {
-            e = (std.OgObject**)m;
-            MoveOgInto((std.OgObject*)*(int*)e, c);
+            e = (std.DoubleVector**)m;
+            MoveDoubleVectorInto((std.DoubleVector*)*(int*)e, c);
             *(int*)e = *(int*)e + 12;
         }
         else
         {
-            bsb(b, num, c);
+            ReallocInsertDoubleVector(b, num, c);
         }
     }
 
-    internal static unsafe void ResetNqItems(std.nq* b)
+    internal static unsafe void ReleaseDoubleVectorVector(std.DoubleVectorVector* b)
     {
-        bqu(b);
+        TidyDoubleVectorVector(b);
     }
 
     /// <summary>
@@ -480,16 +480,16 @@ internal partial class Module1
     /// same pointer twice leaves it unchanged. b's earlier words are overwritten without being
     /// read.
     /// </summary>
-    internal static unsafe std.nq* MoveNqInto(std.nq* b, std.nq* _Right)
+    internal static unsafe std.DoubleVectorVector* MoveDoubleVectorVectorInto(std.DoubleVectorVector* b, std.DoubleVectorVector* _Right)
     {
-        std.OgObject* num;
-        std.OgObject* num1;
-        std.OgObject* num2;
-        num = (std.OgObject*)*(int*)((byte*)_Right + 8);
+        std.DoubleVector* num;
+        std.DoubleVector* num1;
+        std.DoubleVector* num2;
+        num = (std.DoubleVector*)*(int*)((byte*)_Right + 8);
         *(int*)((byte*)_Right + 8) = 0;
-        num1 = (std.OgObject*)*(int*)((byte*)_Right + 4);
+        num1 = (std.DoubleVector*)*(int*)((byte*)_Right + 4);
         *(int*)((byte*)_Right + 4) = 0;
-        num2 = (std.OgObject*)*(int*)_Right;
+        num2 = (std.DoubleVector*)*(int*)_Right;
         *(int*)_Right = 0;
         *(int*)b = (int)num2;
         *(int*)((byte*)b + 4) = (int)num1;
@@ -553,29 +553,29 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Initialises iterator c from the result of bsd for _Keyval in b and returns c, so the result
-    /// lands in storage the caller owns.
+    /// Initialises iterator c from the result of LocateQueueKey for _Keyval in b and returns c, so
+    /// the result lands in storage the caller owns.
     /// </summary>
-    internal static unsafe std.ia* FindKeyValueInto(std.fu* b, std.ia* c, std.BnObject* _Keyval)
+    internal static unsafe std.QueueKeyIterator* FindKeyValueInto(std.QueueKeyMap* b, std.QueueKeyIterator* c, std.NarrowString* _Keyval)
     {
-        InitIteratorFromHead((std.QueueIterator*)c, bsd(b, _Keyval), (std.QueueTreeHolder*)b);
+        InitIteratorFromHead((std.QueueIterator*)c, LocateQueueKey(b, _Keyval), (std.QueueTreeHolder*)b);
         return c;
     }
 
     /// <summary>
-    /// Same pointer-stealing move as MoveNqInto for SlotVectorCore, whose elements are 24 bytes
-    /// (see ReserveFvCapacity).
+    /// Same pointer-stealing move as MoveDoubleVectorVectorInto for SlotVectorCore, whose elements
+    /// are 24 bytes (see ReserveStringVectorCapacity).
     /// </summary>
-    internal static unsafe std.SlotVectorCore* MoveFvInto(std.SlotVectorCore* b, std.SlotVectorCore* _Right)
+    internal static unsafe std.SlotVectorCore* MoveStringVectorInto(std.SlotVectorCore* b, std.SlotVectorCore* _Right)
     {
-        std.BnObject* num;
-        std.BnObject* num1;
-        std.BnObject* num2;
-        num = (std.BnObject*)*(int*)((byte*)_Right + 8);
+        std.NarrowString* num;
+        std.NarrowString* num1;
+        std.NarrowString* num2;
+        num = (std.NarrowString*)*(int*)((byte*)_Right + 8);
         *(int*)((byte*)_Right + 8) = 0;
-        num1 = (std.BnObject*)*(int*)((byte*)_Right + 4);
+        num1 = (std.NarrowString*)*(int*)((byte*)_Right + 4);
         *(int*)((byte*)_Right + 4) = 0;
-        num2 = (std.BnObject*)*(int*)_Right;
+        num2 = (std.NarrowString*)*(int*)_Right;
         *(int*)_Right = 0;
         *(int*)b = (int)num2;
         *(int*)((byte*)b + 4) = (int)num1;
@@ -583,21 +583,21 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe void ResetOgItem(std.OgObject* b)
+    internal static unsafe void ReleaseDoubleVector(std.DoubleVector* b)
     {
-        bqz(b);
+        TidyDoubleVector(b);
     }
 
     /// <summary>
-    /// The self check keeps bqz from running on the very object about to be read. bqz is applied to
-    /// b's current state before its three words are overwritten, and _Right's words are then zeroed
-    /// so only b refers to the taken pointers.
+    /// The self check keeps TidyDoubleVector from running on the very object about to be read.
+    /// TidyDoubleVector is applied to b's current state before its three words are overwritten, and
+    /// _Right's words are then zeroed so only b refers to the taken pointers.
     /// </summary>
-    internal static unsafe std.OgObject* AssignOgItem(std.OgObject* b, std.OgObject* _Right)
+    internal static unsafe std.DoubleVector* AssignDoubleVector(std.DoubleVector* b, std.DoubleVector* _Right)
     {
         if (b != _Right)
         {
-            bqz(b);
+            TidyDoubleVector(b);
             *(int*)b = *(int*)_Right;
             *(int*)((byte*)b + 4) = *(int*)((byte*)_Right + 4);
             *(int*)((byte*)b + 8) = *(int*)((byte*)_Right + 8);
@@ -609,65 +609,65 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasFeValue(std.fe* b)
+    internal static unsafe bool HasSharedPointer(std.SharedPointer* b)
     {
         return *(int*)b != 0;
     }
 
-    internal static unsafe void ReleaseFeBuffer(std.fe* b)
+    internal static unsafe void ReleaseSharedPointer(std.SharedPointer* b)
     {
         uint num;
         num = (uint)*(int*)((byte*)b + 4);
         if (num != 0U)
         {
-            blg(num);
+            ReleaseSharedReference(num);
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasNsValue(std.NsObject* b)
+    internal static unsafe bool HasFormHolder(std.SharedFormHolder* b)
     {
         return *(int*)b != 0;
     }
 
-    internal static unsafe void ReleaseNsBuffer(std.NsObject* b)
+    internal static unsafe void ReleaseFormHolder(std.SharedFormHolder* b)
     {
         uint num;
         num = (uint)*(int*)((byte*)b + 4);
         if (num != 0U)
         {
-            blg(num);
+            ReleaseSharedReference(num);
         }
     }
 
-    internal static unsafe void ReleaseOpBuffer(std.op* b)
+    internal static unsafe void ReleaseStringVectorGuard(std.StringVectorGuard* b)
     {
         uint num;
         num = (uint)*(int*)b;
         if (num != 0U)
         {
-            azw(num);
+            TidyStringVector(num);
         }
     }
 
-    internal static unsafe void ReleaseOqBuffer(std.oq* b)
+    internal static unsafe void ReleaseDoubleVectorVectorGuard(std.DoubleVectorVectorGuard* b)
     {
         uint num;
         num = (uint)*(int*)b;
         if (num != 0U)
         {
-            bqu(num);
+            TidyDoubleVectorVector(num);
         }
     }
 
     /// <summary>
-    /// Returns the same address typed as std.od; ReserveOcCapacity and ResizeOcVector make the same
-    /// cast inline.
+    /// Returns the same address typed as std.FloatVectorAllocator; ReserveFloatVectorVectorCapacity
+    /// and ResizeFloatVectorVector make the same cast inline.
     /// </summary>
-    internal static unsafe std.od* CastToOdView(std.nr* b)
+    internal static unsafe std.FloatVectorAllocator* GetFloatVectorAllocator(std.FloatVectorVector* b)
     {
-        std.od* tPtr;
-        tPtr = (std.od*)b;
+        std.FloatVectorAllocator* tPtr;
+        tPtr = (std.FloatVectorAllocator*)b;
         return tPtr;
     }
 
@@ -676,41 +676,41 @@ internal partial class Module1
     /// _Newcapacity bytes past it, leaving size zero; the old words are overwritten unread, so b
     /// must hold no buffer when called.
     /// </summary>
-    internal static unsafe void ReserveNqCapacity(std.nq* b, uint _Newcapacity)
+    internal static unsafe void ReserveDoubleVectorVectorCapacity(std.DoubleVectorVector* b, uint _Newcapacity)
     {
-        std.OgObject* num;
-        num = AllocOgBuffer((std.ot*)b, _Newcapacity);
+        std.DoubleVector* num;
+        num = AllocDoubleVectorBuffer((std.DoubleVectorAllocator*)b, _Newcapacity);
         *(int*)b = (int)num;
         *(int*)((byte*)b + 4) = (int)num;
         *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 12));
     }
 
     /// <summary>
-    /// Runs cmt with 0 on each 12-byte element in [_First, _Last); b itself is not read, and equal
-    /// bounds do nothing.
+    /// Runs DeleteDoubleVector with 0 on each 12-byte element in [_First, _Last); b itself is not
+    /// read, and equal bounds do nothing.
     /// </summary>
-    internal static unsafe void DestroyOgRange(std.nq* b, std.OgObject* _First, std.OgObject* _Last)
+    internal static unsafe void DestroyDoubleVectorRange(std.DoubleVectorVector* b, std.DoubleVector* _First, std.DoubleVector* _Last)
     {
-        std.OgObject* num;
+        std.DoubleVector* num;
         num = _First;
         if (_First != _Last)
         {
             do
             {
-                cmt(num, 0U);
-                num = (std.OgObject*)((byte*)num + 12);
+                DeleteDoubleVector(num, 0U);
+                num = (std.DoubleVector*)((byte*)num + 12);
             }
             while (num != _Last);
         }
     }
 
     /// <summary>
-    /// Same as ReserveNqCapacity for 24-byte elements; e.g. capacity 10 sets end of storage 240
-    /// bytes past begin.
+    /// Same as ReserveDoubleVectorVectorCapacity for 24-byte elements; e.g. capacity 10 sets end of
+    /// storage 240 bytes past begin.
     /// </summary>
-    internal static unsafe void ReserveFvCapacity(std.SlotVectorCore* b, uint _Newcapacity)
+    internal static unsafe void ReserveStringVectorCapacity(std.SlotVectorCore* b, uint _Newcapacity)
     {
-        std.BnObject* num;
+        std.NarrowString* num;
         num = AllocateBufferNodes((std.BufferAllocator*)b, _Newcapacity);
         *(int*)b = (int)num;
         *(int*)((byte*)b + 4) = (int)num;
@@ -718,12 +718,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same transfer as AssignOgItem without the self check, so b and _Right must differ; otherwise
-    /// bqz would run on the source and the source would then be zeroed.
+    /// Same transfer as AssignDoubleVector without the self check, so b and _Right must differ;
+    /// otherwise TidyDoubleVector would run on the source and the source would then be zeroed.
     /// </summary>
-    internal static unsafe void MoveAssignOg(std.OgObject* b, std.OgObject* _Right, std._Equal_allocators __unnamed001)
+    internal static unsafe void MoveAssignDoubleVector(std.DoubleVector* b, std.DoubleVector* _Right, std._Equal_allocators __unnamed001)
     {
-        bqz(b);
+        TidyDoubleVector(b);
         *(int*)b = *(int*)_Right;
         *(int*)((byte*)b + 4) = *(int*)((byte*)_Right + 4);
         *(int*)((byte*)b + 8) = *(int*)((byte*)_Right + 8);
@@ -733,24 +733,25 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs cmu with 0 on each 12-byte element in [_First, _Last); equal bounds do nothing.
+    /// Runs DeleteFloatVector with 0 on each 12-byte element in [_First, _Last); equal bounds do
+    /// nothing.
     /// </summary>
-    internal static unsafe void DestroyOcRange(std.nr* b, std.OcObject* _First, std.OcObject* _Last)
+    internal static unsafe void DestroyFloatVectorRange(std.FloatVectorVector* b, std.FloatVector* _First, std.FloatVector* _Last)
     {
-        std.OcObject* num;
+        std.FloatVector* num;
         num = _First;
         if (_First != _Last)
         {
             do
             {
-                cmu(num, 0U);
-                num = (std.OcObject*)((byte*)num + 12);
+                DeleteFloatVector(num, 0U);
+                num = (std.FloatVector*)((byte*)num + 12);
             }
             while (num != _Last);
         }
     }
 
-    internal static unsafe std.OgObject* AllocOgBuffer(std.ot* b, uint _Count)
+    internal static unsafe std.DoubleVector* AllocDoubleVectorBuffer(std.DoubleVectorAllocator* b, uint _Count)
     {
         void* nullPtr;
         if (_Count > 357913941)
@@ -774,7 +775,7 @@ internal partial class Module1
         {
             nullPtr = AllocateAligned(_Bytes);
         }
-        return (std.OgObject*)nullPtr;
+        return (std.DoubleVector*)nullPtr;
     }
 
     /// <summary>
@@ -791,22 +792,22 @@ internal partial class Module1
         *(int*)((byte*)_Right + 8) = 0;
     }
 
-    internal static unsafe void FillOgNoOp(std.OgObject* b, double* _First, double* _Last)
+    internal static unsafe void FillDoubleVectorNoOp(std.DoubleVector* b, double* _First, double* _Last)
     {
     }
 
     /// <summary>
-    /// Reinterprets the first word as a CFormHolderBase pointer; HasNsValue reports whether that
+    /// Reinterprets the first word as a CFormHolderBase pointer; HasFormHolder reports whether that
     /// word is nonzero.
     /// </summary>
-    internal static unsafe CFormHolderBase* GetNsHandle(std.NsObject* b)
+    internal static unsafe CFormHolderBase* GetFormHolder(std.SharedFormHolder* b)
     {
         CFormHolderBase* tPtr;
         tPtr = (CFormHolderBase*)(*(int*)b);
         return tPtr;
     }
 
-    internal static unsafe CFormHolderRT* GetNzHandle(std.NzObject* b)
+    internal static unsafe CFormHolderRT* GetRateHolder(std.SharedRateHolder* b)
     {
         CFormHolderRT* tPtr;
         tPtr = (CFormHolderRT*)(*(int*)b);
@@ -815,14 +816,14 @@ internal partial class Module1
 
     /// <summary>
     /// Resizes to _Newsize 12-byte elements, with size computed as (end − begin) / 12. For example,
-    /// with size 5 and capacity 8, a new size of 7 has btj add 2 elements at end, and end becomes
-    /// its result. A new size of 10 goes to bte. A new size of 3 runs cmu on elements 3 and 4 and
-    /// moves end to begin + 36.
+    /// with size 5 and capacity 8, a new size of 7 has FillEmptyFloatVectors add 2 elements at end,
+    /// and end becomes its result. A new size of 10 goes to ReallocateFloatVectorVector. A new size
+    /// of 3 runs DeleteFloatVector on elements 3 and 4 and moves end to begin + 36.
     /// </summary>
-    internal static unsafe void ResizeOcVector(std.nr* b, uint _Newsize, std._Value_init_tag* _Val)
+    internal static unsafe void ResizeFloatVectorVector(std.FloatVectorVector* b, uint _Newsize, std._Value_init_tag* _Val)
     {
-        std.OcObject* num;
-        std.OcObject* end;
+        std.FloatVector* num;
+        std.FloatVector* end;
         uint num1;
         int num2;
         int num3;
@@ -836,27 +837,27 @@ internal partial class Module1
             {
                 if (_Newsize <= (uint)((*(int*)((byte*)b + 8) - num2) / 12))
                 {
-                    end = (std.OcObject*)num3;
-                    *(int*)((byte*)b + 4) = (int)btj(end, _Newsize - num1, (std.od*)b);
+                    end = (std.FloatVector*)num3;
+                    *(int*)((byte*)b + 4) = (int)FillEmptyFloatVectors(end, _Newsize - num1, (std.FloatVectorAllocator*)b);
                 }
                 else
                 {
-                    bte(b, _Newsize, _Val);
+                    ReallocateFloatVectorVector(b, _Newsize, _Val);
                 }
             }
         }
         else
         {
             // num is the address of element _Newsize, the first element removed and the new end.
-            num = (std.OcObject*)((int)(_Newsize * 12) + num2);
-            end = (std.OcObject*)num3;
-            std.OcObject* cursor = num;
+            num = (std.FloatVector*)((int)(_Newsize * 12) + num2);
+            end = (std.FloatVector*)num3;
+            std.FloatVector* cursor = num;
             if (cursor != end)
             {
                 do
                 {
-                    cmu(cursor, 0U);
-                    cursor = (std.OcObject*)((byte*)cursor + 12);
+                    DeleteFloatVector(cursor, 0U);
+                    cursor = (std.FloatVector*)((byte*)cursor + 12);
                 }
                 while (cursor != end);
             }
@@ -865,36 +866,37 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Calls bqz only when the first word is nonzero; ReleasePcBuffer and ReleasePdBuffer follow
-    /// the same pattern with bqt and bqs.
+    /// Calls TidyDoubleVector only when the first word is nonzero; ReleaseFloatVectorGuard and
+    /// ReleaseFloatVectorVectorGuard follow the same pattern with TidyFloatVector and
+    /// TidyFloatVectorVector.
     /// </summary>
-    internal static unsafe void ReleasePbBuffer(std.pb* b)
+    internal static unsafe void ReleaseDoubleVectorGuard(std.DoubleVectorGuard* b)
     {
         uint num;
         num = (uint)*(int*)b;
         if (num != 0U)
         {
-            bqz(num);
+            TidyDoubleVector(num);
         }
     }
 
-    internal static unsafe void ReleasePcBuffer(std.pc* b)
+    internal static unsafe void ReleaseFloatVectorGuard(std.FloatVectorGuard* b)
     {
         uint num;
         num = (uint)*(int*)b;
         if (num != 0U)
         {
-            bqt(num);
+            TidyFloatVector(num);
         }
     }
 
-    internal static unsafe void ReleasePdBuffer(std.pd* b)
+    internal static unsafe void ReleaseFloatVectorVectorGuard(std.FloatVectorVectorGuard* b)
     {
         uint num;
         num = (uint)*(int*)b;
         if (num != 0U)
         {
-            bqs(num);
+            TidyFloatVectorVector(num);
         }
     }
 
@@ -903,7 +905,7 @@ internal partial class Module1
     /// plus half of it, capped at 357913941, or _Newsize if that is larger. For example, capacity
     /// 10 gives 15, and with _Newsize 20 it gives 20. From capacity 0 the result is just _Newsize.
     /// </summary>
-    internal static unsafe uint GrowOcCapacity(std.nr* b, uint _Newsize)
+    internal static unsafe uint GrowFloatVectorVectorCapacity(std.FloatVectorVector* b, uint _Newsize)
     {
         uint num;
         uint num1;
@@ -924,7 +926,7 @@ internal partial class Module1
         return num2;
     }
 
-    internal static unsafe std.OcObject* AllocOcBuffer(std.od* b, uint _Count)
+    internal static unsafe std.FloatVector* AllocFloatVectorBuffer(std.FloatVectorAllocator* b, uint _Count)
     {
         void* nullPtr;
         if (_Count > 357913941)
@@ -948,13 +950,14 @@ internal partial class Module1
         {
             nullPtr = AllocateAligned(_Bytes);
         }
-        return (std.OcObject*)nullPtr;
+        return (std.FloatVector*)nullPtr;
     }
 
     /// <summary>
-    /// Same stealing move with float buffer pointers; AppendOcItem uses it to fill the end slot.
+    /// Same stealing move with float buffer pointers; AppendFloatVector uses it to fill the end
+    /// slot.
     /// </summary>
-    internal static unsafe std.OcObject* MoveOcInto(std.OcObject* b, std.OcObject* _Right)
+    internal static unsafe std.FloatVector* MoveFloatVectorInto(std.FloatVector* b, std.FloatVector* _Right)
     {
         float* num;
         float* num1;
@@ -972,9 +975,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same growth rule as GrowOcCapacity for 12-byte elements.
+    /// Same growth rule as GrowFloatVectorVectorCapacity for 12-byte elements.
     /// </summary>
-    internal static unsafe uint GrowNqCapacity(std.nq* b, uint _Newsize)
+    internal static unsafe uint GrowDoubleVectorVectorCapacity(std.DoubleVectorVector* b, uint _Newsize)
     {
         uint num;
         uint num1;
@@ -997,7 +1000,7 @@ internal partial class Module1
     /// Same rule for 8-byte elements: capacity is the byte span shifted right by 3, and the cap is
     /// 536870911, the largest count whose byte size fits in 32 bits.
     /// </summary>
-    internal static unsafe uint GrowOgCapacity(std.OgObject* b, uint _Newsize)
+    internal static unsafe uint GrowDoubleVectorCapacity(std.DoubleVector* b, uint _Newsize)
     {
         uint num;
         uint num1;
@@ -1017,9 +1020,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same stealing move with double buffer pointers, used by AppendOgItem.
+    /// Same stealing move with double buffer pointers, used by AppendDoubleVector.
     /// </summary>
-    internal static unsafe std.OgObject* MoveOgInto(std.OgObject* b, std.OgObject* _Right)
+    internal static unsafe std.DoubleVector* MoveDoubleVectorInto(std.DoubleVector* b, std.DoubleVector* _Right)
     {
         double* num;
         double* num1;
@@ -1037,10 +1040,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same size rules as AllocOgBuffer for 8-byte doubles with limit 536870911; e.g. 600 doubles
-    /// are 4800 bytes and go through AllocateAligned.
+    /// Same size rules as AllocDoubleVectorBuffer for 8-byte doubles with limit 536870911; e.g. 600
+    /// doubles are 4800 bytes and go through AllocateAligned.
     /// </summary>
-    internal static unsafe double* AllocDoubleBuffer(std.ol* b, uint _Count)
+    internal static unsafe double* AllocDoubleBuffer(std.DoubleAllocator* b, uint _Count)
     {
         void* nullPtr;
         if (_Count > 536870911)
@@ -1068,13 +1071,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same as ReserveNqCapacity with AllocOcBuffer, leaving size zero and overwriting the old
-    /// words unread.
+    /// Same as ReserveDoubleVectorVectorCapacity with AllocFloatVectorBuffer, leaving size zero and
+    /// overwriting the old words unread.
     /// </summary>
-    internal static unsafe void ReserveOcCapacity(std.nr* b, uint _Newcapacity)
+    internal static unsafe void ReserveFloatVectorVectorCapacity(std.FloatVectorVector* b, uint _Newcapacity)
     {
-        std.OcObject* num;
-        num = AllocOcBuffer((std.od*)b, _Newcapacity);
+        std.FloatVector* num;
+        num = AllocFloatVectorBuffer((std.FloatVectorAllocator*)b, _Newcapacity);
         *(int*)b = (int)num;
         *(int*)((byte*)b + 4) = (int)num;
         *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 12));
@@ -1084,10 +1087,10 @@ internal partial class Module1
     /// Same reserve pattern for 4-byte floats, so end of storage lies 4 × _Newcapacity bytes past
     /// begin.
     /// </summary>
-    internal static unsafe void ReserveFloatCapacity(std.OcObject* b, uint _Newcapacity)
+    internal static unsafe void ReserveFloatCapacity(std.FloatVector* b, uint _Newcapacity)
     {
         float* num;
-        num = AllocFloatBuffer((std.oe*)b, _Newcapacity);
+        num = AllocFloatBuffer((std.FloatAllocator*)b, _Newcapacity);
         *(int*)b = (int)num;
         *(int*)((byte*)b + 4) = (int)num;
         *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 4));
@@ -1096,10 +1099,10 @@ internal partial class Module1
     /// <summary>
     /// Same reserve pattern for 8-byte doubles.
     /// </summary>
-    internal static unsafe void ReserveDoubleCapacity(std.OgObject* b, uint _Newcapacity)
+    internal static unsafe void ReserveDoubleCapacity(std.DoubleVector* b, uint _Newcapacity)
     {
         double* num;
-        num = AllocDoubleBuffer((std.ol*)b, _Newcapacity);
+        num = AllocDoubleBuffer((std.DoubleAllocator*)b, _Newcapacity);
         *(int*)b = (int)num;
         *(int*)((byte*)b + 4) = (int)num;
         *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity << 3));
@@ -1109,7 +1112,7 @@ internal partial class Module1
     /// Same size rules for 4-byte floats with limit 1073741823, the largest count whose byte size
     /// fits in 32 bits.
     /// </summary>
-    internal static unsafe float* AllocFloatBuffer(std.oe* b, uint _Count)
+    internal static unsafe float* AllocFloatBuffer(std.FloatAllocator* b, uint _Count)
     {
         void* nullPtr;
         if (_Count > 1073741823)
@@ -1142,14 +1145,14 @@ internal partial class Module1
     /// stack depth follows only the offset-8 chain. Each node's offset-0 link is read before the
     /// node is deleted.
     /// </summary>
-    internal static unsafe void FreeTreeNodes(std.OrderedSetAllocator* b, std.OrderedSetNode* _Al, std.om* _Rootnode)
+    internal static unsafe void FreeTreeNodes(std.OrderedSetAllocator* b, std.OrderedSetNode* _Al, std.OrderedSetTreeNode* _Rootnode)
     {
-        std.om* m;
+        std.OrderedSetTreeNode* m;
         while (*(sbyte*)((byte*)_Rootnode + 13) == 0)
         {
-            FreeTreeNodes(b, _Al, (std.om*)*(int*)((byte*)_Rootnode + 8));
+            FreeTreeNodes(b, _Al, (std.OrderedSetTreeNode*)*(int*)((byte*)_Rootnode + 8));
             m = _Rootnode;
-            _Rootnode = (std.om*)*(int*)_Rootnode;
+            _Rootnode = (std.OrderedSetTreeNode*)*(int*)_Rootnode;
             delete((void*)m, 24U);
         }
     }
@@ -1158,7 +1161,7 @@ internal partial class Module1
     /// memmove allows _Dest to overlap the source; the return value is _Dest advanced by the byte
     /// count rounded down to whole doubles, e.g. 3 doubles copy 24 bytes and return _Dest + 3.
     /// </summary>
-    internal static unsafe double* CopyDoubleRange(double* _First, double* _Last, double* _Dest, std.ol* _Al)
+    internal static unsafe double* CopyDoubleRange(double* _First, double* _Last, double* _Dest, std.DoubleAllocator* _Al)
     {
         int b = (int)((byte*)_Last - (byte*)_First);
         memmove((void*)_Dest, (void*)_First, (uint)b);
@@ -1170,44 +1173,46 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs cmu on each 12-byte element from begin to end without moving end or freeing storage.
+    /// Runs DeleteFloatVector on each 12-byte element from begin to end without moving end or
+    /// freeing storage.
     /// </summary>
-    internal static unsafe void DestroyOcElements(std.ph* b)
+    internal static unsafe void DestroyFloatVectorElements(std.FloatVectorStorage* b)
     {
-        std.OcObject* num;
-        std.OcObject* end;
-        std.OcObject* num1;
-        num1 = (std.OcObject*)*(int*)((byte*)b + 4);
-        num = (std.OcObject*)*(int*)b;
+        std.FloatVector* num;
+        std.FloatVector* end;
+        std.FloatVector* num1;
+        num1 = (std.FloatVector*)*(int*)((byte*)b + 4);
+        num = (std.FloatVector*)*(int*)b;
         if (num != num1)
         {
             end = num1;
             do
             {
-                cmu(num, 0U);
-                num = (std.OcObject*)((byte*)num + 12);
+                DeleteFloatVector(num, 0U);
+                num = (std.FloatVector*)((byte*)num + 12);
             }
             while (num != end);
         }
     }
 
     /// <summary>
-    /// Runs cmt on each 12-byte element from begin to end without moving end or freeing storage.
+    /// Runs DeleteDoubleVector on each 12-byte element from begin to end without moving end or
+    /// freeing storage.
     /// </summary>
-    internal static unsafe void DestroyOgElements(std.pi* b)
+    internal static unsafe void DestroyDoubleVectorElements(std.DoubleVectorStorage* b)
     {
-        std.OgObject* num;
-        std.OgObject* end;
-        std.OgObject* num1;
-        num1 = (std.OgObject*)*(int*)((byte*)b + 4);
-        num = (std.OgObject*)*(int*)b;
+        std.DoubleVector* num;
+        std.DoubleVector* end;
+        std.DoubleVector* num1;
+        num1 = (std.DoubleVector*)*(int*)((byte*)b + 4);
+        num = (std.DoubleVector*)*(int*)b;
         if (num != num1)
         {
             end = num1;
             do
             {
-                cmt(num, 0U);
-                num = (std.OgObject*)((byte*)num + 12);
+                DeleteDoubleVector(num, 0U);
+                num = (std.DoubleVector*)((byte*)num + 12);
             }
             while (num != end);
         }
@@ -1249,7 +1254,7 @@ internal partial class Module1
         return tPtr;
     }
 
-    internal static unsafe void FreePpBuffer(std.pp* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    internal static unsafe void DeleteApplyOptionsCallbackImpl(std.ApplyOptionsCallbackImpl* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
     {
         if (_Dealloc)
         {
@@ -1257,7 +1262,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void* GetPpData(std.pp* b)
+    internal static unsafe void* GetApplyOptionsCallback(std.ApplyOptionsCallbackImpl* b)
     {
         void* tPtr;
         tPtr = (byte*)b + 4;
@@ -1265,15 +1270,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Hands bvc the object 4 bytes past b, the same address GetPpData returns, along with the
-    /// options.
+    /// Hands InvokeApplyOptionsCallback the object 4 bytes past b, the same address
+    /// GetApplyOptionsCallback returns, along with the options.
     /// </summary>
-    internal static unsafe void ApplyPpOptions(std.pp* b, RateGraphOptions* c)
+    internal static unsafe void InvokeApplyOptionsCallbackImpl(std.ApplyOptionsCallbackImpl* b, RateGraphOptions* c)
     {
-        bvc((std.NuObject*)((byte*)b + 4), c);
+        InvokeApplyOptionsCallback((std.ApplyOptionsCallback*)((byte*)b + 4), c);
     }
 
-    internal static unsafe void FreePqBuffer(std.pq* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    internal static unsafe void DeleteCopyGraphFlagCallbackImpl(std.CopyGraphFlagCallbackImpl* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
     {
         if (_Dealloc)
         {
@@ -1281,7 +1286,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void* GetPqData(std.pq* b)
+    internal static unsafe void* GetCopyGraphFlagCallback(std.CopyGraphFlagCallbackImpl* b)
     {
         void* tPtr;
         tPtr = (byte*)b + 4;
@@ -1289,21 +1294,22 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Hands bvb the object 4 bytes past b, the address GetPqData returns, along with the options.
+    /// Hands InvokeCopyGraphFlagCallback the object 4 bytes past b, the address
+    /// GetCopyGraphFlagCallback returns, along with the options.
     /// </summary>
-    internal static unsafe void ApplyPqOptions(std.pq* b, RateGraphOptions* c)
+    internal static unsafe void InvokeCopyGraphFlagCallbackImpl(std.CopyGraphFlagCallbackImpl* b, RateGraphOptions* c)
     {
-        bvb((std.NwObject*)((byte*)b + 4), c);
+        InvokeCopyGraphFlagCallback((std.CopyGraphFlagCallback*)((byte*)b + 4), c);
     }
 
     /// <summary>
     /// Writes three zero words at the end slot and advances end by 12; capacity is not checked, so
     /// end must be below end of storage.
     /// </summary>
-    internal static unsafe void AppendEmptyOcItem(std.ph* b)
+    internal static unsafe void AppendEmptyFloatVector(std.FloatVectorStorage* b)
     {
-        std.OcObject* num;
-        num = (std.OcObject*)*(int*)((byte*)b + 4);
+        std.FloatVector* num;
+        num = (std.FloatVector*)*(int*)((byte*)b + 4);
         *(int*)num = 0;
         *(int*)((byte*)num + 4) = 0;
         *(int*)((byte*)num + 8) = 0;
@@ -1313,14 +1319,14 @@ internal partial class Module1
     /// <summary>
     /// Same overlapping copy for floats; 5 floats move 20 bytes and return _Dest + 5.
     /// </summary>
-    internal static unsafe float* CopyFloatRange(float* _First, float* _Last, float* _Dest, std.oe* _Al)
+    internal static unsafe float* CopyFloatRange(float* _First, float* _Last, float* _Dest, std.FloatAllocator* _Al)
     {
         int b = (int)((byte*)_Last - (byte*)_First);
         memmove((void*)_Dest, (void*)_First, (uint)b);
         return (float*)((byte*)_Dest + (b >> 2 << 2));
     }
 
-    internal static unsafe double* CopyDoubleRangeTo(double* _First, double* _Last, double* _Dest, std.ol* _Al)
+    internal static unsafe double* CopyDoubleRangeTo(double* _First, double* _Last, double* _Dest, std.DoubleAllocator* _Al)
     {
         int b = (int)((byte*)_Last - (byte*)_First);
         memmove((void*)_Dest, (void*)_First, (uint)b);

@@ -210,7 +210,7 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe SizeLimits* AssignStringRef(SizeLimits* target, SizeLimits* source)
+    internal static unsafe WideString* AssignStringRef(WideString* target, WideString* source)
     {
         // Assigning an object to itself leaves it unchanged and just returns it.
         if (target != source)
@@ -1011,7 +1011,7 @@ internal partial class Module1
         *(IntPtr*)handle = IntPtr.Zero;
     }
 
-    internal static unsafe void HandleScorePost(CScorePost* scorePost, BnObject* value)
+    internal static unsafe void HandleScorePost(CScorePost* scorePost, NarrowString* value)
     {
     }
 
@@ -1037,7 +1037,7 @@ internal partial class Module1
             }
             int length = (int)(end - fileName);
             // The destination text object starts 44 bytes into the score post.
-            AssignText((BnObject*)((byte*)scorePost + 44), fileName, (uint)length);
+            AssignText((NarrowString*)((byte*)scorePost + 44), fileName, (uint)length);
         }
         return true;
     }

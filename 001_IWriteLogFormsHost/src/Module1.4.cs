@@ -37,7 +37,7 @@ internal partial class Module1
     /// response tags, to that file. Any exception from the call or the log write ends the method
     /// with nothing returned or rethrown.
     /// </summary>
-    internal unsafe static void SubmitContestScore(std.BnObject* url, std.BnObject* xml, std.BnObject* logFile)
+    internal unsafe static void SubmitContestScore(std.NarrowString* url, std.NarrowString* xml, std.NarrowString* logFile)
     {
         StreamWriter streamWriter;
         sbyte* text;
@@ -104,38 +104,38 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Both overloads hand the object to cet; this one only reinterprets the pointer type.
+    /// Both overloads hand the object to TidyVector; this one only reinterprets the pointer type.
     /// </summary>
     internal unsafe static void DestroyTaBuffer(std.SuObject* self)
     {
-        cet((std.ta*)((void*)self));
+        TidyVector((std.ta*)((void*)self));
     }
 
     internal unsafe static void DestroyTaBufferAlt(std.ta* self)
     {
-        cet(self);
+        TidyVector(self);
     }
 
-    internal unsafe static void FreeHeldBlock(std.hq* self)
+    internal unsafe static void FreeHeldBlock(std.HeldSharedPointer* self)
     {
         // The word at offset 4 holds the block; zero leaves nothing to free.
         uint num = (uint)(*(int*)((uint)self + 4U));
         if (num != 0U)
         {
-            blg(num);
+            ReleaseSharedReference(num);
         }
     }
 
     /// <summary>
-    /// Moves a three-word buffer. Target's own contents are released by azo first, then the three
-    /// words are taken over and zeroed in the source, so only target frees them later.
+    /// Moves a three-word buffer. Target's own contents are released by TidyRecord first, then the
+    /// three words are taken over and zeroed in the source, so only target frees them later.
     /// Self-assignment returns target unchanged.
     /// </summary>
     internal unsafe static std.RecordVector* MoveAssignBuffer(std.RecordVector* target, std.RecordVector* _Right)
     {
         if (target != _Right)
         {
-            azo(target);
+            TidyRecord(target);
             *(int*)target = *(int*)_Right;
             *(int*)((uint)target + 4U) = *(int*)((uint)_Right + 4U);
             *(int*)((uint)target + 8U) = *(int*)((uint)_Right + 8U);
@@ -151,12 +151,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs cfw on the object, then frees it with the 60-byte sized delete only when _Dealloc is
-    /// true, so the same path serves in-place and heap destruction.
+    /// Runs DestroyContainedStreamBuffer on the object, then frees it with the 60-byte sized delete
+    /// only when _Dealloc is true, so the same path serves in-place and heap destruction.
     /// </summary>
-    internal unsafe static void DestroyFixedBlock(std.tg* self, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    internal unsafe static void DestroyFixedBlock(std.StreamBufferBlock* self, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
     {
-        cfw(self);
+        DestroyContainedStreamBuffer(self);
         if (_Dealloc)
         {
             void* p = (void*)self;
@@ -168,34 +168,34 @@ internal partial class Module1
     /// The contained data starts after the first 4-byte word; GetSmallDataAddress uses the same
     /// offset for the smaller type.
     /// </summary>
-    internal unsafe static void* GetDataAddress(std.tg* self)
+    internal unsafe static void* GetDataAddress(std.StreamBufferBlock* self)
     {
         return (void*)((uint)self + 4U);
     }
 
-    internal unsafe static void ClearContainer(std.tg* self)
+    internal unsafe static void ClearContainer(std.StreamBufferBlock* self)
     {
-        cgh((std.sv*)((uint)self + 4U));
+        ResetStreamBufferHeader((std.streambuf*)((uint)self + 4U));
     }
 
     /// <summary>
     /// Always returns null, whatever _Where is.
     /// </summary>
-    internal unsafe static std.StreamIterator* GetInsertNull(std.tg* self, void* _Where)
+    internal unsafe static std.StreamIterator* GetInsertNull(std.StreamBufferBlock* self, void* _Where)
     {
         return null;
     }
 
-    internal unsafe static std.StreamIterator* GetBeginIterator(std.tg* self, void* _Where)
+    internal unsafe static std.StreamIterator* GetBeginIterator(std.StreamBufferBlock* self, void* _Where)
     {
-        return (std.StreamIterator*)cgb((std.sv*)((uint)self + 4U));
+        return (std.StreamIterator*)GetBufferStart((std.streambuf*)((uint)self + 4U));
     }
 
     /// <summary>
     /// Nothing to tear down besides the 16-byte block itself, which is freed only when _Dealloc is
     /// true.
     /// </summary>
-    internal unsafe static void DestroySmallBlock(std.th* self, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    internal unsafe static void DestroySmallBlock(std.CharPointerVectorBlock* self, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
     {
         if (_Dealloc)
         {
@@ -204,14 +204,14 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void* GetSmallDataAddress(std.th* self)
+    internal unsafe static void* GetSmallDataAddress(std.CharPointerVectorBlock* self)
     {
         return (void*)((uint)self + 4U);
     }
 
-    internal unsafe static void InsertRange(std.th* self, sbyte** _Elem1, sbyte** _Elem2)
+    internal unsafe static void InsertRange(std.CharPointerVectorBlock* self, sbyte** _Elem1, sbyte** _Elem2)
     {
-        cgg((std.st*)((uint)self + 4U), _Elem1, _Elem2);
+        InsertCharPointers((std.CharPointerVector*)((uint)self + 4U), _Elem1, _Elem2);
     }
 
     /// <summary>
@@ -237,13 +237,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies the first word directly and delegates the member at offset 4 to cel.
+    /// Copies the first word directly and delegates the member at offset 4 to AssignString.
     /// </summary>
     [SpecialName]
     internal unsafe static std.sw* CopyAssign(std.sw* target, std.sw* A_0)
     {
         *(int*)target = *(int*)A_0;
-        cel((std.sx*)((uint)target + 4U), (std.sx*)((uint)A_0 + 4U));
+        AssignString((std.NarrowString*)((uint)target + 4U), (std.NarrowString*)((uint)A_0 + 4U));
         return target;
     }
 
@@ -312,9 +312,10 @@ internal partial class Module1
     internal static bool IsNativeStartupPending()
     {
         int num;
-        // True when cgr() holds and ash is unset, or when cgs() holds, aso is unset and native
-        // startup is still uninitialized.
-        if ((cgr() && !ash) || (cgs() && !aso && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized))
+        // True when AreInitializersPending() holds and InitializersRan is unset, or when
+        // IsNativeStartupSafe() holds, NativeStartupBegun is unset and native startup is still
+        // uninitialized.
+        if ((AreInitializersPending() && !InitializersRan) || (IsNativeStartupSafe() && !NativeStartupBegun && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized))
         {
             num = 1;
         }
@@ -328,7 +329,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsStartupFlagSet()
     {
-        return asf;
+        return DefaultDomainInitialized;
     }
 
     /// <summary>
@@ -337,50 +338,51 @@ internal partial class Module1
     /// </summary>
     internal static void ClearInitCounter()
     {
-        ProgressCountB = 0;
+        InitCounter = 0;
     }
 
     /// <summary>
-    /// Clearing ProgressCountA reopens the once-only latch that OnModuleUnload takes.
+    /// Clearing UnloadFlag reopens the once-only latch that OnModuleUnload takes.
     /// </summary>
     internal static void ClearUnloadFlag()
     {
-        ProgressCountA = 0;
+        UnloadFlag = 0;
     }
 
     internal static void ClearMonitorFlag()
     {
-        ProgressFlag = false;
+        MonitorFlag = false;
     }
 
     internal static void ResetExitProgress()
     {
-        ProgressSlotD = ModuleLoader.Progress.None;
+        ExitProgress = ModuleLoader.Progress.None;
     }
 
     internal static void ResetUnloadProgress()
     {
-        ProgressSlotC = ModuleLoader.Progress.None;
+        UnloadProgress = ModuleLoader.Progress.None;
     }
 
     internal static void ResetRegisterProgress()
     {
-        ProgressSlotA = ModuleLoader.Progress.None;
+        RegisterProgress = ModuleLoader.Progress.None;
     }
 
     internal static void ResetLoadProgress()
     {
-        ProgressSlotB = ModuleLoader.Progress.None;
+        LoadProgress = ModuleLoader.Progress.None;
     }
 
     /// <summary>
-    /// Sets the failure message first so that, if cgv throws, LoadCppModule reports this phase.
+    /// Sets the failure message first so that, if InitializeDefaultDomain throws, LoadCppModule
+    /// reports this phase.
     /// </summary>
     [SecuritySafeCritical]
     internal unsafe static void InitializeDefaultAppDomain(ModuleLoader.LanguageSupport* exceptionContext)
     {
         SetHandleTarget((GcHandleSlot*)exceptionContext, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        cgv();
+        InitializeDefaultDomain();
     }
 
     [DebuggerStepThrough]
@@ -399,42 +401,42 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs the registered exit callbacks and clears ash. Native teardown with _cexit runs only
-    /// when asl is set, and afterwards the startup state returns to uninitialized. aso is cleared
-    /// in every case.
+    /// Runs the registered exit callbacks and clears InitializersRan. Native teardown with _cexit
+    /// runs only when NativeStartupCompleted is set, and afterwards the startup state returns to
+    /// uninitialized. NativeStartupBegun is cleared in every case.
     /// </summary>
     [SecurityCritical]
     internal unsafe static int RunExitCallbacks(void* cookie)
     {
         _exit_callback();
-        ash = false;
-        if (asl)
+        InitializersRan = false;
+        if (NativeStartupCompleted)
         {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_uninitialized;
-            asl = false;
+            NativeStartupCompleted = false;
         }
-        aso = false;
+        NativeStartupBegun = false;
         return 0;
     }
 
     /// <summary>
-    /// Acts only once ProgressCountB is non-zero, and only once: Interlocked.Exchange latches
-    /// ProgressCountA to 1, so repeated or concurrent unload events return. It then lowers the load
-    /// count asi, runs the app exit callback, and calls chm only when the count reached zero.
+    /// Acts only once InitCounter is non-zero, and only once: Interlocked.Exchange latches
+    /// UnloadFlag to 1, so repeated or concurrent unload events return. It then lowers LoadCount,
+    /// runs the app exit callback, and calls UninitializeModule only when the count reached zero.
     /// </summary>
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [PrePrepareMethod]
     internal static void OnModuleUnload(object A_0, EventArgs A_1)
     {
-        if (ProgressCountB != 0 && Interlocked.Exchange(ref ProgressCountA, 1) == 0)
+        if (InitCounter != 0 && Interlocked.Exchange(ref UnloadFlag, 1) == 0)
         {
-            bool flag = Interlocked.Decrement(ref asi) == 0;
+            bool flag = Interlocked.Decrement(ref LoadCount) == 0;
             RunAppExitCallback();
             if (flag)
             {
-                chm();
+                UninitializeModule();
             }
         }
     }
@@ -448,11 +450,11 @@ internal partial class Module1
         // the original load failure.
         try
         {
-            bool flag = Interlocked.Decrement(ref asi) == 0;
+            bool flag = Interlocked.Decrement(ref LoadCount) == 0;
             RunAppExitCallback();
             if (flag)
             {
-                chm();
+                UninitializeModule();
             }
         }
         catch (Exception ex)
@@ -475,8 +477,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Main load path: sets the generic failure message, raises the load count and runs chj. Later
-    /// phases overwrite the message, so the error names where loading stopped.
+    /// Main load path: sets the generic failure message, raises the load count and runs
+    /// InitializeModule. Later phases overwrite the message, so the error names where loading
+    /// stopped.
     /// </summary>
     [SecurityCritical]
     [DebuggerStepThrough]
@@ -490,16 +493,16 @@ internal partial class Module1
             SetHandleTarget((GcHandleSlot*)exceptionContext, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // Work in the finally block of a constrained region cannot be cut short by a thread
-            // abort, so flag is true exactly when asi was raised.
+            // abort, so flag is true exactly when LoadCount was raised.
             try
             {
             }
             finally
             {
-                Interlocked.Increment(ref asi);
+                Interlocked.Increment(ref LoadCount);
                 flag = true;
             }
-            chj(exceptionContext);
+            InitializeModule(exceptionContext);
         }
         catch (Exception ex)
         {
@@ -558,12 +561,12 @@ internal partial class Module1
 
     internal unsafe static void RegisterAtExitCallback()
     {
-        _atexit_m(&chx);
+        _atexit_m(&FreeFacetList);
     }
 
     /// <summary>
-    /// Prepends a node for _This to the list headed by ata: word 0 links to the old head and word 4
-    /// holds the facet. If setup throws, the finally block frees the 8-byte allocation.
+    /// Prepends a node for _This to the list headed by FacetListHead: word 0 links to the old head
+    /// and word 4 holds the facet. If setup throws, the finally block frees the 8-byte allocation.
     /// </summary>
     internal unsafe static void PushFacetNode(std._Facet_base* _This)
     {
@@ -574,7 +577,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                *(int*)ptr = (int)ata;
+                *(int*)ptr = (int)FacetListHead;
                 *(int*)((uint)ptr + 4U) = (int)_This;
                 node = ptr;
             }
@@ -591,17 +594,17 @@ internal partial class Module1
                 delete((void*)ptr, 8U);
             }
         }
-        ata = node;
+        FacetListHead = node;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal unsafe static ValueType GetStoredObject()
     {
-        // AppDomainData holds a GCHandle as a raw pointer; null means nothing has been stored.
-        if (AppDomainData != null)
+        // StoredObjectHandle holds a GCHandle as a raw pointer; null means nothing has been stored.
+        if (StoredObjectHandle != null)
         {
-            IntPtr value = new IntPtr(AppDomainData);
+            IntPtr value = new IntPtr(StoredObjectHandle);
             return (ValueType)GCHandle.FromIntPtr(value);
         }
         return null;
@@ -611,9 +614,9 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void StoreObject(object value)
     {
-        // Clears the old raw value before cib stores the new object.
-        AppDomainData = null;
-        cib(value);
+        // Clears the old raw value before AllocStoredObjectHandle stores the new object.
+        StoredObjectHandle = null;
+        AllocStoredObjectHandle(value);
     }
 
     [SecurityCritical]
@@ -622,7 +625,7 @@ internal partial class Module1
     internal static bool HasStoredObject()
     {
         int num;
-        if (cic() == null)
+        if (GetStoredObjectTarget() == null)
         {
             num = 0;
         }
@@ -635,7 +638,8 @@ internal partial class Module1
 
     /// <summary>
     /// Creates the lock object on first entry with its count at zero, then counts this entry.
-    /// ExitLockScope calls cid when the count falls back to zero, so entries and exits must pair.
+    /// ExitLockScope calls FreeStoredObjectHandle when the count falls back to zero, so entries and
+    /// exits must pair.
     /// </summary>
     [SecurityCritical]
     [DebuggerStepThrough]
@@ -644,19 +648,19 @@ internal partial class Module1
         if (!HasStoredObject())
         {
             StoreObject(new object());
-            AppDomainState = 0;
+            LockScopeCount = 0;
         }
-        AppDomainState = AppDomainState + 1;
+        LockScopeCount = LockScopeCount + 1;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void ExitLockScope()
     {
-        AppDomainState = AppDomainState - 1;
-        if (AppDomainState == 0)
+        LockScopeCount = LockScopeCount - 1;
+        if (LockScopeCount == 0)
         {
-            cid();
+            FreeStoredObjectHandle();
         }
     }
 
@@ -664,14 +668,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static void EnterMonitor()
     {
-        Monitor.Enter(cic());
+        Monitor.Enter(GetStoredObjectTarget());
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void ExitMonitor()
     {
-        Monitor.Exit(cic());
+        Monitor.Exit(GetStoredObjectTarget());
     }
 
     /// <summary>
@@ -834,9 +838,9 @@ internal partial class Module1
         if (EnsureStoredObject() == doLock)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            atb = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            atf = atb;
-            atc = 32U;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32U;
             result = 1;
         }
         return result;

@@ -56,7 +56,7 @@ internal partial class Module1
     /// <summary>
     /// Gives the score record that SendBroadcast serialises the new name as its contest.
     /// </summary>
-    internal static unsafe void UpdateBroadcastScoreName(CBroadcastScore* self, std.BnObject* name)
+    internal static unsafe void UpdateBroadcastScoreName(CBroadcastScore* self, std.NarrowString* name)
     {
         GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)self));
         ((UDP.dynamicresults)handle.Target).contest = new string(GetStringData(name), 0, *(int*)((byte*)name + 16));

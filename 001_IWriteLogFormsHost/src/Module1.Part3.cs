@@ -436,7 +436,7 @@ internal partial class Module1
  /// <summary>
  /// Same 24-byte tier and limit as AllocateListNodes.
  /// </summary>
- internal static unsafe BnObject* AllocateBufferNodes(BufferAllocator* b, uint _Count)
+ internal static unsafe NarrowString* AllocateBufferNodes(BufferAllocator* b, uint _Count)
  {
   if (_Count > 178956970u)
   {
@@ -456,7 +456,7 @@ internal partial class Module1
   {
    memory = null;
   }
-  return (BnObject*)memory;
+  return (NarrowString*)memory;
  }
 
  /// <summary>
@@ -465,7 +465,7 @@ internal partial class Module1
  /// on length before any byte is compared; two empty strings match because the loop never runs.
  /// _Ptr must be zero-terminated.
  /// </summary>
- internal static unsafe bool EqualsCStringPrefix(BnObject* b, sbyte* _Ptr)
+ internal static unsafe bool EqualsCString(NarrowString* b, sbyte* _Ptr)
  {
   sbyte* end = _Ptr;
   while (*end != 0)
@@ -966,10 +966,10 @@ internal partial class Module1
  }
 
  /// <summary>
- /// Same full-match test as EqualsCStringPrefix, but between two string objects using both sizes in
+ /// Same full-match test as EqualsCString, but between two string objects using both sizes in
  /// slot 4. Example: "AB" and "AB" match, "AB" and "AC" fail at index 1.
  /// </summary>
- internal static unsafe bool EqualsStringPrefix(BnObject* b, BnObject* _Right)
+ internal static unsafe bool EqualsString(NarrowString* b, NarrowString* _Right)
  {
   sbyte* other = GetStringData(_Right);
   sbyte* data = GetStringData(b);
@@ -995,7 +995,7 @@ internal partial class Module1
  /// <summary>
  /// Returns the fixed 2147483646 regardless of b.
  /// </summary>
- internal static unsafe uint GetMaxSize(SizeLimits* b)
+ internal static unsafe uint GetMaxSize(WideString* b)
  {
   return 2147483646u;
  }
@@ -1165,7 +1165,7 @@ internal partial class Module1
  /// Sets the size and writes the terminating zero at data[_Newsize]; _Newsize must not exceed the
  /// capacity.
  /// </summary>
- internal static unsafe void SetStringLength(BnObject* b, uint _Newsize)
+ internal static unsafe void SetStringLength(NarrowString* b, uint _Newsize)
  {
   ((int*)b)[4] = (int)_Newsize;
   GetStringData(b)[_Newsize] = 0;
@@ -1175,7 +1175,7 @@ internal partial class Module1
  /// Shrinks by moving the terminator, or grows by appending _Ch. Example: size 5 and _Newsize 8
  /// append three copies of _Ch; _Newsize 3 truncates to three characters.
  /// </summary>
- internal static unsafe void FillStringTail(BnObject* b, uint _Newsize, sbyte _Ch)
+ internal static unsafe void FillStringTail(NarrowString* b, uint _Newsize, sbyte _Ch)
  {
   uint size = ((uint*)b)[4];
   if (_Newsize <= size)
@@ -1219,7 +1219,7 @@ internal partial class Module1
  /// <summary>
  /// Returns the fixed 2147483647 regardless of b.
  /// </summary>
- internal static unsafe uint GetMaxStringSize(BnObject* b)
+ internal static unsafe uint GetMaxStringSize(NarrowString* b)
  {
   return 2147483647u;
  }
@@ -1265,7 +1265,7 @@ internal partial class Module1
  /// Size 0 and capacity 15 select the inline buffer in GetStringData, and the first byte becomes
  /// the terminator. b must own no heap buffer, since slot 0 is overwritten.
  /// </summary>
- internal static unsafe void ResetStringEmpty(BnObject* b)
+ internal static unsafe void ResetStringEmpty(NarrowString* b)
  {
   ((int*)b)[4] = 0;
   ((int*)b)[5] = 15;
@@ -1277,7 +1277,7 @@ internal partial class Module1
  /// they sit inline at the start of the object. Example: capacity 15 returns b itself, capacity 31
  /// returns the heap pointer.
  /// </summary>
- internal static unsafe sbyte* GetStringData(BnObject* b)
+ internal static unsafe sbyte* GetStringData(NarrowString* b)
  {
   if (((uint*)b)[5] >= 16u)
   {
@@ -1320,7 +1320,7 @@ internal partial class Module1
  /// <summary>
  /// Copies _Right's characters and its size from slot 4 into b through AssignChars.
  /// </summary>
- internal static unsafe BnObject* AssignString2(BnObject* b, BnObject* _Right)
+ internal static unsafe NarrowString* AssignString2(NarrowString* b, NarrowString* _Right)
  {
   return AssignChars(b, GetStringData(_Right), ((uint*)_Right)[4]);
  }

@@ -31,9 +31,9 @@ internal partial class Module1
 	/// same name to UpdateBroadcastScoreName, so that call runs only after the stored copy already
 	/// holds the new value.
 	/// </summary>
-	internal static unsafe void AssignBroadcastScoreName(CBroadcastScore* self, std.BnObject* name)
+	internal static unsafe void AssignBroadcastScoreName(CBroadcastScore* self, std.NarrowString* name)
 	{
-		AssignString((std.BnObject*)((nint)self + 4), name);
+		AssignString((std.NarrowString*)((nint)self + 4), name);
 		UpdateBroadcastScoreName(self, name);
 	}
 
@@ -77,7 +77,7 @@ internal partial class Module1
 	{
 		std.NestedSection* section = (std.NestedSection*)((nint)self + 96);
 		ClearNestedSection(section);
-		ReleaseFpObject((std.FpObject*)section);
+		ReleaseIosBase((std.ios_base*)section);
 	}
 
 	/// <summary>
@@ -301,7 +301,7 @@ internal partial class Module1
 	/// Stores the node returned by LocateMapKey in the caller's iterator and returns that iterator,
 	/// so the result arrives through the caller's own storage.
 	/// </summary>
-	internal static unsafe std.MapEntryIterator* FindMapEntry(std.StringMap* self, std.MapEntryIterator* result, std.BnObject* _Keyval)
+	internal static unsafe std.MapEntryIterator* FindMapEntry(std.StringMap* self, std.MapEntryIterator* result, std.NarrowString* _Keyval)
 	{
 		*(int*)result = (int)LocateMapKey(self, _Keyval);
 		return result;
@@ -409,7 +409,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe std.StringKeyIterator* FindStringKey(std.StringKeyMap* self, std.StringKeyIterator* result, std.BnObject* _Keyval)
+	internal static unsafe std.StringKeyIterator* FindStringKey(std.StringKeyMap* self, std.StringKeyIterator* result, std.NarrowString* _Keyval)
 	{
 		*(int*)result = (int)LocateStringKey(self, _Keyval);
 		return result;
@@ -482,9 +482,9 @@ internal partial class Module1
 		*(int*)((nint)self + 4) = 0;
 	}
 
-	internal static unsafe std.BnObject* GetIteratorNode(std.StringIterator* self)
+	internal static unsafe std.NarrowString* GetIteratorNode(std.StringIterator* self)
 	{
-		return (std.BnObject*)*(int*)self;
+		return (std.NarrowString*)*(int*)self;
 	}
 
 	/// <summary>
@@ -514,12 +514,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void AppendCtItem(std.IndexVectorCore* self, ATL.AtlString* _Val)
+	internal static unsafe void AppendAtlString(std.IndexVectorCore* self, ATL.AtlString* _Val)
 	{
-		PushBackCtItem(self, _Val);
+		PushBackAtlString(self, _Val);
 	}
 
-	internal static unsafe void PushBackCtItem(std.IndexVectorCore* self, ATL.AtlString* value)
+	internal static unsafe void PushBackAtlString(std.IndexVectorCore* self, ATL.AtlString* value)
 	{
 		std.IndexVectorCore* last = (std.IndexVectorCore*)((nint)self + 4);
 		uint end = (uint)(*(int*)last);
@@ -533,15 +533,15 @@ internal partial class Module1
 		}
 		else
 		{
-			ReallocInsertCtItem(self, end, value);
+			ReallocInsertAtlString(self, end, value);
 		}
 	}
 
 	/// <summary>
-	/// Same fast path as PushBackCtItem; only the full-storage case differs, going through
-	/// ReallocEmplaceCtItem instead of ReallocInsertCtItem.
+	/// Same fast path as PushBackAtlString; only the full-storage case differs, going through
+	/// ReallocEmplaceAtlString instead of ReallocInsertAtlString.
 	/// </summary>
-	internal static unsafe void EmplaceCtItem(std.IndexVectorCore* self, ATL.AtlString* value)
+	internal static unsafe void EmplaceAtlString(std.IndexVectorCore* self, ATL.AtlString* value)
 	{
 		std.IndexVectorCore* last = (std.IndexVectorCore*)((nint)self + 4);
 		uint end = (uint)(*(int*)last);
@@ -553,13 +553,13 @@ internal partial class Module1
 		}
 		else
 		{
-			ReallocEmplaceCtItem(self, end, value);
+			ReallocEmplaceAtlString(self, end, value);
 		}
 	}
 
-	internal static unsafe void ClearCtVector(std.IndexVectorCore* self)
+	internal static unsafe void ClearAtlStringVector(std.IndexVectorCore* self)
 	{
-		TidyCtVector(self);
+		TidyAtlStringVector(self);
 	}
 
 	internal static unsafe void DestroyRecord(std.RecordVector* self)
@@ -567,7 +567,7 @@ internal partial class Module1
 		TidyRecord(self);
 	}
 
-	internal static unsafe void DestroyFfItems(std.ItemBuffer* self)
+	internal static unsafe void DestroyItemBuffer(std.ItemBuffer* self)
 	{
 		ReleaseItemBuffer(self);
 	}
@@ -595,7 +595,7 @@ internal partial class Module1
 		*(int*)((nint)self + 4) = 0;
 	}
 
-	internal static unsafe void DestroyFhBuffer(std.ReservedBuffer* self)
+	internal static unsafe void DestroyReservedBuffer(std.ReservedBuffer* self)
 	{
 		ReleaseReserved(self);
 	}
@@ -621,7 +621,7 @@ internal partial class Module1
 	/// When the words at offsets 4 and 8 are equal the storage is full and the reallocating insert
 	/// runs; otherwise the item is built in the free slot at the end.
 	/// </summary>
-	internal static unsafe void PushBackStringItem(std.SlotVectorCore* self, std.BnObject* value)
+	internal static unsafe void PushBackStringItem(std.SlotVectorCore* self, std.NarrowString* value)
 	{
 		uint end = (uint)(*(int*)((nint)self + 4));
 		if ((int)end != *(int*)((nint)self + 8))
@@ -644,7 +644,7 @@ internal partial class Module1
 	/// this string's characters, read through the pointer at offset 0 when the capacity at offset
 	/// 20 is 16 or more and from the inline buffer otherwise.
 	/// </summary>
-	internal static unsafe int CompareCString(std.BnObject* self, sbyte* _Ptr)
+	internal static unsafe int CompareCString(std.NarrowString* self, sbyte* _Ptr)
 	{
 		sbyte* end = _Ptr;
 		// An empty C string leaves end at _Ptr, which gives length 0.
@@ -670,7 +670,7 @@ internal partial class Module1
 	/// Resolves each side to its inline buffer or heap pointer separately, since either string may
 	/// be short or long, and passes both stored lengths to CompareChars.
 	/// </summary>
-	internal static unsafe int CompareStrings(std.BnObject* self, std.BnObject* _Right)
+	internal static unsafe int CompareStrings(std.NarrowString* self, std.NarrowString* _Right)
 	{
 		sbyte* rightChars = (sbyte*)_Right;
 		byte isLarge = (byte)((16 > (uint)(*(int*)((nint)_Right + 20))) ? 0u : 1u);
@@ -691,7 +691,7 @@ internal partial class Module1
 	/// Returns the index of the first occurrence of the C string at or after _Off, found by
 	/// FindBytes; uint.MaxValue means not found.
 	/// </summary>
-	internal static unsafe uint FindCStringFrom(std.BnObject* self, sbyte* _Ptr, uint _Off)
+	internal static unsafe uint FindCStringFrom(std.NarrowString* self, sbyte* _Ptr, uint _Off)
 	{
 		sbyte* end = _Ptr;
 		if (*_Ptr != 0)
@@ -716,7 +716,7 @@ internal partial class Module1
 	/// Measures the zero-terminated text and passes its characters and length to AssignChars,
 	/// returning this string.
 	/// </summary>
-	internal static unsafe std.BnObject* AppendCString(std.BnObject* self, sbyte* _Ptr)
+	internal static unsafe std.NarrowString* AppendCString(std.NarrowString* self, sbyte* _Ptr)
 	{
 		sbyte* end = _Ptr;
 		if (*_Ptr != 0)
@@ -731,7 +731,7 @@ internal partial class Module1
 		return AssignChars(self, _Ptr, (uint)length);
 	}
 
-	internal static unsafe std.BnObject* AssignString(std.BnObject* self, std.BnObject* _Right)
+	internal static unsafe std.NarrowString* AssignString(std.NarrowString* self, std.NarrowString* _Right)
 	{
 		// Skipping the case where both are the same object leaves the contents as they are instead
 		// of having AssignChars read from the buffer it writes.
@@ -777,7 +777,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe std.StringVectorIterator* InitIteratorFromNode(std.StringVectorIterator* self, std.BnObject* _Parg, std._Container_base0* _Pvector)
+	internal static unsafe std.StringVectorIterator* InitIteratorFromNode(std.StringVectorIterator* self, std.NarrowString* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)self = (int)_Parg;
 		return self;
@@ -789,10 +789,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ShrinkToFit(std.ShrinkableBuffer* self)
 	{
-		if ((nint)GetBufferStart((std.FmObject*)self) == (nint)self + 60)
+		if ((nint)GetBufferStart((std.streambuf*)self) == (nint)self + 60)
 		{
 			int position = *(int*)((nint)self + 80);
-			SetBufferPointers((std.FmObject*)self, position, position, *(int*)((nint)self + 84));
+			SetBufferPointers((std.streambuf*)self, position, position, *(int*)((nint)self + 84));
 		}
 	}
 
@@ -896,7 +896,7 @@ internal partial class Module1
 	/// <summary>
 	/// Destroys the string in each 4-byte slot in turn; the slot storage is not released here.
 	/// </summary>
-	internal static unsafe void DestroyCtRange(std.IndexVectorCore* self, ATL.AtlString* _First, ATL.AtlString* _Last)
+	internal static unsafe void DestroyAtlStringRange(std.IndexVectorCore* self, ATL.AtlString* _First, ATL.AtlString* _Last)
 	{
 		ATL.AtlString* current = _First;
 		if (_First != _Last)
@@ -931,7 +931,7 @@ internal partial class Module1
 	/// Example: truncating a 5-character string at 2 sets its length to 2 and writes a zero byte at
 	/// index 2.
 	/// </summary>
-	internal static unsafe std.BnObject* TruncateString(std.BnObject* self, uint _Off)
+	internal static unsafe std.NarrowString* TruncateString(std.NarrowString* self, uint _Off)
 	{
 		// An offset equal to the length is allowed and only rewrites the terminator; a larger one
 		// throws before anything changes.
@@ -953,7 +953,7 @@ internal partial class Module1
 	/// <summary>
 	/// Writes exactly the stored length, whether the characters sit inline or on the heap.
 	/// </summary>
-	internal static unsafe std.CrObject* WriteStringToStream(std.CrObject* _Ostr, std.BnObject* _Str)
+	internal static unsafe std.ostream* WriteStringToStream(std.ostream* _Ostr, std.NarrowString* _Str)
 	{
 		sbyte* chars = (sbyte*)_Str;
 		uint length = (uint)(*(int*)((nint)_Str + 16));
@@ -966,18 +966,18 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool StringEqualsCString(std.BnObject* _Left, sbyte* _Right)
+	internal static unsafe bool StringEqualsCString(std.NarrowString* _Left, sbyte* _Right)
 	{
-		return EqualsCStringPrefix(_Left, _Right);
+		return EqualsCString(_Left, _Right);
 	}
 
 	/// <summary>
 	/// Returns the same stream after flushing so writes can be chained.
 	/// </summary>
-	internal static unsafe std.CrObject* FlushStream(std.CrObject* _Ostr)
+	internal static unsafe std.ostream* FlushStream(std.ostream* _Ostr)
 	{
-		FlushCrStream(_Ostr);
-		std.CrObject* result = _Ostr;
+		FlushOutputStream(_Ostr);
+		std.ostream* result = _Ostr;
 		return result;
 	}
 

@@ -89,7 +89,7 @@ internal struct ShortcutStorage { }
 internal struct ShortcutStorageBase { }
 internal struct ShortcutTable { }
 internal struct ShortcutVector { }
-internal struct SizeLimits { }
+internal struct WideString { }
 internal struct StreamBuffer { }
 internal struct StringPointerAllocator { }
 internal struct StringRange { }

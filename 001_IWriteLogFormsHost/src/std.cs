@@ -1,13 +1,24 @@
 namespace std
 {
-	internal struct BnObject { }
+	internal struct ApplyOptionsCallback { }
+	internal struct ApplyOptionsCallbackImpl { }
 	internal struct BoundedKeyNode { }
 	internal struct BufferAllocator { }
+	internal struct CharPointerVector { }
+	internal struct CharPointerVectorBlock { }
 	internal struct CompressedPair { }
-	internal struct CrObject { }
+	internal struct CopyGraphFlagCallback { }
+	internal struct CopyGraphFlagCallbackImpl { }
 	internal struct CuObject { }
 	internal struct CvObject { }
 	internal struct DataVector { }
+	internal struct DoubleAllocator { }
+	internal struct DoubleVector { }
+	internal struct DoubleVectorAllocator { }
+	internal struct DoubleVectorGuard { }
+	internal struct DoubleVectorStorage { }
+	internal struct DoubleVectorVector { }
+	internal struct DoubleVectorVectorGuard { }
 	internal struct EmptyNode { }
 	internal struct EntryAllocator { }
 	internal struct EntryNodeBlock { }
@@ -15,12 +26,18 @@ namespace std
 	internal struct EntryTreeHeader { }
 	internal struct EntryTreeHolder { }
 	internal struct EntryTreeIterator { }
-	internal struct FmObject { }
-	internal struct FpObject { }
+	internal struct FloatAllocator { }
+	internal struct FloatVector { }
+	internal struct FloatVectorAllocator { }
+	internal struct FloatVectorGuard { }
+	internal struct FloatVectorStorage { }
+	internal struct FloatVectorVector { }
+	internal struct FloatVectorVectorGuard { }
 	internal struct HandleVectorCore { }
 	internal struct HashSetHeader { }
 	internal struct HashTableHeader { }
 	internal struct HeaderBuffer { }
+	internal struct HeldSharedPointer { }
 	internal struct IndexBlock { }
 	internal struct IndexVectorCore { }
 	internal struct ItemBuffer { }
@@ -45,17 +62,13 @@ namespace std
 	internal struct MapTreeRoot { }
 	internal struct MultHandleAllocator { }
 	internal struct MultHandleVector { }
+	internal struct NarrowString { }
 	internal struct NestedSection { }
-	internal struct NsObject { }
-	internal struct NuObject { }
 	internal struct NvObject { }
-	internal struct NwObject { }
 	internal struct NxObject { }
-	internal struct NzObject { }
-	internal struct OcObject { }
-	internal struct OgObject { }
 	internal struct OrderedSetAllocator { }
 	internal struct OrderedSetNode { }
+	internal struct OrderedSetTreeNode { }
 	internal struct OrderedTreeHolder { }
 	internal struct OwnedBuffer { }
 	internal struct PairValue { }
@@ -64,6 +77,8 @@ namespace std
 	internal struct PointerVectorPair { }
 	internal struct QueueAllocator { }
 	internal struct QueueIterator { }
+	internal struct QueueKeyIterator { }
+	internal struct QueueKeyMap { }
 	internal struct QueueNode { }
 	internal struct QueueNodeLink { }
 	internal struct QueueTreeHolder { }
@@ -71,12 +86,16 @@ namespace std
 	internal struct RecordVectorCore { }
 	internal struct ReservedBuffer { }
 	internal struct ScoresThreadHolder { }
+	internal struct SharedFormHolder { }
+	internal struct SharedPointer { }
+	internal struct SharedRateHolder { }
 	internal struct ShrinkableBuffer { }
 	internal struct SlotAllocator { }
 	internal struct SlotNode { }
 	internal struct SlotTree { }
 	internal struct SlotTreeBase { }
 	internal struct SlotVectorCore { }
+	internal struct StreamBufferBlock { }
 	internal struct StreamBufferCore { }
 	internal struct StreamBufferHeader { }
 	internal struct StreamBufferOwner { }
@@ -86,6 +105,7 @@ namespace std
 	internal struct StringKeyIterator { }
 	internal struct StringKeyMap { }
 	internal struct StringMap { }
+	internal struct StringVectorGuard { }
 	internal struct StringVectorIterator { }
 	internal struct SuObject { }
 	internal struct TreeAllocator { }
@@ -101,40 +121,18 @@ namespace std
 	internal struct _Zero_then_variadic_args_t { }
 	internal struct dd { }
 	internal struct exception { }
-	internal struct fe { }
-	internal struct fu { }
-	internal struct hq { }
-	internal struct ia { }
-	internal struct nq { }
-	internal struct nr { }
+	internal struct ios_base { }
 	internal struct oa { }
 	internal struct ob { }
-	internal struct od { }
-	internal struct oe { }
-	internal struct ol { }
-	internal struct om { }
-	internal struct op { }
-	internal struct oq { }
-	internal struct ot { }
+	internal struct ostream { }
 	internal struct ox { }
-	internal struct pb { }
-	internal struct pc { }
-	internal struct pd { }
 	internal struct pg { }
-	internal struct ph { }
-	internal struct pi { }
 	internal struct pj { }
 	internal struct pk { }
-	internal struct pp { }
-	internal struct pq { }
-	internal struct st { }
-	internal struct sv { }
+	internal struct streambuf { }
 	internal struct sw { }
-	internal struct sx { }
 	internal struct ta { }
 	internal struct te { }
-	internal struct tg { }
-	internal struct th { }
 	internal struct i { internal struct __l2 { internal struct _Guard_type { } } }
 	internal struct j { internal struct __l2 { internal struct _Guard_type { } } }
 }

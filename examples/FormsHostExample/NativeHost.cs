@@ -42,9 +42,9 @@ namespace FormsHostExample
         /// <summary>
         /// A native string (length at 16, capacity at 20) holding text.
         /// </summary>
-        internal static std.BnObject* NativeString(string text)
+        internal static std.NarrowString* NativeString(string text)
         {
-            var native = (std.BnObject*)Block(24);
+            var native = (std.NarrowString*)Block(24);
             Module1.ResetStringEmpty(native);
             byte[] bytes = Encoding.Default.GetBytes(text);
             fixed (byte* chars = bytes)
@@ -52,7 +52,7 @@ namespace FormsHostExample
             return native;
         }
 
-        internal static string ManagedString(std.BnObject* native)
+        internal static string ManagedString(std.NarrowString* native)
         {
             return new string(Module1.GetStringData(native), 0, *(int*)((byte*)native + 16));
         }
@@ -73,13 +73,13 @@ namespace FormsHostExample
         /// </summary>
         internal static void Loaded()
         {
-            Console.WriteLine("module loaded: load count {0}, initialisers {1}, global mutex open {2}", Module1.asi, Module1.ProgressSlotA, Module1.globalMutex != null);
+            Console.WriteLine("module loaded: load count {0}, initialisers {1}, global mutex open {2}", Module1.LoadCount, Module1.RegisterProgress, Module1.globalMutex != null);
         }
 
         internal static void Unload()
         {
             Module1.OnModuleUnload(null, EventArgs.Empty);
-            Console.WriteLine("module unloaded: load count {0}, global mutex open {1}, add-ins held {2}", Module1.asi, Module1.globalMutex != null, Module1.shortcutsHolder != null);
+            Console.WriteLine("module unloaded: load count {0}, global mutex open {1}, add-ins held {2}", Module1.LoadCount, Module1.globalMutex != null, Module1.shortcutsHolder != null);
         }
 
         /// <summary>
@@ -111,9 +111,9 @@ namespace FormsHostExample
         {
             byte* score = Block(28);
             *(int*)score = (int)GCHandle.ToIntPtr(GCHandle.Alloc(results));
-            Module1.ResetStringEmpty((std.BnObject*)(score + 4));
+            Module1.ResetStringEmpty((std.NarrowString*)(score + 4));
             Module1.AssignBroadcastScoreName((CBroadcastScore*)score, NativeString("CQ-WW-CW"));
-            Console.WriteLine("broadcast score name {0}, score record contest {1}", ManagedString((std.BnObject*)(score + 4)), results.contest);
+            Console.WriteLine("broadcast score name {0}, score record contest {1}", ManagedString((std.NarrowString*)(score + 4)), results.contest);
             using (var listener = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
             {
                 var buffer = new MemoryStream();
@@ -213,9 +213,9 @@ namespace FormsHostExample
             Console.WriteLine("setup with a posting thread: running {0}, saves waiting {1}, pending {2}",
                 Module1.getscores_IsRunning(), *(int*)(thread + 80), Module1.HasPendingItems((std.PendingQueue*)thread));
             byte* post = Block(68);
-            Module1.ResetStringEmpty((std.BnObject*)(post + 44));
+            Module1.ResetStringEmpty((std.NarrowString*)(post + 44));
             Module1.CopyCabrilloFileName((CScorePost*)post, (CCabrilloSetup*)setup);
-            Console.WriteLine("score post Cabrillo file name: {0}", ManagedString((std.BnObject*)(post + 44)));
+            Console.WriteLine("score post Cabrillo file name: {0}", ManagedString((std.NarrowString*)(post + 44)));
             Module1.cabrilloSetup = null;
 
             // A contact record with the text "  12" at offset 8 and "?" at offset 16.

@@ -5,7 +5,7 @@ internal partial class Module1
     /// Frees the click handler's GC handle at 152, forgets the control site at 140 and destroys the
     /// window of the CWnd at 24, whose handle sits at 56, with the hosted control in it.
     /// </summary>
-    internal static unsafe void bny(CFormHolderBase* holder)
+    internal static unsafe void DestroyFormHolderBase(CFormHolderBase* holder)
     {
         if (*(int*)((byte*)holder + 152) != 0)
         {
@@ -14,7 +14,7 @@ internal partial class Module1
         *(int*)((byte*)holder + 140) = 0;
         if (*(int*)((byte*)holder + 56) != 0)
         {
-            cnp((CWnd*)((byte*)holder + 24));
+            DestroyWindow((CWnd*)((byte*)holder + 24));
         }
     }
 }

@@ -6,17 +6,18 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     // The load count: raised by LoadCppModule, lowered by each unload or failed load.
-    internal static int asi;
+    internal static int LoadCount;
 
-    // The per-process initialisers ran (ash); native startup was begun (aso) and completed (asl)
-    // by this module; the default domain's startup finished (asf).
-    internal static bool ash;
+    // The per-process initialisers ran (InitializersRan); native startup was begun
+    // (NativeStartupBegun) and completed (NativeStartupCompleted) by this module; the default
+    // domain's startup finished (DefaultDomainInitialized).
+    internal static bool InitializersRan;
 
-    internal static bool aso;
+    internal static bool NativeStartupBegun;
 
-    internal static bool asl;
+    internal static bool NativeStartupCompleted;
 
-    internal static bool asf;
+    internal static bool DefaultDomainInitialized;
 
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 
@@ -24,29 +25,29 @@ internal partial class Module1
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 
     // Unload latch, completed loads and whether the lock object was set up for this load.
-    internal static int ProgressCountA;
+    internal static int UnloadFlag;
 
-    internal static int ProgressCountB;
+    internal static int InitCounter;
 
-    internal static bool ProgressFlag;
+    internal static bool MonitorFlag;
 
-    // Progress of the initialisers (A), the load (B), the app domain's exit list (C) and the
-    // module's exit list (D).
-    internal static ModuleLoader.Progress ProgressSlotA;
+    // Progress of the initialisers, the load, the app domain's exit list (run on unload) and the
+    // module's exit list.
+    internal static ModuleLoader.Progress RegisterProgress;
 
-    internal static ModuleLoader.Progress ProgressSlotB;
+    internal static ModuleLoader.Progress LoadProgress;
 
-    internal static ModuleLoader.Progress ProgressSlotC;
+    internal static ModuleLoader.Progress UnloadProgress;
 
-    internal static ModuleLoader.Progress ProgressSlotD;
+    internal static ModuleLoader.Progress ExitProgress;
 
     // The module's exit list and the app domain's: encoded begin and end, capacity in entries.
     // Typed void* rather than as lists of function pointers, a type Mono's JIT cannot load.
-    internal static unsafe void* atb;
+    internal static unsafe void* __onexitbegin_m;
 
-    internal static unsafe void* atf;
+    internal static unsafe void* __onexitend_m;
 
-    internal static uint atc;
+    internal static uint __exit_list_size;
 
     internal static unsafe void* __onexitbegin_app_domain;
 
@@ -54,13 +55,13 @@ internal partial class Module1
 
     internal static uint __exit_list_size_app_domain;
 
-    // Head of the facet registry that PushFacetNode prepends to and chx frees.
-    internal static unsafe std._Fac_node* ata;
+    // Head of the facet registry that PushFacetNode prepends to and FreeFacetList frees.
+    internal static unsafe std._Fac_node* FacetListHead;
 
     // The GCHandle of the lock object and the count of open lock scopes.
-    internal static unsafe void* AppDomainData;
+    internal static unsafe void* StoredObjectHandle;
 
-    internal static int AppDomainState;
+    internal static int LockScopeCount;
 
     // Encoded pointers are indexes into this table, so they fit the 32-bit words that hold them.
     private static readonly List<long> encodedPointers = new List<long> { 0L };
@@ -75,31 +76,31 @@ internal partial class Module1
     /// domain's startup, then the app domain's exit list with the lock object, then the unload
     /// events. Each phase names itself in exceptionContext before it runs.
     /// </summary>
-    internal static unsafe void chj(ModuleLoader.LanguageSupport* exceptionContext)
+    internal static unsafe void InitializeModule(ModuleLoader.LanguageSupport* exceptionContext)
     {
-        ProgressSlotB = ModuleLoader.Progress.Started;
+        LoadProgress = ModuleLoader.Progress.Started;
         InitializeDefaultAppDomain(exceptionContext);
         SetHandleTarget((GcHandleSlot*)exceptionContext, "The C++ module failed to load while setting up the appdomain exit list.\n");
         _initatexit_app_domain();
-        ProgressFlag = true;
+        MonitorFlag = true;
         RegisterUnloadEvents(exceptionContext);
-        ProgressCountB = ProgressCountB + 1;
-        ProgressSlotB = ModuleLoader.Progress.Completed;
+        InitCounter = InitCounter + 1;
+        LoadProgress = ModuleLoader.Progress.Completed;
     }
 
     /// <summary>
     /// The default domain's startup, while IsNativeStartupPending says some is due: native startup
     /// once, then the module exit list and the static initialisers, whose order is kept.
     /// </summary>
-    internal static unsafe void cgv()
+    internal static unsafe void InitializeDefaultDomain()
     {
         if (!IsNativeStartupPending())
         {
             return;
         }
-        if (cgs() && !aso && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized)
+        if (IsNativeStartupSafe() && !NativeStartupBegun && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized)
         {
-            aso = true;
+            NativeStartupBegun = true;
             __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_initializing;
             __scrt_native_dllmain_reason = 1u;
             // The native side's one start-up task here: the heap maps its first region.
@@ -112,34 +113,34 @@ internal partial class Module1
             }
             __scrt_native_dllmain_reason = uint.MaxValue;
             __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_initialized;
-            asl = true;
+            NativeStartupCompleted = true;
         }
-        if (cgr() && !ash)
+        if (AreInitializersPending() && !InitializersRan)
         {
-            ProgressSlotA = ModuleLoader.Progress.Started;
+            RegisterProgress = ModuleLoader.Progress.Started;
             _initatexit_m();
             CreateGlobalMutex();
             RegisterExitHandler();
             RegisterShortcutExitHandler();
             RegisterAtExitCallback();
-            ash = true;
-            ProgressSlotA = ModuleLoader.Progress.Completed;
+            InitializersRan = true;
+            RegisterProgress = ModuleLoader.Progress.Completed;
         }
-        asf = true;
+        DefaultDomainInitialized = true;
     }
 
     /// <summary>
     /// True while the initialisers have not been started; one that failed part way is not rerun.
     /// </summary>
-    internal static bool cgr()
+    internal static bool AreInitializersPending()
     {
-        return ProgressSlotA == ModuleLoader.Progress.None;
+        return RegisterProgress == ModuleLoader.Progress.None;
     }
 
     /// <summary>
     /// True when native startup may run now, that is outside a DllMain attach or detach.
     /// </summary>
-    internal static bool cgs()
+    internal static bool IsNativeStartupSafe()
     {
         return __scrt_is_safe_for_managed_code();
     }
@@ -149,10 +150,10 @@ internal partial class Module1
     /// module started the native side, and the load bookkeeping returns to its first state so a
     /// later load starts over.
     /// </summary>
-    internal static unsafe void chm()
+    internal static unsafe void UninitializeModule()
     {
         RunExitCallbacks(null);
-        asf = false;
+        DefaultDomainInitialized = false;
         ClearInitCounter();
         ClearUnloadFlag();
         ClearMonitorFlag();
@@ -166,36 +167,36 @@ internal partial class Module1
     /// Registered at exit by RegisterAtExitCallback: frees the facet registry's 8-byte nodes,
     /// newest first, and leaves the registry empty.
     /// </summary>
-    internal static unsafe void chx()
+    internal static unsafe void FreeFacetList()
     {
-        while (ata != null)
+        while (FacetListHead != null)
         {
-            std._Fac_node* node = ata;
-            ata = (std._Fac_node*)*(int*)node;
+            std._Fac_node* node = FacetListHead;
+            FacetListHead = (std._Fac_node*)*(int*)node;
             delete(node, 8u);
         }
     }
 
     /// <summary>
-    /// The lock object: cib keeps it through a GCHandle in AppDomainData, cic returns it or null,
-    /// cid frees the handle.
+    /// The lock object: AllocStoredObjectHandle keeps it through a GCHandle in StoredObjectHandle,
+    /// GetStoredObjectTarget returns it or null, FreeStoredObjectHandle frees the handle.
     /// </summary>
-    internal static unsafe void cib(object value)
+    internal static unsafe void AllocStoredObjectHandle(object value)
     {
-        AppDomainData = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+        StoredObjectHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static unsafe object cic()
+    internal static unsafe object GetStoredObjectTarget()
     {
-        return AppDomainData == null ? null : GCHandle.FromIntPtr(new IntPtr(AppDomainData)).Target;
+        return StoredObjectHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(StoredObjectHandle)).Target;
     }
 
-    internal static unsafe void cid()
+    internal static unsafe void FreeStoredObjectHandle()
     {
-        if (AppDomainData != null)
+        if (StoredObjectHandle != null)
         {
-            GCHandle.FromIntPtr(new IntPtr(AppDomainData)).Free();
-            AppDomainData = null;
+            GCHandle.FromIntPtr(new IntPtr(StoredObjectHandle)).Free();
+            StoredObjectHandle = null;
         }
     }
 
@@ -204,9 +205,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int _atexit_m(delegate*<void> func)
     {
-        fixed (uint* size = &atc)
-        fixed (void** end = &atf)
-        fixed (void** begin = &atb)
+        fixed (uint* size = &__exit_list_size)
+        fixed (void** end = &__onexitend_m)
+        fixed (void** begin = &__onexitbegin_m)
         {
             return _atexit_helper(func, size, end, begin);
         }
@@ -214,16 +215,16 @@ internal partial class Module1
 
     internal static unsafe void _exit_callback()
     {
-        ProgressSlotD = ModuleLoader.Progress.Started;
-        RunExitList(ref atb, ref atf, ref atc);
-        ProgressSlotD = ModuleLoader.Progress.Completed;
+        ExitProgress = ModuleLoader.Progress.Started;
+        RunExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
+        ExitProgress = ModuleLoader.Progress.Completed;
     }
 
     internal static unsafe void _app_exit_callback()
     {
-        ProgressSlotC = ModuleLoader.Progress.Started;
+        UnloadProgress = ModuleLoader.Progress.Started;
         RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain);
-        ProgressSlotC = ModuleLoader.Progress.Completed;
+        UnloadProgress = ModuleLoader.Progress.Completed;
     }
 
     /// <summary>

@@ -56,7 +56,7 @@ internal partial class Module1
     /// Releases one shared reference; the last one also gives up the weak reference the shared
     /// ones hold together.
     /// </summary>
-    internal static unsafe void blg(uint block)
+    internal static unsafe void ReleaseSharedReference(uint block)
     {
         if (Interlocked.Decrement(ref *(int*)(block + 4u)) == 0)
         {
@@ -79,36 +79,18 @@ internal partial class Module1
         *target = 0;
     }
 
-    internal static unsafe void bqn(std.oa* function)
-    {
-        TidyFunction(function);
-    }
-
-    internal static unsafe void bqp(std.ob* function)
-    {
-        TidyFunction(function);
-    }
-
     /// <summary>
     /// The rate graph's option callbacks: each target holds its form holder in its first word and
     /// hands it the new options.
     /// </summary>
-    internal static unsafe void bvc(std.NuObject* target, RateGraphOptions* options)
+    internal static unsafe void InvokeApplyOptionsCallback(std.ApplyOptionsCallback* target, RateGraphOptions* options)
     {
         ApplyRateGraphOptions((CFormHolderBase*)*(int*)target, options);
     }
 
-    internal static unsafe void bvb(std.NwObject* target, RateGraphOptions* options)
+    internal static unsafe void InvokeCopyGraphFlagCallback(std.CopyGraphFlagCallback* target, RateGraphOptions* options)
     {
         CopyGraphFlag((CFormHolderRT*)*(int*)target, options);
-    }
-
-    /// <summary>
-    /// Copy-assigns the string member.
-    /// </summary>
-    internal static unsafe void cel(std.sx* target, std.sx* source)
-    {
-        AssignString((std.BnObject*)target, (std.BnObject*)source);
     }
 
     /// <summary>

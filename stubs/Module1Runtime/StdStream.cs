@@ -6,12 +6,12 @@ internal partial class Module1
     /// start at 12, next character at 28 and count at 44, the put area's next character at 32 and
     /// count at 48; its locale is at 52.
     /// </summary>
-    internal static unsafe sbyte* GetBufferStart(std.FmObject* buffer)
+    internal static unsafe sbyte* GetBufferStart(std.streambuf* buffer)
     {
         return (sbyte*)*(int*)((int*)buffer)[3];
     }
 
-    internal static unsafe void SetBufferPointers(std.FmObject* buffer, int first, int next, int last)
+    internal static unsafe void SetBufferPointers(std.streambuf* buffer, int first, int next, int last)
     {
         int* words = (int*)buffer;
         *(int*)words[3] = first;
@@ -39,7 +39,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetStreamBufferBegin(std.StreamBufferCore* core)
     {
-        return GetBufferStart((std.FmObject*)((byte*)core + 4));
+        return GetBufferStart((std.streambuf*)((byte*)core + 4));
     }
 
     internal static unsafe void ClearStreamBufferCore(std.StreamBufferCore* core)
@@ -47,17 +47,12 @@ internal partial class Module1
         ResetStreamBufferHeader((std.StreamBufferHeader*)((byte*)core + 4));
     }
 
-    internal static unsafe sbyte* cgb(std.sv* buffer)
-    {
-        return GetBufferStart((std.FmObject*)buffer);
-    }
-
-    internal static unsafe void cgh(std.sv* buffer)
+    internal static unsafe void ResetStreamBufferHeader(std.streambuf* buffer)
     {
         ResetStreamBufferHeader((std.StreamBufferHeader*)buffer);
     }
 
-    internal static unsafe void cfw(std.tg* self)
+    internal static unsafe void DestroyContainedStreamBuffer(std.StreamBufferBlock* self)
     {
         DestroyStreamBufferHeader((std.StreamBufferHeader*)((byte*)self + 4));
     }
@@ -74,7 +69,7 @@ internal partial class Module1
         *(int*)((byte*)stream + 60) = 0;
     }
 
-    internal static unsafe void ReleaseFpObject(std.FpObject* stream)
+    internal static unsafe void ReleaseIosBase(std.ios_base* stream)
     {
         for (int list = 40; list <= 44; list += 4)
         {
@@ -90,21 +85,16 @@ internal partial class Module1
         *(int*)((byte*)stream + 48) = 0;
     }
 
-    internal static unsafe void axo(std.dd* stream)
+    internal static unsafe void ClearNestedSection(std.dd* stream)
     {
         ClearNestedSection((std.NestedSection*)stream);
-    }
-
-    internal static unsafe void cjk(std.FpObject* stream)
-    {
-        ReleaseFpObject(stream);
     }
 
     /// <summary>
     /// An output stream finds its state through the table its first word points at, whose second
     /// entry is the state's distance from the stream.
     /// </summary>
-    internal static unsafe byte* StreamState(std.CrObject* stream)
+    internal static unsafe byte* StreamState(std.ostream* stream)
     {
         return (byte*)stream + ((int*)*(int*)stream)[1];
     }
@@ -133,7 +123,7 @@ internal partial class Module1
     /// unless the left-adjust flag is set, and resets the width. A stream not in a good state, or
     /// without a buffer, takes the fail bit; a put area too small for everything takes the bad bit.
     /// </summary>
-    internal static unsafe std.CrObject* WriteChars(std.CrObject* stream, sbyte* chars, uint length)
+    internal static unsafe std.ostream* WriteChars(std.ostream* stream, sbyte* chars, uint length)
     {
         byte* state = StreamState(stream);
         byte* buffer = (byte*)*(int*)(state + 56);
@@ -155,12 +145,12 @@ internal partial class Module1
         return stream;
     }
 
-    internal static unsafe void FlushTiedStream(std.CrObject* stream, byte* state)
+    internal static unsafe void FlushTiedStream(std.ostream* stream, byte* state)
     {
-        std.CrObject* tied = (std.CrObject*)*(int*)(state + 60);
+        std.ostream* tied = (std.ostream*)*(int*)(state + 60);
         if (tied != null && tied != stream)
         {
-            FlushCrStream(tied);
+            FlushOutputStream(tied);
         }
     }
 
@@ -168,7 +158,7 @@ internal partial class Module1
     /// A buffer with no sink of its own has nothing to synchronise, so flushing a good stream
     /// flushes the stream tied to it first, as every output does.
     /// </summary>
-    internal static unsafe void FlushCrStream(std.CrObject* stream)
+    internal static unsafe void FlushOutputStream(std.ostream* stream)
     {
         byte* state = StreamState(stream);
         if (*(int*)(state + 56) != 0 && *(int*)(state + 8) == 0)

@@ -69,19 +69,19 @@ internal partial class Module1
         SetStringSize(text, chars, count, charSize);
     }
 
-    internal static unsafe std.BnObject* AssignChars(std.BnObject* self, sbyte* source, uint count)
+    internal static unsafe std.NarrowString* AssignChars(std.NarrowString* self, sbyte* source, uint count)
     {
         AssignCharacters(self, source, count, 1u);
         return self;
     }
 
-    internal static unsafe SizeLimits* AssignChars(SizeLimits* self, char* source, uint count)
+    internal static unsafe WideString* AssignChars(WideString* self, char* source, uint count)
     {
         AssignCharacters(self, source, count, 2u);
         return self;
     }
 
-    internal static unsafe std.BnObject* AssignText(std.BnObject* self, sbyte* text, uint length)
+    internal static unsafe std.NarrowString* AssignText(std.NarrowString* self, sbyte* text, uint length)
     {
         return AssignChars(self, text, length);
     }
@@ -89,7 +89,7 @@ internal partial class Module1
     /// <summary>
     /// Appends count copies of ch.
     /// </summary>
-    internal static unsafe std.BnObject* AppendChars(std.BnObject* self, uint count, sbyte ch)
+    internal static unsafe std.NarrowString* AppendChars(std.NarrowString* self, uint count, sbyte ch)
     {
         uint size = ((uint*)self)[4];
         if (count > GetMaxStringSize(self) - size)
@@ -125,7 +125,7 @@ internal partial class Module1
     /// <summary>
     /// Builds a copy of source in the raw 24 bytes at target.
     /// </summary>
-    internal static unsafe void CopyConstructString(std.BnObject* target, std.BnObject* source)
+    internal static unsafe void CopyConstructString(std.NarrowString* target, std.NarrowString* source)
     {
         ResetStringEmpty(target);
         AssignString2(target, source);
@@ -134,7 +134,7 @@ internal partial class Module1
     /// <summary>
     /// Frees a heap buffer and leaves the string empty and inline.
     /// </summary>
-    internal static unsafe void DestroyString(std.BnObject* text)
+    internal static unsafe void DestroyString(std.NarrowString* text)
     {
         if (((uint*)text)[5] >= 16u)
         {

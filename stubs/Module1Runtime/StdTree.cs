@@ -62,7 +62,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseOrderedSetNodes(std.OrderedSetAllocator* self, std.OrderedSetNode* allocator)
     {
-        FreeTreeNodes(self, allocator, (std.om*)TreeRoot(self));
+        FreeTreeNodes(self, allocator, (std.OrderedSetTreeNode*)TreeRoot(self));
         FreeTreeHead(self, 24u);
     }
 
@@ -84,19 +84,19 @@ internal partial class Module1
 
     internal static unsafe void FreeMapTreeNode(std.MapTreeAllocator* allocator, std.MapTreeNode* node)
     {
-        DestroyString((std.BnObject*)((byte*)node + 16));
+        DestroyString((std.NarrowString*)((byte*)node + 16));
         delete(node, 44u);
     }
 
     internal static unsafe void FreeMapTreeNodeBase(std.MapTreeAllocatorBase* allocator, std.MapTreeNodeBase* node)
     {
-        DestroyString((std.BnObject*)((byte*)node + 16));
+        DestroyString((std.NarrowString*)((byte*)node + 16));
         delete(node, 44u);
     }
 
     internal static unsafe void FreeQueueNode(std.QueueAllocator* allocator, std.QueueNode* node)
     {
-        DestroyString((std.BnObject*)((byte*)node + 16));
+        DestroyString((std.NarrowString*)((byte*)node + 16));
         delete(node, 40u);
     }
 
@@ -105,8 +105,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyMapNodeHeader(MapNodeHeader* value)
     {
-        DestroyString((std.BnObject*)value);
-        DestroyString((std.BnObject*)((byte*)value + 24));
+        DestroyString((std.NarrowString*)value);
+        DestroyString((std.NarrowString*)((byte*)value + 24));
     }
 
     /// <summary>
@@ -115,7 +115,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseTreeNodeHeader(TreeNodeHeader* value, uint flags)
     {
-        DestroyString((std.BnObject*)value);
+        DestroyString((std.NarrowString*)value);
         if ((flags & 1u) != 0u)
         {
             delete(value, 32u);
@@ -126,14 +126,14 @@ internal partial class Module1
     /// Finds the node whose string key equals key, or the head when there is none: the lowest node
     /// not ordered before key, if key is not ordered before it either.
     /// </summary>
-    internal static unsafe void* FindStringNode(void* tree, std.BnObject* key)
+    internal static unsafe void* FindStringNode(void* tree, std.NarrowString* key)
     {
         byte* head = (byte*)*(int*)tree;
         byte* result = head;
         byte* node = (byte*)TreeRoot(tree);
         while (node[13] == 0)
         {
-            if (CompareStrings((std.BnObject*)(node + 16), key) < 0)
+            if (CompareStrings((std.NarrowString*)(node + 16), key) < 0)
             {
                 node = (byte*)((int*)node)[2];
             }
@@ -143,24 +143,24 @@ internal partial class Module1
                 node = (byte*)((int*)node)[0];
             }
         }
-        if (result != head && CompareStrings(key, (std.BnObject*)(result + 16)) < 0)
+        if (result != head && CompareStrings(key, (std.NarrowString*)(result + 16)) < 0)
         {
             return head;
         }
         return result;
     }
 
-    internal static unsafe std.MapTreeNode* LocateMapKey(std.StringMap* self, std.BnObject* key)
+    internal static unsafe std.MapTreeNode* LocateMapKey(std.StringMap* self, std.NarrowString* key)
     {
         return (std.MapTreeNode*)FindStringNode(self, key);
     }
 
-    internal static unsafe std.MapTreeNodeBase* LocateStringKey(std.StringKeyMap* self, std.BnObject* key)
+    internal static unsafe std.MapTreeNodeBase* LocateStringKey(std.StringKeyMap* self, std.NarrowString* key)
     {
         return (std.MapTreeNodeBase*)FindStringNode(self, key);
     }
 
-    internal static unsafe std.QueueNode* bsd(std.fu* self, std.BnObject* key)
+    internal static unsafe std.QueueNode* LocateQueueKey(std.QueueKeyMap* self, std.NarrowString* key)
     {
         return (std.QueueNode*)FindStringNode(self, key);
     }

@@ -145,7 +145,7 @@ internal partial class Module1
         AdoptStorage(self, where, storage, capacity, 12u, 1u, null);
     }
 
-    internal static unsafe void ReallocInsertCtItem(std.IndexVectorCore* self, uint where, ATL.AtlString* value)
+    internal static unsafe void ReallocInsertAtlString(std.IndexVectorCore* self, uint where, ATL.AtlString* value)
     {
         uint capacity = CalculateIndexGrowth(self, GrowthSize(self, 4u));
         byte* storage = (byte*)AllocateStringPointers((StringPointerAllocator*)self, capacity);
@@ -153,22 +153,22 @@ internal partial class Module1
         AdoptStorage(self, where, storage, capacity, 4u, 1u, null);
     }
 
-    internal static unsafe void ReallocEmplaceCtItem(std.IndexVectorCore* self, uint where, ATL.AtlString* value)
+    internal static unsafe void ReallocEmplaceAtlString(std.IndexVectorCore* self, uint where, ATL.AtlString* value)
     {
-        ReallocInsertCtItem(self, where, value);
+        ReallocInsertAtlString(self, where, value);
     }
 
-    internal static unsafe void ReallocInsertStringItem(std.SlotVectorCore* self, uint where, std.BnObject* value)
+    internal static unsafe void ReallocInsertStringItem(std.SlotVectorCore* self, uint where, std.NarrowString* value)
     {
         uint capacity = CalculateSlotGrowth(self, GrowthSize(self, 24u));
         byte* storage = (byte*)AllocateBufferNodes((std.BufferAllocator*)self, capacity);
-        CopyConstructString((std.BnObject*)(storage + (where - *(uint*)self)), value);
+        CopyConstructString((std.NarrowString*)(storage + (where - *(uint*)self)), value);
         AdoptStorage(self, where, storage, capacity, 24u, 1u, null);
     }
 
-    internal static unsafe void ConstructStringItemAtEnd(std.SlotVectorCore* self, std.BnObject* value)
+    internal static unsafe void ConstructStringItemAtEnd(std.SlotVectorCore* self, std.NarrowString* value)
     {
-        CopyConstructString((std.BnObject*)((int*)self)[1], value);
+        CopyConstructString((std.NarrowString*)((int*)self)[1], value);
         ((int*)self)[1] += 24;
     }
 
@@ -209,11 +209,6 @@ internal partial class Module1
     internal static unsafe void ReleaseReserved(uint buffer)
     {
         ReleaseReserved((std.ReservedBuffer*)buffer);
-    }
-
-    internal static unsafe void cet(std.ta* self)
-    {
-        TidyVector(self);
     }
 
     internal static unsafe void ClearHandleVectorCore(HandleVector* vector)
@@ -260,9 +255,9 @@ internal partial class Module1
         TidyVector(self);
     }
 
-    internal static unsafe void TidyCtVector(std.IndexVectorCore* self)
+    internal static unsafe void TidyAtlStringVector(std.IndexVectorCore* self)
     {
-        DestroyCtRange(self, (ATL.AtlString*)((int*)self)[0], (ATL.AtlString*)((int*)self)[1]);
+        DestroyAtlStringRange(self, (ATL.AtlString*)((int*)self)[0], (ATL.AtlString*)((int*)self)[1]);
         TidyVector(self);
     }
 
@@ -270,7 +265,7 @@ internal partial class Module1
     {
         for (byte* item = (byte*)((int*)self)[0]; item != (byte*)((int*)self)[1]; item += 24)
         {
-            DestroyString((std.BnObject*)item);
+            DestroyString((std.NarrowString*)item);
         }
         TidyVector(self);
     }
@@ -278,7 +273,7 @@ internal partial class Module1
     /// <summary>
     /// The guard form of TidyStringVector: the word is the vector, zero for none.
     /// </summary>
-    internal static unsafe void azw(uint vector)
+    internal static unsafe void TidyStringVector(uint vector)
     {
         if (vector != 0u)
         {
@@ -305,83 +300,79 @@ internal partial class Module1
         TidyRecord(self);
     }
 
-    internal static unsafe void azo(std.RecordVector* self)
-    {
-        TidyRecord(self);
-    }
-
     /// <summary>
-    /// The 12-byte vectors of Module1.2: OgObject holds doubles, OcObject floats, nq OgObjects and
-    /// nr OcObjects. bqz, bqt, bqu and bqs release one; their uint forms take the vector from a
-    /// guard word and skip zero; cmt and cmu destroy an element and free it too when bit 1 of flags
-    /// is set.
+    /// The 12-byte vectors of the chart data: DoubleVector holds doubles, FloatVector floats,
+    /// DoubleVectorVector DoubleVectors and FloatVectorVector FloatVectors. The Tidy functions
+    /// release one; their uint forms take the vector from a guard word and skip zero;
+    /// DeleteDoubleVector and DeleteFloatVector destroy an element and free it too when bit 1 of
+    /// flags is set.
     /// </summary>
-    internal static unsafe void bqz(std.OgObject* self)
+    internal static unsafe void TidyDoubleVector(std.DoubleVector* self)
     {
         TidyVector(self);
     }
 
-    internal static unsafe void bqz(uint self)
+    internal static unsafe void TidyDoubleVector(uint self)
     {
         if (self != 0u)
         {
-            bqz((std.OgObject*)self);
+            TidyDoubleVector((std.DoubleVector*)self);
         }
     }
 
-    internal static unsafe void bqt(std.OcObject* self)
+    internal static unsafe void TidyFloatVector(std.FloatVector* self)
     {
         TidyVector(self);
     }
 
-    internal static unsafe void bqt(uint self)
+    internal static unsafe void TidyFloatVector(uint self)
     {
         if (self != 0u)
         {
-            bqt((std.OcObject*)self);
+            TidyFloatVector((std.FloatVector*)self);
         }
     }
 
-    internal static unsafe void bqu(std.nq* self)
+    internal static unsafe void TidyDoubleVectorVector(std.DoubleVectorVector* self)
     {
-        DestroyOgRange(self, (std.OgObject*)((int*)self)[0], (std.OgObject*)((int*)self)[1]);
+        DestroyDoubleVectorRange(self, (std.DoubleVector*)((int*)self)[0], (std.DoubleVector*)((int*)self)[1]);
         TidyVector(self);
     }
 
-    internal static unsafe void bqu(uint self)
+    internal static unsafe void TidyDoubleVectorVector(uint self)
     {
         if (self != 0u)
         {
-            bqu((std.nq*)self);
+            TidyDoubleVectorVector((std.DoubleVectorVector*)self);
         }
     }
 
-    internal static unsafe void bqs(std.nr* self)
+    internal static unsafe void TidyFloatVectorVector(std.FloatVectorVector* self)
     {
-        DestroyOcRange(self, (std.OcObject*)((int*)self)[0], (std.OcObject*)((int*)self)[1]);
+        DestroyFloatVectorRange(self, (std.FloatVector*)((int*)self)[0], (std.FloatVector*)((int*)self)[1]);
         TidyVector(self);
     }
 
-    internal static unsafe void bqs(uint self)
+    internal static unsafe void TidyFloatVectorVector(uint self)
     {
         if (self != 0u)
         {
-            bqs((std.nr*)self);
+            TidyFloatVectorVector((std.FloatVectorVector*)self);
         }
     }
 
-    internal static unsafe void cmt(std.OgObject* self, uint flags)
+    internal static unsafe void DeleteDoubleVector(std.DoubleVector* self, uint flags)
     {
-        bqz(self);
+        TidyDoubleVector(self);
         if ((flags & 1u) != 0u)
         {
             delete(self, 12u);
         }
     }
 
-    internal static unsafe void cmu(std.OcObject* self, uint flags)
+    internal static unsafe void DeleteFloatVector(std.FloatVector* self, uint flags)
     {
-        bqt(self);
+        TidyFloatVector(self);
         if ((flags & 1u) != 0u)
         {
             delete(self, 12u);
@@ -389,48 +380,49 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// bry and bsb append by moving value into new storage; bte resizes past the capacity with
-    /// empty elements, which btj builds.
+    /// ReallocInsertFloatVector and ReallocInsertDoubleVector append by moving value into new
+    /// storage; ReallocateFloatVectorVector resizes past the capacity with empty elements, which
+    /// FillEmptyFloatVectors builds.
     /// </summary>
-    internal static unsafe void bry(std.nr* self, uint where, std.OcObject* value)
+    internal static unsafe void ReallocInsertFloatVector(std.FloatVectorVector* self, uint where, std.FloatVector* value)
     {
-        uint capacity = GrowOcCapacity(self, GrowthSize(self, 12u));
-        byte* storage = (byte*)AllocOcBuffer((std.od*)self, capacity);
-        MoveOcInto((std.OcObject*)(storage + (where - *(uint*)self)), value);
+        uint capacity = GrowFloatVectorVectorCapacity(self, GrowthSize(self, 12u));
+        byte* storage = (byte*)AllocFloatVectorBuffer((std.FloatVectorAllocator*)self, capacity);
+        MoveFloatVectorInto((std.FloatVector*)(storage + (where - *(uint*)self)), value);
         AdoptStorage(self, where, storage, capacity, 12u, 1u, null);
     }
 
-    internal static unsafe void bsb(std.nq* self, uint where, std.OgObject* value)
+    internal static unsafe void ReallocInsertDoubleVector(std.DoubleVectorVector* self, uint where, std.DoubleVector* value)
     {
-        uint capacity = GrowNqCapacity(self, GrowthSize(self, 12u));
-        byte* storage = (byte*)AllocOgBuffer((std.ot*)self, capacity);
-        MoveOgInto((std.OgObject*)(storage + (where - *(uint*)self)), value);
+        uint capacity = GrowDoubleVectorVectorCapacity(self, GrowthSize(self, 12u));
+        byte* storage = (byte*)AllocDoubleVectorBuffer((std.DoubleVectorAllocator*)self, capacity);
+        MoveDoubleVectorInto((std.DoubleVector*)(storage + (where - *(uint*)self)), value);
         AdoptStorage(self, where, storage, capacity, 12u, 1u, null);
     }
 
-    internal static unsafe void bte(std.nr* self, uint newSize, std._Value_init_tag* value)
+    internal static unsafe void ReallocateFloatVectorVector(std.FloatVectorVector* self, uint newSize, std._Value_init_tag* value)
     {
         if (newSize > 357913941u)
         {
             ThrowLengthError();
         }
         uint size = (uint)(((int*)self)[1] - ((int*)self)[0]) / 12u;
-        uint capacity = GrowOcCapacity(self, newSize);
-        byte* storage = (byte*)AllocOcBuffer((std.od*)self, capacity);
-        btj((std.OcObject*)(storage + size * 12u), newSize - size, (std.od*)self);
+        uint capacity = GrowFloatVectorVectorCapacity(self, newSize);
+        byte* storage = (byte*)AllocFloatVectorBuffer((std.FloatVectorAllocator*)self, capacity);
+        FillEmptyFloatVectors((std.FloatVector*)(storage + size * 12u), newSize - size, (std.FloatVectorAllocator*)self);
         AdoptStorage(self, (uint)((int*)self)[1], storage, capacity, 12u, newSize - size, null);
     }
 
-    internal static unsafe std.OcObject* btj(std.OcObject* first, uint count, std.od* allocator)
+    internal static unsafe std.FloatVector* FillEmptyFloatVectors(std.FloatVector* first, uint count, std.FloatVectorAllocator* allocator)
     {
-        return (std.OcObject*)FillZeroBytes((byte*)first, count * 12u, null);
+        return (std.FloatVector*)FillZeroBytes((byte*)first, count * 12u, null);
     }
 
     /// <summary>
     /// Appends the 32-bit pointers from first up to last to the vector of pointers, growing it by
     /// half or to the size needed.
     /// </summary>
-    internal static unsafe void cgg(std.st* self, sbyte** first, sbyte** last)
+    internal static unsafe void InsertCharPointers(std.CharPointerVector* self, sbyte** first, sbyte** last)
     {
         int* words = (int*)self;
         uint count = (uint)((byte*)last - (byte*)first) >> 2;

@@ -271,7 +271,7 @@ internal partial class Module1
     /// CWnd::DestroyWindow: destroys the window whose handle the CWnd keeps at offset 32 and clears
     /// that handle. Nonzero when there was a window to destroy.
     /// </summary>
-    internal static unsafe int cnp(CWnd* window)
+    internal static unsafe int DestroyWindow(CWnd* window)
     {
         Control control = Control.FromHandle(new IntPtr(*(int*)((byte*)window + 32)));
         *(int*)((byte*)window + 32) = 0;

@@ -35,9 +35,9 @@ namespace BackEnd.Tests
             return block;
         }
 
-        public static std.BnObject* String(string text)
+        public static std.NarrowString* String(string text)
         {
-            var native = (std.BnObject*)Block(24);
+            var native = (std.NarrowString*)Block(24);
             Module1.ResetStringEmpty(native);
             byte[] bytes = Encoding.ASCII.GetBytes(text);
             fixed (byte* chars = bytes)
@@ -45,7 +45,7 @@ namespace BackEnd.Tests
             return native;
         }
 
-        public static string Managed(std.BnObject* native)
+        public static string Managed(std.NarrowString* native)
         {
             return new string(Module1.GetStringData(native), 0, *(int*)((byte*)native + 16));
         }
@@ -123,9 +123,9 @@ namespace BackEnd.Tests
             var results = new dynamicresults { call = "K1ABC", score = 7, contest = "OLD" };
             byte* score = Native.Block(28);
             *(int*)score = (int)GCHandle.ToIntPtr(GCHandle.Alloc(results));
-            Module1.ResetStringEmpty((std.BnObject*)(score + 4));
+            Module1.ResetStringEmpty((std.NarrowString*)(score + 4));
             Module1.AssignBroadcastScoreName((CBroadcastScore*)score, Native.String("A NAME OVER SIXTEEN"));
-            Assert.Equal("A NAME OVER SIXTEEN", Native.Managed((std.BnObject*)(score + 4)));
+            Assert.Equal("A NAME OVER SIXTEEN", Native.Managed((std.NarrowString*)(score + 4)));
             Assert.Equal("A NAME OVER SIXTEEN", results.contest);
 
             using (var listener = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
@@ -215,9 +215,9 @@ namespace BackEnd.Tests
             Module1.cabrilloSetup = null;
 
             byte* post = Native.Block(68);
-            Module1.ResetStringEmpty((std.BnObject*)(post + 44));
+            Module1.ResetStringEmpty((std.NarrowString*)(post + 44));
             Assert.True(Module1.CopyCabrilloFileName((CScorePost*)post, (CCabrilloSetup*)setup));
-            Assert.Equal("ab.log", Native.Managed((std.BnObject*)(post + 44)));
+            Assert.Equal("ab.log", Native.Managed((std.NarrowString*)(post + 44)));
 
             byte* qso = Native.Block(32);
             Marshal.Copy(Encoding.ASCII.GetBytes("  -4 \0\0\0?\0\0\0 0"), 0, (IntPtr)qso, 14);

@@ -16,8 +16,8 @@ namespace BackEnd.Tests
         [Fact]
         public void StringsCompareByContentAndLengthAndFindFromAnOffset()
         {
-            std.BnObject* shortText = Native.String("CQ TEST");
-            std.BnObject* longText = Native.String("CQ TEST CQ TEST DE K1ABC");
+            std.NarrowString* shortText = Native.String("CQ TEST");
+            std.NarrowString* longText = Native.String("CQ TEST CQ TEST DE K1ABC");
             Assert.Equal(0, Module1.CompareCString(shortText, Native.CString("CQ TEST")));
             Assert.True(Module1.CompareCString(shortText, Native.CString("CQ TESTS")) < 0);
             Assert.True(Module1.CompareCString(longText, Native.CString("CQ A")) > 0);
