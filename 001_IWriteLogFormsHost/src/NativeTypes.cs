@@ -113,8 +113,8 @@ internal struct tagVARIANT { }
 internal enum __scrt_native_startup_state { __scrt_native_startup_uninitialized, __scrt_native_startup_initializing, __scrt_native_startup_initialized }
 
 /// <summary>
-/// The IntPtr form of a GCHandle as Module1.3.cs keeps it: one 32-bit word of a native slot, so a
-/// slot read or write never reaches the slot after it in a 64-bit process.
+/// The IntPtr form of a GCHandle as the handle-slot functions keep it: one 32-bit word of a native
+/// slot, so a slot read or write never reaches the slot after it in a 64-bit process.
 /// </summary>
 internal struct HandleWord
 {

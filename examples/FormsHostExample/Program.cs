@@ -8,7 +8,7 @@ using UDP;
 namespace FormsHostExample
 {
     /// <summary>
-    /// Does the host's part for the forms host library: one method per job, each printing what it
+    /// Does the host's part for the forms host library: one method per feature, each printing what it
     /// sent and what came back.
     /// </summary>
     static class Program
