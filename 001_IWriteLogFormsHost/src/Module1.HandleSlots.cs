@@ -18,7 +18,6 @@ using UnmanagedType = System.Runtime.InteropServices.UnmanagedType;
 using std;
 using TreeNode = std.TreeNode;
 using ControlClient = ControlSiteForms.WriteLogRigSocket;
-using IntPtr = HandleWord;
 
 internal partial class Module1
 {
@@ -28,7 +27,7 @@ internal partial class Module1
         // The slot holds the IntPtr form of a GCHandle, and FromIntPtr rebuilds the handle from
         // it. A zero slot makes FromIntPtr throw InvalidOperationException. A target of another
         // type makes the cast throw InvalidCastException.
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (CWinFormsEventsHelper)gcHandle.Target;
     }
 
@@ -67,14 +66,14 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe ControlClient ResolveControlClient(ControlClientHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (ControlClient)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
     internal static unsafe ControlClient ReadControlClient(ControlClientHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (ControlClient)gcHandle.Target;
     }
 
@@ -85,7 +84,7 @@ internal partial class Module1
         // Store changes the target of the handle already in the slot instead of allocating a new
         // one. The slot must therefore be filled first, for example by
         // AllocEmptyControlClientHandle, and the slot value itself stays the same.
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Target = client;
         return handle;
     }
@@ -94,11 +93,11 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void FreeControlClientHandle(ControlClientHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         // Freeing lets the target be collected. Zeroing the slot afterwards means a later Resolve
         // or Free on it throws rather than reaching a released handle.
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     internal static unsafe ControlClientHandle* CopyControlClientHandle(ControlClientHandle* handle, ControlClientHandle* other)
@@ -106,8 +105,8 @@ internal partial class Module1
         // Allocates a second handle to the same target instead of sharing the slot value, so the
         // source and the destination are freed independently. Copying an empty handle gives
         // another empty handle.
-        GCHandle source = GCHandle.FromIntPtr(*(IntPtr*)other);
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
+        GCHandle source = GCHandle.FromIntPtr(*(HandleWord*)other);
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
         return handle;
     }
 
@@ -119,7 +118,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe ControlClientHandle* AllocEmptyControlClientHandle(ControlClientHandle* handle)
     {
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return handle;
     }
 
@@ -130,14 +129,14 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe IWlControlSite.IRpcChannel ResolveRpcChannel(RpcChannelHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (IWlControlSite.IRpcChannel)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
     internal static unsafe IWlControlSite.IRpcChannel ReadRpcChannel(RpcChannelHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (IWlControlSite.IRpcChannel)gcHandle.Target;
     }
 
@@ -145,7 +144,7 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe RpcChannelHandle* StoreRpcChannel(RpcChannelHandle* handle, IWlControlSite.IRpcChannel channel)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Target = channel;
         return handle;
     }
@@ -154,16 +153,16 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void FreeRpcChannelHandle(RpcChannelHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
     internal static unsafe RpcChannelHandle* AllocEmptyRpcChannelHandle(RpcChannelHandle* handle)
     {
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return handle;
     }
 
@@ -173,14 +172,14 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe IWlControlSite.ISetupRigManager ResolveSetupRigManager(SetupRigHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (IWlControlSite.ISetupRigManager)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
     internal static unsafe IWlControlSite.ISetupRigManager ReadSetupRigManager(SetupRigHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (IWlControlSite.ISetupRigManager)gcHandle.Target;
     }
 
@@ -188,7 +187,7 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe SetupRigHandle* StoreSetupRigManager(SetupRigHandle* handle, IWlControlSite.ISetupRigManager manager)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Target = manager;
         return handle;
     }
@@ -197,16 +196,16 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void FreeSetupRigManagerHandle(SetupRigHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
     internal static unsafe SetupRigHandle* AllocEmptySetupRigHandle(SetupRigHandle* handle)
     {
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return handle;
     }
 
@@ -374,14 +373,14 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe WriteLogExternalShortcuts.IEntryNotification ResolveEntryNotification(EntryNotificationHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (WriteLogExternalShortcuts.IEntryNotification)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
     internal static unsafe WriteLogExternalShortcuts.IEntryNotification ReadEntryNotification(EntryNotificationHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (WriteLogExternalShortcuts.IEntryNotification)gcHandle.Target;
     }
 
@@ -389,15 +388,15 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void FreeEntryNotificationHandle(EntryNotificationHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     internal static unsafe EntryNotificationHandle* CopyEntryNotificationHandle(EntryNotificationHandle* handle, EntryNotificationHandle* other)
     {
-        GCHandle source = GCHandle.FromIntPtr(*(IntPtr*)other);
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
+        GCHandle source = GCHandle.FromIntPtr(*(HandleWord*)other);
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
         return handle;
     }
 
@@ -406,7 +405,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe EntryNotificationHandle* AllocEntryNotificationHandle(EntryNotificationHandle* handle, WriteLogExternalShortcuts.IEntryNotification notification)
     {
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(notification));
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(notification));
         return handle;
     }
 
@@ -486,14 +485,14 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe WriteLogRemoteControlShortcuts.IRemoteSiteShortcutRpc ResolveRemoteSiteRpc(RemoteSiteRpcHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (WriteLogRemoteControlShortcuts.IRemoteSiteShortcutRpc)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
     internal static unsafe WriteLogRemoteControlShortcuts.IRemoteSiteShortcutRpc ReadRemoteSiteRpc(RemoteSiteRpcHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (WriteLogRemoteControlShortcuts.IRemoteSiteShortcutRpc)gcHandle.Target;
     }
 
@@ -501,7 +500,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe RemoteSiteRpcHandle* StoreRemoteSiteRpc(RemoteSiteRpcHandle* handle, WriteLogRemoteControlShortcuts.IRemoteSiteShortcutRpc rpc)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Target = rpc;
         return handle;
     }
@@ -510,15 +509,15 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void FreeRemoteSiteRpcHandle(RemoteSiteRpcHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     internal static unsafe RemoteSiteRpcHandle* CopyRemoteSiteRpcHandle(RemoteSiteRpcHandle* handle, RemoteSiteRpcHandle* other)
     {
-        GCHandle source = GCHandle.FromIntPtr(*(IntPtr*)other);
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
+        GCHandle source = GCHandle.FromIntPtr(*(HandleWord*)other);
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
         return handle;
     }
 
@@ -526,7 +525,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe RemoteSiteRpcHandle* AllocEmptyRemoteSiteRpcHandle(RemoteSiteRpcHandle* handle)
     {
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return handle;
     }
 
@@ -536,7 +535,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe WriteLogRemoteControlShortcuts.IControlSiteShortcutRpc ResolveControlSiteRpc(ControlSiteRpcHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (WriteLogRemoteControlShortcuts.IControlSiteShortcutRpc)gcHandle.Target;
     }
 
@@ -544,7 +543,7 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe ControlSiteRpcHandle* StoreControlSiteRpc(ControlSiteRpcHandle* handle, WriteLogRemoteControlShortcuts.IControlSiteShortcutRpc rpc)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Target = rpc;
         return handle;
     }
@@ -553,15 +552,15 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void FreeControlSiteRpcHandle(ControlSiteRpcHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     internal static unsafe ControlSiteRpcHandle* CopyControlSiteRpcHandle(ControlSiteRpcHandle* handle, ControlSiteRpcHandle* other)
     {
-        GCHandle source = GCHandle.FromIntPtr(*(IntPtr*)other);
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
+        GCHandle source = GCHandle.FromIntPtr(*(HandleWord*)other);
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
         return handle;
     }
 
@@ -569,7 +568,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe ControlSiteRpcHandle* AllocEmptyControlSiteRpcHandle(ControlSiteRpcHandle* handle)
     {
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return handle;
     }
 
@@ -579,14 +578,14 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe WriteLogExternalShortcuts.IShortcutProcessor ResolveShortcutProcessor(ShortcutProcessorHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (WriteLogExternalShortcuts.IShortcutProcessor)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
     internal static unsafe WriteLogExternalShortcuts.IShortcutProcessor ReadShortcutProcessor(ShortcutProcessorHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return (WriteLogExternalShortcuts.IShortcutProcessor)gcHandle.Target;
     }
 
@@ -594,7 +593,7 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe ShortcutProcessorHandle* StoreShortcutProcessor(ShortcutProcessorHandle* handle, WriteLogExternalShortcuts.IShortcutProcessor processor)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Target = processor;
         return handle;
     }
@@ -603,23 +602,23 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void FreeShortcutProcessorHandle(ShortcutProcessorHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
     internal static unsafe ShortcutProcessorHandle* AllocEmptyShortcutProcessorHandle(ShortcutProcessorHandle* handle)
     {
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return handle;
     }
 
     internal static unsafe ShortcutProcessorHandle* CopyShortcutProcessorHandle(ShortcutProcessorHandle* handle, ShortcutProcessorHandle* other)
     {
-        GCHandle source = GCHandle.FromIntPtr(*(IntPtr*)other);
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
+        GCHandle source = GCHandle.FromIntPtr(*(HandleWord*)other);
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
         return handle;
     }
 
@@ -640,8 +639,8 @@ internal partial class Module1
 
     internal static unsafe GenericHandle* CopyGenericHandle(GenericHandle* handle, GenericHandle* other)
     {
-        GCHandle source = GCHandle.FromIntPtr(*(IntPtr*)other);
-        *(IntPtr*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
+        GCHandle source = GCHandle.FromIntPtr(*(HandleWord*)other);
+        *(HandleWord*)handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
         return handle;
     }
 
@@ -891,7 +890,7 @@ internal partial class Module1
     internal static unsafe object ReadHandleTarget(GenericHandle* handle)
     {
         // Returns the target without a cast, which is null for a handle made by Alloc(null).
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         return gcHandle.Target;
     }
 
@@ -1006,9 +1005,9 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void FreeGenericHandle(GenericHandle* handle)
     {
-        GCHandle gcHandle = GCHandle.FromIntPtr(*(IntPtr*)handle);
+        GCHandle gcHandle = GCHandle.FromIntPtr(*(HandleWord*)handle);
         gcHandle.Free();
-        *(IntPtr*)handle = IntPtr.Zero;
+        *(HandleWord*)handle = HandleWord.Zero;
     }
 
     internal static unsafe void HandleScorePost(CScorePost* scorePost, NarrowString* value)
