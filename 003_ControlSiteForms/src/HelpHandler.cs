@@ -301,12 +301,12 @@ namespace ControlSiteForms
             // each panel gets its own designator on the shared socket.
             RigDesignator rd = (RigDesignator)((int)RigDesignator.Communications2 + idx - 1);
 
-            IWlRig rrr;
+            IWlRig cachedRig;
             // A cache hit returns at once, so m_AssignedSlot is told only about the first slot
             // that asked for a panel.
-            if (m_alreadyCreated.TryGetValue(rd, out rrr))
+            if (m_alreadyCreated.TryGetValue(rd, out cachedRig))
             {
-                return rrr;
+                return cachedRig;
             }
             if (m_AssignedSlot != null)
                 m_AssignedSlot((ushort)SlotNumber, (ushort)(idx - 1));
