@@ -243,12 +243,12 @@ namespace ControlSiteForms
                 throw new COMException("no rig", E_INVALIDARG);
             if (SlotNumber < 0)
                 throw new COMException("no rig", E_INVALIDARG);
-            string[] savedTitles = Properties.Settings.Default.SavedRadio;
+            string[] savedSerials = Properties.Settings.Default.SavedRadio;
 
-            if (savedTitles != null && savedTitles.Count() > SlotNumber)
+            if (savedSerials != null && savedSerials.Count() > SlotNumber)
             {
                 short index = 0;
-                string key = savedTitles[SlotNumber];
+                string key = savedSerials[SlotNumber];
                 foreach (var v in m_fpms)
                 {
                     if (string.Equals(v.Value.GetUsbSerialNumber(), key, StringComparison.OrdinalIgnoreCase))
@@ -275,11 +275,11 @@ namespace ControlSiteForms
                     throw new COMException("no rig", E_INVALIDARG);
                 // Pads the saved list with empty strings up to the slot. With one saved entry and
                 // SlotNumber 2, entries 1 and 2 are added as "" and entry 2 then gets the serial.
-                List<string> savedTitles = new List<string>(Properties.Settings.Default.SavedRadio ?? new string[0]);
-                while (savedTitles.Count <= SlotNumber)
-                    savedTitles.Add("");
-                savedTitles[SlotNumber] = m_fpms[m_ordinals[RadioChoice]].GetUsbSerialNumber();
-                Properties.Settings.Default.SavedRadio = savedTitles.ToArray();
+                List<string> savedSerials = new List<string>(Properties.Settings.Default.SavedRadio ?? new string[0]);
+                while (savedSerials.Count <= SlotNumber)
+                    savedSerials.Add("");
+                savedSerials[SlotNumber] = m_fpms[m_ordinals[RadioChoice]].GetUsbSerialNumber();
+                Properties.Settings.Default.SavedRadio = savedSerials.ToArray();
                 ch = RadioChoice;
             }
             else
