@@ -312,7 +312,7 @@ namespace ControlSiteForms
                 m_AssignedSlot((ushort)SlotNumber, (ushort)(idx - 1));
             // RigCb is built before the rig because the rig takes it. Setting cb.Rig afterwards
             // registers the rig's incoming handler on the socket under rd.
-            RigCb cb = new RigCb(m_fpms[idx].Title, rd, m_wlSocket, m_afGains[(int)idx]);
+            RigCb cb = new RigCb(m_fpms[idx].Title, rd, m_wlSocket, m_afGains[idx]);
             var rig = new WriteLogRig(cb, flag, (short)rd);
             cb.Rig = rig;
             // Wraps the rig's native IUnknown pointer as an IWlRig runtime callable wrapper; that
@@ -402,7 +402,7 @@ namespace ControlSiteForms
         {
             ushort cs = m_commandSequence++;
             byte[] wb = new byte[b.Length + 6];
-            wb[0] = (byte)(int)m_rigNumber;
+            wb[0] = (byte)m_rigNumber;
             wb[1] = 0;
             wb[2] = (byte)b.Length;
             wb[3] = (byte)(b.Length >> 8);
