@@ -39,7 +39,7 @@ namespace ControlSiteForms
             // The helper is created before InitializeComponent, so it already exists if a
             // designer-wired handler runs while the controls are being set up; every handler
             // dereferences m_helper.
-            m_helper = new RigControlHelper<ControlSiteForms.K3Form>(this, tl, fph);
+            m_helper = new RigControlHelper<K3Form>(this, tl, fph);
             // Routes replies from the radio into RigCommandResults, the only place the two display
             // labels are filled from radio data.
             m_helper.m_rigCharacters = new RigControlHelper<K3Form>.RigCharacters(this.RigCommandResults);
@@ -535,7 +535,7 @@ namespace ControlSiteForms
             else 
                 cmd = String.Format("K22;PC{0:000}0;", (int)(power * 10));
  
-            m_helper.SendRigCommand(0, Encoding.ASCII.GetBytes(cmd));;
+            m_helper.SendRigCommand(0, Encoding.ASCII.GetBytes(cmd));
         }
 
         private void numericUpDownRF_ValueChanged(object sender, EventArgs e)
