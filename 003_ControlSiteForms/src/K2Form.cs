@@ -199,13 +199,13 @@ namespace ControlSiteForms
                 // nothing from earlier replies stays on screen.
                 labelVFOA.Text = str;
                 str = "";
-                var range = res[10];
+                var annunciators = res[10];
                 for (var bit = 64; bit > 0; bit >>= 1)
                 {
                     if (bit != 4)
-                        str += ((bit & range) == 0 ? " " : "-");
+                        str += ((bit & annunciators) == 0 ? " " : "-");
                     else
-                        str += ((bit & range) == 0 ? "- " : " -");
+                        str += ((bit & annunciators) == 0 ? "- " : " -");
                 }
                 labelAnunciators.Text = str;
             }
