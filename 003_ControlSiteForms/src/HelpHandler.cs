@@ -243,12 +243,12 @@ namespace ControlSiteForms
                 throw new COMException("no rig", E_INVALIDARG);
             if (SlotNumber < 0)
                 throw new COMException("no rig", E_INVALIDARG);
-            string[] savedTitles = Properties.Settings.Default.SavedRadio;
+            string[] savedSerials = Properties.Settings.Default.SavedRadio;
 
-            if (savedTitles != null && savedTitles.Count() > SlotNumber)
+            if (savedSerials != null && savedSerials.Count() > SlotNumber)
             {
                 short index = 0;
-                string key = savedTitles[SlotNumber];
+                string key = savedSerials[SlotNumber];
                 foreach (var v in m_fpms)
                 {
                     if (string.Equals(v.Value.GetUsbSerialNumber(), key, StringComparison.OrdinalIgnoreCase))
@@ -275,11 +275,11 @@ namespace ControlSiteForms
                     throw new COMException("no rig", E_INVALIDARG);
                 // Pads the saved list with empty strings up to the slot. With one saved entry and
                 // SlotNumber 2, entries 1 and 2 are added as "" and entry 2 then gets the serial.
-                List<string> savedTitles = new List<string>(Properties.Settings.Default.SavedRadio ?? new string[0]);
-                while (savedTitles.Count <= SlotNumber)
-                    savedTitles.Add("");
-                savedTitles[SlotNumber] = m_fpms[m_ordinals[RadioChoice]].GetUsbSerialNumber();
-                Properties.Settings.Default.SavedRadio = savedTitles.ToArray();
+                List<string> savedSerials = new List<string>(Properties.Settings.Default.SavedRadio ?? new string[0]);
+                while (savedSerials.Count <= SlotNumber)
+                    savedSerials.Add("");
+                savedSerials[SlotNumber] = m_fpms[m_ordinals[RadioChoice]].GetUsbSerialNumber();
+                Properties.Settings.Default.SavedRadio = savedSerials.ToArray();
                 ch = RadioChoice;
             }
             else
@@ -301,18 +301,18 @@ namespace ControlSiteForms
             // each panel gets its own designator on the shared socket.
             RigDesignator rd = (RigDesignator)((int)RigDesignator.Communications2 + idx - 1);
 
-            IWlRig rrr;
+            IWlRig cachedRig;
             // A cache hit returns at once, so m_AssignedSlot is told only about the first slot
             // that asked for a panel.
-            if (m_alreadyCreated.TryGetValue(rd, out rrr))
+            if (m_alreadyCreated.TryGetValue(rd, out cachedRig))
             {
-                return rrr;
+                return cachedRig;
             }
             if (m_AssignedSlot != null)
                 m_AssignedSlot((ushort)SlotNumber, (ushort)(idx - 1));
             // RigCb is built before the rig because the rig takes it. Setting cb.Rig afterwards
             // registers the rig's incoming handler on the socket under rd.
-            RigCb cb = new RigCb(m_fpms[idx].Title, rd, m_wlSocket, m_afGains[(int)idx]);
+            RigCb cb = new RigCb(m_fpms[idx].Title, rd, m_wlSocket, m_afGains[idx]);
             var rig = new WriteLogRig(cb, flag, (short)rd);
             cb.Rig = rig;
             // Wraps the rig's native IUnknown pointer as an IWlRig runtime callable wrapper; that
@@ -402,7 +402,7 @@ namespace ControlSiteForms
         {
             ushort cs = m_commandSequence++;
             byte[] wb = new byte[b.Length + 6];
-            wb[0] = (byte)(int)m_rigNumber;
+            wb[0] = (byte)m_rigNumber;
             wb[1] = 0;
             wb[2] = (byte)b.Length;
             wb[3] = (byte)(b.Length >> 8);
