@@ -85,27 +85,22 @@ internal partial class Module1
         Point point = new Point();
         ((ISupportInitialize)(chart1)).BeginInit();
         chart1.Anchor = AnchorStyles.None;
-        Color color = Color.Black;
-        customLabel1.ForeColor = color;
+        customLabel1.ForeColor = Color.Black;
         // The custom label spans x from 0.5 to 1.5, so it is centred under the series' single
         // point at x 1 (the point at x 1, y 9999 added below).
         customLabel1.FromPosition = 0.5;
         customLabel1.GridTicks = GridTickTypes.TickMark;
-        Color color1 = Color.Transparent;
-        customLabel1.ImageTransparentColor = color1;
-        Color color2 = Color.Black;
-        customLabel1.MarkColor = color2;
+        customLabel1.ImageTransparentColor = Color.Transparent;
+        customLabel1.MarkColor = Color.Black;
         customLabel1.Text = "01:00";
         customLabel1.ToPosition = 1.5;
         chartArea1.AxisX.CustomLabels.Add(customLabel1);
         chartArea1.AxisX.IsLabelAutoFit = false;
-        Color color3 = Color.White;
-        chartArea1.AxisX.LabelStyle.ForeColor = color3;
+        chartArea1.AxisX.LabelStyle.ForeColor = Color.White;
         chartArea1.AxisX.MajorGrid.Enabled = false;
         chartArea1.AxisY.MajorTickMark.Interval = 0.0;
         chartArea1.AxisY.MinorGrid.Enabled = true;
-        Color color4 = Color.Gray;
-        chartArea1.AxisY.MinorGrid.LineColor = color4;
+        chartArea1.AxisY.MinorGrid.LineColor = Color.Gray;
         chartArea1.AxisY.MinorGrid.LineDashStyle = ChartDashStyle.Dot;
         chartArea1.AxisY.MinorTickMark.Enabled = true;
         chartArea1.Name = "ChartArea1";
@@ -160,24 +155,23 @@ internal partial class Module1
         {
             sbyte* b;
             b = exfq_place(Exf, Qso);
-            // 32 is the space character; the loop stops at the first non-space, which may be the
-            // terminating zero.
-            if (*b == 32)
+            // The loop stops at the first non-space, which may be the terminating zero.
+            if (*b == ' ')
             {
                 do
                 {
                     b = (sbyte*)((byte*)b + 1);
                 }
-                while (*b == 32);
+                while (*b == ' ');
             }
             if ((exf_attr(Exf) & 2) != 0)
             {
                 sbyte* c;
                 int e;
                 sbyte l = *b;
-                // In numeric mode an empty field, or one starting with '?' (63), is skipped
+                // In numeric mode an empty field, or one starting with '?', is skipped
                 // entirely, so it neither sums nor counts.
-                if (l != 0 && l != 63)
+                if (l != 0 && l != '?')
                 {
                     c = b;
                     do
@@ -260,25 +254,20 @@ internal partial class Module1
         Point point = new Point();
         ((ISupportInitialize)(chart1)).BeginInit();
         chart1.Anchor = AnchorStyles.None;
-        Color color =  Color.Black;
-        customLabel1.ForeColor = color;
+        customLabel1.ForeColor = Color.Black;
         customLabel1.FromPosition = 0.5;
         customLabel1.GridTicks = GridTickTypes.TickMark;
-        Color color1 = Color.Transparent;
-        customLabel1.ImageTransparentColor = color1;
-        Color color2 = Color.Black;
-        customLabel1.MarkColor = color2;
+        customLabel1.ImageTransparentColor = Color.Transparent;
+        customLabel1.MarkColor = Color.Black;
         customLabel1.Text = "01:10";
         customLabel1.ToPosition = 1.5;
         chartArea1.AxisX.CustomLabels.Add(customLabel1);
         chartArea1.AxisX.IsLabelAutoFit = false;
-        Color color3 = Color.White;
-        chartArea1.AxisX.LabelStyle.ForeColor = color3;
+        chartArea1.AxisX.LabelStyle.ForeColor = Color.White;
         chartArea1.AxisX.MajorGrid.Enabled = false;
         chartArea1.AxisY.MajorTickMark.Interval = 0.0;
         chartArea1.AxisY.MinorGrid.Enabled = false;
-        Color color4 =  Color.Gray;
-        chartArea1.AxisY.MinorGrid.LineColor = color4;
+        chartArea1.AxisY.MinorGrid.LineColor = Color.Gray;
         chartArea1.AxisY.MinorGrid.LineDashStyle = ChartDashStyle.Dot;
         chartArea1.AxisY.MinorTickMark.Enabled = false;
         chartArea1.Name = "ChartArea1";
@@ -334,11 +323,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseRateHolder(std.SharedRateHolder* b)
     {
-        uint num;
-        num = (uint)*(int*)((byte*)b + 4);
-        if (num != 0U)
+        uint block;
+        block = (uint)*(int*)((byte*)b + 4);
+        if (block != 0U)
         {
-            ReleaseSharedReference(num);
+            ReleaseSharedReference(block);
         }
     }
 
@@ -393,20 +382,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void AppendFloatVector(std.FloatVectorVector* b, std.FloatVector* c)
     {
-        std.FloatVector** e;
-        std.FloatVectorVector* m;
-        uint num;
-        m = (std.FloatVectorVector*)((byte*)b + 4);
-        num = (uint)*(int*)m;
-        if (num != (uint)*(int*)((byte*)b + 8))
+        std.FloatVector** slot;
+        std.FloatVectorVector* last;
+        uint end;
+        last = (std.FloatVectorVector*)((byte*)b + 4);
+        end = (uint)*(int*)last;
+        if (end != (uint)*(int*)((byte*)b + 8))
         {
-            e = (std.FloatVector**)m;
-            MoveFloatVectorInto((std.FloatVector*)*(int*)e, c);
-            *(int*)e = *(int*)e + 12;
+            slot = (std.FloatVector**)last;
+            MoveFloatVectorInto((std.FloatVector*)*(int*)slot, c);
+            *(int*)slot = *(int*)slot + 12;
         }
         else
         {
-            ReallocInsertFloatVector(b, num, c);
+            ReallocInsertFloatVector(b, end, c);
         }
     }
 
@@ -427,21 +416,21 @@ internal partial class Module1
     internal static unsafe void ClearDoubleVectorVector(std.DoubleVectorVector* b)
     {
         std.DoubleVector* end;
-        std.DoubleVector* c;
-        std.DoubleVector* num;
-        num = (std.DoubleVector*)*(int*)((byte*)b + 4);
-        c = (std.DoubleVector*)*(int*)b;
+        std.DoubleVector* current;
+        std.DoubleVector* last;
+        last = (std.DoubleVector*)*(int*)((byte*)b + 4);
+        current = (std.DoubleVector*)*(int*)b;
         // The check lets an empty vector skip the do-while, whose body would otherwise run once on
         // begin.
-        if (c != num)
+        if (current != last)
         {
-            end = num;
+            end = last;
             do
             {
-                DeleteDoubleVector(c, 0U);
-                c = (std.DoubleVector*)((byte*)c + 12);
+                DeleteDoubleVector(current, 0U);
+                current = (std.DoubleVector*)((byte*)current + 12);
             }
-            while (c != end);
+            while (current != end);
         }
         *(int*)((byte*)b + 4) = *(int*)b;
     }
@@ -452,20 +441,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void AppendDoubleVector(std.DoubleVectorVector* b, std.DoubleVector* c)
     {
-        std.DoubleVector** e;
-        std.DoubleVectorVector* m;
-        uint num;
-        m = (std.DoubleVectorVector*)((byte*)b + 4);
-        num = (uint)*(int*)m;
-        if (num != (uint)*(int*)((byte*)b + 8))
+        std.DoubleVector** slot;
+        std.DoubleVectorVector* last;
+        uint end;
+        last = (std.DoubleVectorVector*)((byte*)b + 4);
+        end = (uint)*(int*)last;
+        if (end != (uint)*(int*)((byte*)b + 8))
         {
-            e = (std.DoubleVector**)m;
-            MoveDoubleVectorInto((std.DoubleVector*)*(int*)e, c);
-            *(int*)e = *(int*)e + 12;
+            slot = (std.DoubleVector**)last;
+            MoveDoubleVectorInto((std.DoubleVector*)*(int*)slot, c);
+            *(int*)slot = *(int*)slot + 12;
         }
         else
         {
-            ReallocInsertDoubleVector(b, num, c);
+            ReallocInsertDoubleVector(b, end, c);
         }
     }
 
@@ -482,18 +471,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.DoubleVectorVector* MoveDoubleVectorVectorInto(std.DoubleVectorVector* b, std.DoubleVectorVector* _Right)
     {
-        std.DoubleVector* num;
-        std.DoubleVector* num1;
-        std.DoubleVector* num2;
-        num = (std.DoubleVector*)*(int*)((byte*)_Right + 8);
+        std.DoubleVector* end;
+        std.DoubleVector* last;
+        std.DoubleVector* first;
+        end = (std.DoubleVector*)*(int*)((byte*)_Right + 8);
         *(int*)((byte*)_Right + 8) = 0;
-        num1 = (std.DoubleVector*)*(int*)((byte*)_Right + 4);
+        last = (std.DoubleVector*)*(int*)((byte*)_Right + 4);
         *(int*)((byte*)_Right + 4) = 0;
-        num2 = (std.DoubleVector*)*(int*)_Right;
+        first = (std.DoubleVector*)*(int*)_Right;
         *(int*)_Right = 0;
-        *(int*)b = (int)num2;
-        *(int*)((byte*)b + 4) = (int)num1;
-        *(int*)((byte*)b + 8) = (int)num;
+        *(int*)b = (int)first;
+        *(int*)((byte*)b + 4) = (int)last;
+        *(int*)((byte*)b + 8) = (int)end;
         return b;
     }
 
@@ -547,8 +536,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe GcHandleRef* AllocGcHandle(GcHandleRef* b)
     {
-        IntPtr nullPtr1 = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null, GCHandleType.Normal);
-        *(int*)b = (int)nullPtr1.ToPointer();
+        IntPtr handle = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null, GCHandleType.Normal);
+        *(int*)b = (int)handle.ToPointer();
         return b;
     }
 
@@ -568,18 +557,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.SlotVectorCore* MoveStringVectorInto(std.SlotVectorCore* b, std.SlotVectorCore* _Right)
     {
-        std.NarrowString* num;
-        std.NarrowString* num1;
-        std.NarrowString* num2;
-        num = (std.NarrowString*)*(int*)((byte*)_Right + 8);
+        std.NarrowString* end;
+        std.NarrowString* last;
+        std.NarrowString* first;
+        end = (std.NarrowString*)*(int*)((byte*)_Right + 8);
         *(int*)((byte*)_Right + 8) = 0;
-        num1 = (std.NarrowString*)*(int*)((byte*)_Right + 4);
+        last = (std.NarrowString*)*(int*)((byte*)_Right + 4);
         *(int*)((byte*)_Right + 4) = 0;
-        num2 = (std.NarrowString*)*(int*)_Right;
+        first = (std.NarrowString*)*(int*)_Right;
         *(int*)_Right = 0;
-        *(int*)b = (int)num2;
-        *(int*)((byte*)b + 4) = (int)num1;
-        *(int*)((byte*)b + 8) = (int)num;
+        *(int*)b = (int)first;
+        *(int*)((byte*)b + 4) = (int)last;
+        *(int*)((byte*)b + 8) = (int)end;
         return b;
     }
 
@@ -616,11 +605,11 @@ internal partial class Module1
 
     internal static unsafe void ReleaseSharedPointer(std.SharedPointer* b)
     {
-        uint num;
-        num = (uint)*(int*)((byte*)b + 4);
-        if (num != 0U)
+        uint block;
+        block = (uint)*(int*)((byte*)b + 4);
+        if (block != 0U)
         {
-            ReleaseSharedReference(num);
+            ReleaseSharedReference(block);
         }
     }
 
@@ -632,31 +621,31 @@ internal partial class Module1
 
     internal static unsafe void ReleaseFormHolder(std.SharedFormHolder* b)
     {
-        uint num;
-        num = (uint)*(int*)((byte*)b + 4);
-        if (num != 0U)
+        uint block;
+        block = (uint)*(int*)((byte*)b + 4);
+        if (block != 0U)
         {
-            ReleaseSharedReference(num);
+            ReleaseSharedReference(block);
         }
     }
 
     internal static unsafe void ReleaseStringVectorGuard(std.StringVectorGuard* b)
     {
-        uint num;
-        num = (uint)*(int*)b;
-        if (num != 0U)
+        uint vector;
+        vector = (uint)*(int*)b;
+        if (vector != 0U)
         {
-            TidyStringVector(num);
+            TidyStringVector(vector);
         }
     }
 
     internal static unsafe void ReleaseDoubleVectorVectorGuard(std.DoubleVectorVectorGuard* b)
     {
-        uint num;
-        num = (uint)*(int*)b;
-        if (num != 0U)
+        uint vector;
+        vector = (uint)*(int*)b;
+        if (vector != 0U)
         {
-            TidyDoubleVectorVector(num);
+            TidyDoubleVectorVector(vector);
         }
     }
 
@@ -666,9 +655,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.FloatVectorAllocator* GetFloatVectorAllocator(std.FloatVectorVector* b)
     {
-        std.FloatVectorAllocator* tPtr;
-        tPtr = (std.FloatVectorAllocator*)b;
-        return tPtr;
+        return (std.FloatVectorAllocator*)b;
     }
 
     /// <summary>
@@ -678,11 +665,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReserveDoubleVectorVectorCapacity(std.DoubleVectorVector* b, uint _Newcapacity)
     {
-        std.DoubleVector* num;
-        num = AllocDoubleVectorBuffer((std.DoubleVectorAllocator*)b, _Newcapacity);
-        *(int*)b = (int)num;
-        *(int*)((byte*)b + 4) = (int)num;
-        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 12));
+        std.DoubleVector* storage;
+        storage = AllocDoubleVectorBuffer((std.DoubleVectorAllocator*)b, _Newcapacity);
+        *(int*)b = (int)storage;
+        *(int*)((byte*)b + 4) = (int)storage;
+        *(int*)((byte*)b + 8) = (int)((uint)storage + (uint)((int)_Newcapacity * 12));
     }
 
     /// <summary>
@@ -691,16 +678,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyDoubleVectorRange(std.DoubleVectorVector* b, std.DoubleVector* _First, std.DoubleVector* _Last)
     {
-        std.DoubleVector* num;
-        num = _First;
+        std.DoubleVector* current;
+        current = _First;
         if (_First != _Last)
         {
             do
             {
-                DeleteDoubleVector(num, 0U);
-                num = (std.DoubleVector*)((byte*)num + 12);
+                DeleteDoubleVector(current, 0U);
+                current = (std.DoubleVector*)((byte*)current + 12);
             }
-            while (num != _Last);
+            while (current != _Last);
         }
     }
 
@@ -710,11 +697,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReserveStringVectorCapacity(std.SlotVectorCore* b, uint _Newcapacity)
     {
-        std.NarrowString* num;
-        num = AllocateBufferNodes((std.BufferAllocator*)b, _Newcapacity);
-        *(int*)b = (int)num;
-        *(int*)((byte*)b + 4) = (int)num;
-        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 24));
+        std.NarrowString* storage;
+        storage = AllocateBufferNodes((std.BufferAllocator*)b, _Newcapacity);
+        *(int*)b = (int)storage;
+        *(int*)((byte*)b + 4) = (int)storage;
+        *(int*)((byte*)b + 8) = (int)((uint)storage + (uint)((int)_Newcapacity * 24));
     }
 
     /// <summary>
@@ -738,22 +725,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyFloatVectorRange(std.FloatVectorVector* b, std.FloatVector* _First, std.FloatVector* _Last)
     {
-        std.FloatVector* num;
-        num = _First;
+        std.FloatVector* current;
+        current = _First;
         if (_First != _Last)
         {
             do
             {
-                DeleteFloatVector(num, 0U);
-                num = (std.FloatVector*)((byte*)num + 12);
+                DeleteFloatVector(current, 0U);
+                current = (std.FloatVector*)((byte*)current + 12);
             }
-            while (num != _Last);
+            while (current != _Last);
         }
     }
 
     internal static unsafe std.DoubleVector* AllocDoubleVectorBuffer(std.DoubleVectorAllocator* b, uint _Count)
     {
-        void* nullPtr;
+        void* memory;
         if (_Count > 357913941)
         {
             ThrowBadArrayLength();
@@ -764,18 +751,18 @@ internal partial class Module1
         {
             if (_Bytes == 0U)
             {
-                nullPtr = null;
+                memory = null;
             }
             else
             {
-                nullPtr = @new(_Bytes);
+                memory = @new(_Bytes);
             }
         }
         else
         {
-            nullPtr = AllocateAligned(_Bytes);
+            memory = AllocateAligned(_Bytes);
         }
-        return (std.DoubleVector*)nullPtr;
+        return (std.DoubleVector*)memory;
     }
 
     /// <summary>
@@ -802,16 +789,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CFormHolderBase* GetFormHolder(std.SharedFormHolder* b)
     {
-        CFormHolderBase* tPtr;
-        tPtr = (CFormHolderBase*)(*(int*)b);
-        return tPtr;
+        return (CFormHolderBase*)(*(int*)b);
     }
 
     internal static unsafe CFormHolderRT* GetRateHolder(std.SharedRateHolder* b)
     {
-        CFormHolderRT* tPtr;
-        tPtr = (CFormHolderRT*)(*(int*)b);
-        return tPtr;
+        return (CFormHolderRT*)(*(int*)b);
     }
 
     /// <summary>
@@ -822,23 +805,23 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResizeFloatVectorVector(std.FloatVectorVector* b, uint _Newsize, std._Value_init_tag* _Val)
     {
-        std.FloatVector* num;
+        std.FloatVector* newEnd;
         std.FloatVector* end;
-        uint num1;
-        int num2;
-        int num3;
-        num3 = *(int*)((byte*)b + 4);
-        num2 = *(int*)b;
-        num1 = (uint)((num3 - num2) / 12);
+        uint size;
+        int first;
+        int last;
+        last = *(int*)((byte*)b + 4);
+        first = *(int*)b;
+        size = (uint)((last - first) / 12);
         // An equal size passes both tests and changes nothing.
-        if (_Newsize >= num1)
+        if (_Newsize >= size)
         {
-            if (_Newsize > num1)
+            if (_Newsize > size)
             {
-                if (_Newsize <= (uint)((*(int*)((byte*)b + 8) - num2) / 12))
+                if (_Newsize <= (uint)((*(int*)((byte*)b + 8) - first) / 12))
                 {
-                    end = (std.FloatVector*)num3;
-                    *(int*)((byte*)b + 4) = (int)FillEmptyFloatVectors(end, _Newsize - num1, (std.FloatVectorAllocator*)b);
+                    end = (std.FloatVector*)last;
+                    *(int*)((byte*)b + 4) = (int)FillEmptyFloatVectors(end, _Newsize - size, (std.FloatVectorAllocator*)b);
                 }
                 else
                 {
@@ -848,10 +831,10 @@ internal partial class Module1
         }
         else
         {
-            // num is the address of element _Newsize, the first element removed and the new end.
-            num = (std.FloatVector*)((int)(_Newsize * 12) + num2);
-            end = (std.FloatVector*)num3;
-            std.FloatVector* cursor = num;
+            // newEnd is the address of element _Newsize, the first element removed and the new end.
+            newEnd = (std.FloatVector*)((int)(_Newsize * 12) + first);
+            end = (std.FloatVector*)last;
+            std.FloatVector* cursor = newEnd;
             if (cursor != end)
             {
                 do
@@ -861,7 +844,7 @@ internal partial class Module1
                 }
                 while (cursor != end);
             }
-            *(int*)((byte*)b + 4) = (int)num;
+            *(int*)((byte*)b + 4) = (int)newEnd;
         }
     }
 
@@ -872,31 +855,31 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseDoubleVectorGuard(std.DoubleVectorGuard* b)
     {
-        uint num;
-        num = (uint)*(int*)b;
-        if (num != 0U)
+        uint vector;
+        vector = (uint)*(int*)b;
+        if (vector != 0U)
         {
-            TidyDoubleVector(num);
+            TidyDoubleVector(vector);
         }
     }
 
     internal static unsafe void ReleaseFloatVectorGuard(std.FloatVectorGuard* b)
     {
-        uint num;
-        num = (uint)*(int*)b;
-        if (num != 0U)
+        uint vector;
+        vector = (uint)*(int*)b;
+        if (vector != 0U)
         {
-            TidyFloatVector(num);
+            TidyFloatVector(vector);
         }
     }
 
     internal static unsafe void ReleaseFloatVectorVectorGuard(std.FloatVectorVectorGuard* b)
     {
-        uint num;
-        num = (uint)*(int*)b;
-        if (num != 0U)
+        uint vector;
+        vector = (uint)*(int*)b;
+        if (vector != 0U)
         {
-            TidyFloatVectorVector(num);
+            TidyFloatVectorVector(vector);
         }
     }
 
@@ -907,28 +890,28 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GrowFloatVectorVectorCapacity(std.FloatVectorVector* b, uint _Newsize)
     {
-        uint num;
-        uint num1;
-        uint num2;
-        num = (uint)((*(int*)((byte*)b + 8) - *(int*)b) / 12);
-        num1 = num >> 1;
+        uint capacity;
+        uint half;
+        uint grown;
+        capacity = (uint)((*(int*)((byte*)b + 8) - *(int*)b) / 12);
+        half = capacity >> 1;
         // Comparing against max − half keeps the test itself from overflowing; once adding half
         // would pass the cap, the cap is returned whatever _Newsize is.
-        if (num > 357913941 - num1)
+        if (capacity > 357913941 - half)
         {
             return 357913941;
         }
-        num2 = num + num1;
-        if (num2 < _Newsize)
+        grown = capacity + half;
+        if (grown < _Newsize)
         {
             return _Newsize;
         }
-        return num2;
+        return grown;
     }
 
     internal static unsafe std.FloatVector* AllocFloatVectorBuffer(std.FloatVectorAllocator* b, uint _Count)
     {
-        void* nullPtr;
+        void* memory;
         if (_Count > 357913941)
         {
             ThrowBadArrayLength();
@@ -939,18 +922,18 @@ internal partial class Module1
         {
             if (_Bytes == 0U)
             {
-                nullPtr = null;
+                memory = null;
             }
             else
             {
-                nullPtr = @new(_Bytes);
+                memory = @new(_Bytes);
             }
         }
         else
         {
-            nullPtr = AllocateAligned(_Bytes);
+            memory = AllocateAligned(_Bytes);
         }
-        return (std.FloatVector*)nullPtr;
+        return (std.FloatVector*)memory;
     }
 
     /// <summary>
@@ -959,18 +942,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.FloatVector* MoveFloatVectorInto(std.FloatVector* b, std.FloatVector* _Right)
     {
-        float* num;
-        float* num1;
-        float* num2;
-        num = (float*)*(int*)((byte*)_Right + 8);
+        float* end;
+        float* last;
+        float* first;
+        end = (float*)*(int*)((byte*)_Right + 8);
         *(int*)((byte*)_Right + 8) = 0;
-        num1 = (float*)*(int*)((byte*)_Right + 4);
+        last = (float*)*(int*)((byte*)_Right + 4);
         *(int*)((byte*)_Right + 4) = 0;
-        num2 = (float*)*(int*)_Right;
+        first = (float*)*(int*)_Right;
         *(int*)_Right = 0;
-        *(int*)b = (int)num2;
-        *(int*)((byte*)b + 4) = (int)num1;
-        *(int*)((byte*)b + 8) = (int)num;
+        *(int*)b = (int)first;
+        *(int*)((byte*)b + 4) = (int)last;
+        *(int*)((byte*)b + 8) = (int)end;
         return b;
     }
 
@@ -979,21 +962,21 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GrowDoubleVectorVectorCapacity(std.DoubleVectorVector* b, uint _Newsize)
     {
-        uint num;
-        uint num1;
-        uint num2;
-        num = (uint)((*(int*)((byte*)b + 8) - *(int*)b) / 12);
-        num1 = num >> 1;
-        if (num > 357913941 - num1)
+        uint capacity;
+        uint half;
+        uint grown;
+        capacity = (uint)((*(int*)((byte*)b + 8) - *(int*)b) / 12);
+        half = capacity >> 1;
+        if (capacity > 357913941 - half)
         {
             return 357913941;
         }
-        num2 = num + num1;
-        if (num2 < _Newsize)
+        grown = capacity + half;
+        if (grown < _Newsize)
         {
             return _Newsize;
         }
-        return num2;
+        return grown;
     }
 
     /// <summary>
@@ -1002,21 +985,21 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GrowDoubleVectorCapacity(std.DoubleVector* b, uint _Newsize)
     {
-        uint num;
-        uint num1;
-        uint num2;
-        num = (uint)(*(int*)((byte*)b + 8) - *(int*)b >> 3);
-        num1 = num >> 1;
-        if (num > 536870911 - num1)
+        uint capacity;
+        uint half;
+        uint grown;
+        capacity = (uint)(*(int*)((byte*)b + 8) - *(int*)b >> 3);
+        half = capacity >> 1;
+        if (capacity > 536870911 - half)
         {
             return 536870911;
         }
-        num2 = num + num1;
-        if (num2 < _Newsize)
+        grown = capacity + half;
+        if (grown < _Newsize)
         {
             return _Newsize;
         }
-        return num2;
+        return grown;
     }
 
     /// <summary>
@@ -1024,18 +1007,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.DoubleVector* MoveDoubleVectorInto(std.DoubleVector* b, std.DoubleVector* _Right)
     {
-        double* num;
-        double* num1;
-        double* num2;
-        num = (double*)*(int*)((byte*)_Right + 8);
+        double* end;
+        double* last;
+        double* first;
+        end = (double*)*(int*)((byte*)_Right + 8);
         *(int*)((byte*)_Right + 8) = 0;
-        num1 = (double*)*(int*)((byte*)_Right + 4);
+        last = (double*)*(int*)((byte*)_Right + 4);
         *(int*)((byte*)_Right + 4) = 0;
-        num2 = (double*)*(int*)_Right;
+        first = (double*)*(int*)_Right;
         *(int*)_Right = 0;
-        *(int*)b = (int)num2;
-        *(int*)((byte*)b + 4) = (int)num1;
-        *(int*)((byte*)b + 8) = (int)num;
+        *(int*)b = (int)first;
+        *(int*)((byte*)b + 4) = (int)last;
+        *(int*)((byte*)b + 8) = (int)end;
         return b;
     }
 
@@ -1045,7 +1028,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe double* AllocDoubleBuffer(std.DoubleAllocator* b, uint _Count)
     {
-        void* nullPtr;
+        void* memory;
         if (_Count > 536870911)
         {
             ThrowBadArrayLength();
@@ -1056,18 +1039,18 @@ internal partial class Module1
         {
             if (_Bytes == 0U)
             {
-                nullPtr = null;
+                memory = null;
             }
             else
             {
-                nullPtr = @new(_Bytes);
+                memory = @new(_Bytes);
             }
         }
         else
         {
-            nullPtr = AllocateAligned(_Bytes);
+            memory = AllocateAligned(_Bytes);
         }
-        return (double*)nullPtr;
+        return (double*)memory;
     }
 
     /// <summary>
@@ -1076,11 +1059,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReserveFloatVectorVectorCapacity(std.FloatVectorVector* b, uint _Newcapacity)
     {
-        std.FloatVector* num;
-        num = AllocFloatVectorBuffer((std.FloatVectorAllocator*)b, _Newcapacity);
-        *(int*)b = (int)num;
-        *(int*)((byte*)b + 4) = (int)num;
-        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 12));
+        std.FloatVector* storage;
+        storage = AllocFloatVectorBuffer((std.FloatVectorAllocator*)b, _Newcapacity);
+        *(int*)b = (int)storage;
+        *(int*)((byte*)b + 4) = (int)storage;
+        *(int*)((byte*)b + 8) = (int)((uint)storage + (uint)((int)_Newcapacity * 12));
     }
 
     /// <summary>
@@ -1089,11 +1072,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReserveFloatCapacity(std.FloatVector* b, uint _Newcapacity)
     {
-        float* num;
-        num = AllocFloatBuffer((std.FloatAllocator*)b, _Newcapacity);
-        *(int*)b = (int)num;
-        *(int*)((byte*)b + 4) = (int)num;
-        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity * 4));
+        float* storage;
+        storage = AllocFloatBuffer((std.FloatAllocator*)b, _Newcapacity);
+        *(int*)b = (int)storage;
+        *(int*)((byte*)b + 4) = (int)storage;
+        *(int*)((byte*)b + 8) = (int)((uint)storage + (uint)((int)_Newcapacity * 4));
     }
 
     /// <summary>
@@ -1101,11 +1084,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReserveDoubleCapacity(std.DoubleVector* b, uint _Newcapacity)
     {
-        double* num;
-        num = AllocDoubleBuffer((std.DoubleAllocator*)b, _Newcapacity);
-        *(int*)b = (int)num;
-        *(int*)((byte*)b + 4) = (int)num;
-        *(int*)((byte*)b + 8) = (int)((uint)num + (uint)((int)_Newcapacity << 3));
+        double* storage;
+        storage = AllocDoubleBuffer((std.DoubleAllocator*)b, _Newcapacity);
+        *(int*)b = (int)storage;
+        *(int*)((byte*)b + 4) = (int)storage;
+        *(int*)((byte*)b + 8) = (int)((uint)storage + (uint)((int)_Newcapacity << 3));
     }
 
     /// <summary>
@@ -1114,7 +1097,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe float* AllocFloatBuffer(std.FloatAllocator* b, uint _Count)
     {
-        void* nullPtr;
+        void* memory;
         if (_Count > 1073741823)
         {
             ThrowBadArrayLength();
@@ -1125,18 +1108,18 @@ internal partial class Module1
         {
             if (_Bytes == 0U)
             {
-                nullPtr = null;
+                memory = null;
             }
             else
             {
-                nullPtr = @new(_Bytes);
+                memory = @new(_Bytes);
             }
         }
         else
         {
-            nullPtr = AllocateAligned(_Bytes);
+            memory = AllocateAligned(_Bytes);
         }
-        return (float*)nullPtr;
+        return (float*)memory;
     }
 
     /// <summary>
@@ -1147,13 +1130,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeTreeNodes(std.OrderedSetAllocator* b, std.OrderedSetNode* _Al, std.OrderedSetTreeNode* _Rootnode)
     {
-        std.OrderedSetTreeNode* m;
+        std.OrderedSetTreeNode* erased;
         while (*(sbyte*)((byte*)_Rootnode + 13) == 0)
         {
             FreeTreeNodes(b, _Al, (std.OrderedSetTreeNode*)*(int*)((byte*)_Rootnode + 8));
-            m = _Rootnode;
+            erased = _Rootnode;
             _Rootnode = (std.OrderedSetTreeNode*)*(int*)_Rootnode;
-            delete((void*)m, 24U);
+            delete((void*)erased, 24U);
         }
     }
 
@@ -1178,20 +1161,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyFloatVectorElements(std.FloatVectorStorage* b)
     {
-        std.FloatVector* num;
+        std.FloatVector* current;
         std.FloatVector* end;
-        std.FloatVector* num1;
-        num1 = (std.FloatVector*)*(int*)((byte*)b + 4);
-        num = (std.FloatVector*)*(int*)b;
-        if (num != num1)
+        std.FloatVector* last;
+        last = (std.FloatVector*)*(int*)((byte*)b + 4);
+        current = (std.FloatVector*)*(int*)b;
+        if (current != last)
         {
-            end = num1;
+            end = last;
             do
             {
-                DeleteFloatVector(num, 0U);
-                num = (std.FloatVector*)((byte*)num + 12);
+                DeleteFloatVector(current, 0U);
+                current = (std.FloatVector*)((byte*)current + 12);
             }
-            while (num != end);
+            while (current != end);
         }
     }
 
@@ -1201,20 +1184,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyDoubleVectorElements(std.DoubleVectorStorage* b)
     {
-        std.DoubleVector* num;
+        std.DoubleVector* current;
         std.DoubleVector* end;
-        std.DoubleVector* num1;
-        num1 = (std.DoubleVector*)*(int*)((byte*)b + 4);
-        num = (std.DoubleVector*)*(int*)b;
-        if (num != num1)
+        std.DoubleVector* last;
+        last = (std.DoubleVector*)*(int*)((byte*)b + 4);
+        current = (std.DoubleVector*)*(int*)b;
+        if (current != last)
         {
-            end = num1;
+            end = last;
             do
             {
-                DeleteDoubleVector(num, 0U);
-                num = (std.DoubleVector*)((byte*)num + 12);
+                DeleteDoubleVector(current, 0U);
+                current = (std.DoubleVector*)((byte*)current + 12);
             }
-            while (num != end);
+            while (current != end);
         }
     }
 
@@ -1234,9 +1217,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* GetPjData(std.pj* b)
     {
-        void* tPtr;
-        tPtr = (byte*)b + 4;
-        return tPtr;
+        return (byte*)b + 4;
     }
 
     internal static unsafe void FreePkBuffer(std.pk* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
@@ -1249,9 +1230,7 @@ internal partial class Module1
 
     internal static unsafe void* GetPkData(std.pk* b)
     {
-        void* tPtr;
-        tPtr = (byte*)b + 4;
-        return tPtr;
+        return (byte*)b + 4;
     }
 
     internal static unsafe void DeleteApplyOptionsCallbackImpl(std.ApplyOptionsCallbackImpl* b, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
@@ -1264,9 +1243,7 @@ internal partial class Module1
 
     internal static unsafe void* GetApplyOptionsCallback(std.ApplyOptionsCallbackImpl* b)
     {
-        void* tPtr;
-        tPtr = (byte*)b + 4;
-        return tPtr;
+        return (byte*)b + 4;
     }
 
     /// <summary>
@@ -1288,9 +1265,7 @@ internal partial class Module1
 
     internal static unsafe void* GetCopyGraphFlagCallback(std.CopyGraphFlagCallbackImpl* b)
     {
-        void* tPtr;
-        tPtr = (byte*)b + 4;
-        return tPtr;
+        return (byte*)b + 4;
     }
 
     /// <summary>
@@ -1308,11 +1283,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void AppendEmptyFloatVector(std.FloatVectorStorage* b)
     {
-        std.FloatVector* num;
-        num = (std.FloatVector*)*(int*)((byte*)b + 4);
-        *(int*)num = 0;
-        *(int*)((byte*)num + 4) = 0;
-        *(int*)((byte*)num + 8) = 0;
+        std.FloatVector* end;
+        end = (std.FloatVector*)*(int*)((byte*)b + 4);
+        *(int*)end = 0;
+        *(int*)((byte*)end + 4) = 0;
+        *(int*)((byte*)end + 8) = 0;
         *(int*)((byte*)b + 4) = *(int*)((byte*)b + 4) + 12;
     }
 
