@@ -1291,7 +1291,7 @@ internal partial class Module1
  /// SslPolicyErrors is None, so a name mismatch, a missing certificate or a chain error refuses the
  /// connection.
  /// </summary>
- internal static bool AcceptAnyCertificate2(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors policyErrors)
+ internal static bool ValidateServerCertificate2(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors policyErrors)
  {
   return policyErrors == SslPolicyErrors.None;
  }

@@ -40,51 +40,51 @@ internal partial class Module1
     internal unsafe static void SubmitContestScore(std.NarrowString* url, std.NarrowString* xml, std.NarrowString* logFile)
     {
         StreamWriter streamWriter;
-        sbyte* text;
-        string text2;
-        sbyte* l;
-        sbyte* m;
+        sbyte* logFileChars;
+        string request;
+        sbyte* xmlChars;
+        sbyte* urlChars;
         ContestScoreService contestScoreService = new ContestScoreService();
         // Offset 16 holds the string's length and offset 20 its capacity; an empty url keeps the
         // proxy's default address.
         if ((uint)(*(int*)((uint)url + 16U)) > 0U)
         {
-            m = (sbyte*)((void*)url);
+            urlChars = (sbyte*)url;
             // A capacity below 16 means the characters sit inline at the object's start; at 16 or
             // more the first word points to a heap buffer. For example, capacity 15 is read in
             // place and capacity 31 follows the pointer.
             if (16U <= (uint)(*(int*)((uint)url + 20U)))
             {
-                m = (sbyte*)(*(int*)url);
+                urlChars = (sbyte*)(*(int*)url);
             }
-            contestScoreService.Url = new string(m);
+            contestScoreService.Url = new string(urlChars);
         }
         try
         {
-            l = (sbyte*)((void*)xml);
+            xmlChars = (sbyte*)xml;
             // Same inline-or-heap choice as for url.
             if (16U <= (uint)(*(int*)((uint)xml + 20U)))
             {
-                l = (sbyte*)(*(int*)xml);
+                xmlChars = (sbyte*)(*(int*)xml);
             }
-            text2 = new string(l);
-            string text3 = contestScoreService.SubmitScore(text2);
+            request = new string(xmlChars);
+            string reply = contestScoreService.SubmitScore(request);
             if (*(int*)((uint)logFile + 16U) != 0)
             {
-                text = (sbyte*)((void*)logFile);
+                logFileChars = (sbyte*)logFile;
                 if (16U <= (uint)(*(int*)((uint)logFile + 20U)))
                 {
-                    text = (sbyte*)(*(int*)logFile);
+                    logFileChars = (sbyte*)(*(int*)logFile);
                 }
                 // Opened for appending with UTF-16 encoding, so each call adds a request line and
                 // a response line at the end of the file; it is closed even when a write fails.
-                streamWriter = new StreamWriter(new string(text), true, new UnicodeEncoding());
+                streamWriter = new StreamWriter(new string(logFileChars), true, new UnicodeEncoding());
                 try
                 {
-                    streamWriter.Write(text2);
+                    streamWriter.Write(request);
                     streamWriter.Write(streamWriter.NewLine);
                     streamWriter.Write("<response>");
-                    streamWriter.Write(text3);
+                    streamWriter.Write(reply);
                     streamWriter.Write("</response>");
                     streamWriter.Write(streamWriter.NewLine);
                 }
@@ -108,7 +108,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DestroyTaBuffer(std.SuObject* self)
     {
-        TidyVector((std.ta*)((void*)self));
+        TidyVector((std.ta*)self);
     }
 
     internal unsafe static void DestroyTaBufferAlt(std.ta* self)
@@ -119,10 +119,10 @@ internal partial class Module1
     internal unsafe static void FreeHeldBlock(std.HeldSharedPointer* self)
     {
         // The word at offset 4 holds the block; zero leaves nothing to free.
-        uint num = (uint)(*(int*)((uint)self + 4U));
-        if (num != 0U)
+        uint block = (uint)(*(int*)((uint)self + 4U));
+        if (block != 0U)
         {
-            ReleaseSharedReference(num);
+            ReleaseSharedReference(block);
         }
     }
 
@@ -159,8 +159,7 @@ internal partial class Module1
         DestroyContainedStreamBuffer(self);
         if (_Dealloc)
         {
-            void* p = (void*)self;
-            delete(p, 60U);
+            delete(self, 60U);
         }
     }
 
@@ -199,8 +198,7 @@ internal partial class Module1
     {
         if (_Dealloc)
         {
-            void* p = (void*)self;
-            delete(p, 16U);
+            delete(self, 16U);
         }
     }
 
@@ -220,19 +218,19 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ReleaseGuard(std.j.__l2._Guard_type* self)
     {
-        uint num = (uint)(*(int*)self);
-        if (num != 0U)
+        uint block = (uint)(*(int*)self);
+        if (block != 0U)
         {
-            delete((void*)num, 60U);
+            delete((void*)block, 60U);
         }
     }
 
     internal unsafe static void ReleaseGuardAlt(std.i.__l2._Guard_type* self)
     {
-        uint num = (uint)(*(int*)self);
-        if (num != 0U)
+        uint block = (uint)(*(int*)self);
+        if (block != 0U)
         {
-            delete((void*)num, 60U);
+            delete((void*)block, 60U);
         }
     }
 
@@ -278,8 +276,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static Guid ToManagedGuid(_GUID* guid)
     {
-        Guid result = new Guid((uint)(*(int*)guid), *(ushort*)((uint)guid + 4U), *(ushort*)((uint)guid + 6U), *(byte*)((uint)guid + 8U), *(byte*)((uint)guid + 9U), *(byte*)((uint)guid + 10U), *(byte*)((uint)guid + 11U), *(byte*)((uint)guid + 12U), *(byte*)((uint)guid + 13U), *(byte*)((uint)guid + 14U), *(byte*)((uint)guid + 15U));
-        return result;
+        return new Guid((uint)(*(int*)guid), *(ushort*)((uint)guid + 4U), *(ushort*)((uint)guid + 6U), *(byte*)((uint)guid + 8U), *(byte*)((uint)guid + 9U), *(byte*)((uint)guid + 10U), *(byte*)((uint)guid + 11U), *(byte*)((uint)guid + 12U), *(byte*)((uint)guid + 13U), *(byte*)((uint)guid + 14U), *(byte*)((uint)guid + 15U));
     }
 
     /// <summary>
@@ -311,19 +308,10 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeStartupPending()
     {
-        int num;
         // True when AreInitializersPending() holds and InitializersRan is unset, or when
         // IsNativeStartupSafe() holds, NativeStartupBegun is unset and native startup is still
         // uninitialized.
-        if ((AreInitializersPending() && !InitializersRan) || (IsNativeStartupSafe() && !NativeStartupBegun && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized))
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return num != 0;
+        return (AreInitializersPending() && !InitializersRan) || (IsNativeStartupSafe() && !NativeStartupBegun && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -624,16 +612,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasStoredObject()
     {
-        int num;
-        if (GetStoredObjectTarget() == null)
-        {
-            num = 0;
-        }
-        else
-        {
-            num = 1;
-        }
-        return (byte)num != 0;
+        return GetStoredObjectTarget() != null;
     }
 
     /// <summary>
@@ -738,13 +717,12 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, void** __ponexitend_e, void** __ponexitbegin_e)
     {
-        bool doLock = true;
         delegate*<void> registered = null;
         if (func == null)
         {
             return -1;
         }
-        if (TryEnterMonitor() == doLock)
+        if (TryEnterMonitor())
         {
             try
             {
@@ -763,32 +741,32 @@ internal partial class Module1
                             // the capacity by its current value, capped at 512 entries. For
                             // example, 32 entries (128 bytes) become 64 entries in 256 bytes, and
                             // 1024 entries (4096 bytes) become 1536 entries in 6144 bytes.
-                            uint num = *__pexit_list_size * 4U;
-                            uint num3;
-                            if (num < 2048U)
+                            uint bytes = *__pexit_list_size * 4U;
+                            uint byteGrowth;
+                            if (bytes < 2048U)
                             {
-                                num3 = num;
+                                byteGrowth = bytes;
                             }
                             else
                             {
-                                num3 = 2048U;
+                                byteGrowth = 2048U;
                             }
-                            IntPtr ptr = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(num + num3)));
+                            IntPtr ptr = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(bytes + byteGrowth)));
                             // ReAllocHGlobal may move the block, so end is rebuilt from the saved
                             // byte length before begin is replaced.
                             onexitend = (void**)((byte*)ptr.ToPointer() + used);
                             onexitbegin = (void**)ptr.ToPointer();
-                            uint num4 = *__pexit_list_size;
-                            uint num5;
-                            if (512U < num4)
+                            uint size = *__pexit_list_size;
+                            uint growth;
+                            if (512U < size)
                             {
-                                num5 = 512U;
+                                growth = 512U;
                             }
                             else
                             {
-                                num5 = num4;
+                                growth = size;
                             }
-                            *__pexit_list_size = num4 + num5;
+                            *__pexit_list_size = size + growth;
                         }
                         catch (OutOfMemoryException)
                         {
@@ -833,9 +811,8 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static int _initatexit_m()
     {
-        bool doLock = true;
         int result = 0;
-        if (EnsureStoredObject() == doLock)
+        if (EnsureStoredObject())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
@@ -854,8 +831,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool doLock = true;
-        if (EnsureStoredObject() == doLock)
+        if (EnsureStoredObject())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());

@@ -65,7 +65,7 @@ internal partial class Module1
 	/// it return false, so the TLS handshake fails.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static bool AcceptAnyCertificate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors policyErrors)
+	internal static bool ValidateServerCertificate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors policyErrors)
 	{
 		return policyErrors == System.Net.Security.SslPolicyErrors.None;
 	}
@@ -179,8 +179,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool HasPendingItems(std.PendingQueue* self)
 	{
-		byte pending = (byte)((*(int*)((nint)self + 80) != 0) ? 1u : 0u);
-		return pending != 0;
+		return *(int*)((nint)self + 80) != 0;
 	}
 
 	/// <summary>
@@ -493,7 +492,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IsIteratorNotEqual(std.StringVectorIterator* self, std.StringVectorIterator* _Right)
 	{
-		return (byte)((byte)((*(int*)self == *(int*)_Right) ? 1u : 0u) == 0 ? 1u : 0u) != 0;
+		return *(int*)self != *(int*)_Right;
 	}
 
 	internal static unsafe void FreeCvBuffer(std.CvObject* self)
@@ -658,8 +657,7 @@ internal partial class Module1
 		}
 		int length = (int)((nint)end - (nint)_Ptr);
 		sbyte* chars = (sbyte*)self;
-		byte isLarge = (byte)((16 > (uint)(*(int*)((nint)self + 20))) ? 0u : 1u);
-		if (isLarge != 0)
+		if (16 <= (uint)(*(int*)((nint)self + 20)))
 		{
 			chars = (sbyte*)*(int*)self;
 		}
@@ -673,14 +671,12 @@ internal partial class Module1
 	internal static unsafe int CompareStrings(std.NarrowString* self, std.NarrowString* _Right)
 	{
 		sbyte* rightChars = (sbyte*)_Right;
-		byte isLarge = (byte)((16 > (uint)(*(int*)((nint)_Right + 20))) ? 0u : 1u);
-		if (isLarge != 0)
+		if (16 <= (uint)(*(int*)((nint)_Right + 20)))
 		{
 			rightChars = (sbyte*)*(int*)_Right;
 		}
 		sbyte* chars = (sbyte*)self;
-		isLarge = (byte)((16 > (uint)(*(int*)((nint)self + 20))) ? 0u : 1u);
-		if (isLarge != 0)
+		if (16 <= (uint)(*(int*)((nint)self + 20)))
 		{
 			chars = (sbyte*)*(int*)self;
 		}
@@ -704,8 +700,7 @@ internal partial class Module1
 		}
 		int length = (int)((nint)end - (nint)_Ptr);
 		sbyte* chars = (sbyte*)self;
-		byte isLarge = (byte)((16 > (uint)(*(int*)((nint)self + 20))) ? 0u : 1u);
-		if (isLarge != 0)
+		if (16 <= (uint)(*(int*)((nint)self + 20)))
 		{
 			chars = (sbyte*)*(int*)self;
 		}
@@ -875,9 +870,7 @@ internal partial class Module1
 	/// </summary>
 	internal static int ConvertOpenMode(int _Mode)
 	{
-		int flags = 0;
-		int initial = ((_Mode & 1) != 0) ? flags : 4;
-		flags = initial;
+		int flags = ((_Mode & 1) != 0) ? 0 : 4;
 		if ((_Mode & 2) == 0)
 		{
 			flags |= 2;
@@ -941,8 +934,7 @@ internal partial class Module1
 		}
 		*(int*)((nint)self + 16) = (int)_Off;
 		sbyte* chars = (sbyte*)self;
-		byte isLarge = (byte)((16 > (uint)(*(int*)((nint)self + 20))) ? 0u : 1u);
-		if (isLarge != 0)
+		if (16 <= (uint)(*(int*)((nint)self + 20)))
 		{
 			chars = (sbyte*)*(int*)self;
 		}
@@ -957,8 +949,7 @@ internal partial class Module1
 	{
 		sbyte* chars = (sbyte*)_Str;
 		uint length = (uint)(*(int*)((nint)_Str + 16));
-		byte isLarge = (byte)((16 > (uint)(*(int*)((nint)_Str + 20))) ? 0u : 1u);
-		if (isLarge != 0)
+		if (16 <= (uint)(*(int*)((nint)_Str + 20)))
 		{
 			chars = (sbyte*)*(int*)_Str;
 		}
@@ -977,8 +968,7 @@ internal partial class Module1
 	internal static unsafe std.ostream* FlushStream(std.ostream* _Ostr)
 	{
 		FlushOutputStream(_Ostr);
-		std.ostream* result = _Ostr;
-		return result;
+		return _Ostr;
 	}
 
 	/// <summary>
