@@ -238,10 +238,10 @@ internal partial class Module1
     /// Copies the first word directly and delegates the member at offset 4 to AssignString.
     /// </summary>
     [SpecialName]
-    internal unsafe static std.sw* CopyAssign(std.sw* target, std.sw* A_0)
+    internal unsafe static std.sw* CopyAssign(std.sw* target, std.sw* source)
     {
-        *(int*)target = *(int*)A_0;
-        AssignString((std.NarrowString*)((uint)target + 4U), (std.NarrowString*)((uint)A_0 + 4U));
+        *(int*)target = *(int*)source;
+        AssignString((std.NarrowString*)((uint)target + 4U), (std.NarrowString*)((uint)source + 4U));
         return target;
     }
 
@@ -416,7 +416,7 @@ internal partial class Module1
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [PrePrepareMethod]
-    internal static void OnModuleUnload(object A_0, EventArgs A_1)
+    internal static void OnModuleUnload(object sender, EventArgs e)
     {
         if (InitCounter != 0 && Interlocked.Exchange(ref UnloadFlag, 1) == 0)
         {
