@@ -9,7 +9,6 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using System.Threading;
 
 namespace WlSoundTypes
 {
@@ -49,12 +48,9 @@ namespace WlSoundTypes
             {
                 AudioControlSiteEvents_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                // Takes the instance lock shared by all six accessors.
+                lock (this)
                 {
-                    // Acquires the instance lock shared by all six accessors; the finally block
-                    // exits only if lockTaken was set.
-                    Monitor.Enter(this, ref lockTaken);
                     // True on the first subscription and again after the last unsubscription
                     // released the connection point.
                     if (m_ConnectionPoint == null)
@@ -73,13 +69,6 @@ namespace WlSoundTypes
                     // listed sink by its cookie.
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             // Looks for the first sink whose LoginComplete delegate equals value and unsubscribes
@@ -89,10 +78,8 @@ namespace WlSoundTypes
             {
                 int count, index;
                 AudioControlSiteEvents_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         // The count is captured before RemoveAt, so a count of 1 means the removed
@@ -132,13 +119,6 @@ namespace WlSoundTypes
                         }
                     }
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
         }
 
@@ -152,10 +132,8 @@ namespace WlSoundTypes
             {
                 AudioControlSiteEvents_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_ConnectionPoint == null)
                     {
                         Init();
@@ -167,23 +145,14 @@ namespace WlSoundTypes
                     sinkHelper.m_ConnectionEndedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             remove
             {
                 int count, index;
                 AudioControlSiteEvents_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         count = m_aEventSinkHelpers.Count;
@@ -214,13 +183,6 @@ namespace WlSoundTypes
                         }
                     }
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
         }
 
@@ -234,10 +196,8 @@ namespace WlSoundTypes
             {
                 AudioControlSiteEvents_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_ConnectionPoint == null)
                     {
                         Init();
@@ -249,23 +209,14 @@ namespace WlSoundTypes
                     sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             remove
             {
                 int count, index;
                 AudioControlSiteEvents_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         count = m_aEventSinkHelpers.Count;
@@ -294,13 +245,6 @@ namespace WlSoundTypes
                             }
                             while (index < count);
                         }
-                    }
-                }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
                     }
                 }
             }

@@ -1,16 +1,13 @@
 namespace WlSoundTypes
 {
     using System.Runtime.InteropServices;
-    using System.Threading;
 
     internal sealed partial class IWlsbNotify_EventProvider
     {
         private void Finalize()
         {
-            bool lockTaken = default;
-            try
+            lock (this)
             {
-                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint != null)
                 {
                     foreach (IWlsbNotify_SinkHelper sinkHelper in m_aEventSinkHelpers)
@@ -23,13 +20,6 @@ namespace WlSoundTypes
                     m_aEventSinkHelpers = null;
                 }
             }
-            finally
-            {
-                if (lockTaken)
-                {
-                    Monitor.Exit(this);
-                }
-            }
         }
     }
 
@@ -37,10 +27,8 @@ namespace WlSoundTypes
     {
         private void Finalize()
         {
-            bool lockTaken = default;
-            try
+            lock (this)
             {
-                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint != null)
                 {
                     foreach (IContinuousRecordingEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
@@ -53,13 +41,6 @@ namespace WlSoundTypes
                     m_aEventSinkHelpers = null;
                 }
             }
-            finally
-            {
-                if (lockTaken)
-                {
-                    Monitor.Exit(this);
-                }
-            }
         }
     }
 
@@ -67,10 +48,8 @@ namespace WlSoundTypes
     {
         private void Finalize()
         {
-            bool lockTaken = default;
-            try
+            lock (this)
             {
-                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint != null)
                 {
                     foreach (AudioControlSiteEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
@@ -81,13 +60,6 @@ namespace WlSoundTypes
                     Marshal.ReleaseComObject(m_ConnectionPoint);
                     m_ConnectionPoint = null;
                     m_aEventSinkHelpers = null;
-                }
-            }
-            finally
-            {
-                if (lockTaken)
-                {
-                    Monitor.Exit(this);
                 }
             }
         }

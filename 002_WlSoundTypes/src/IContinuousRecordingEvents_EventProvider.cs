@@ -9,7 +9,6 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using System.Threading;
 
 namespace WlSoundTypes
 {
@@ -49,12 +48,8 @@ namespace WlSoundTypes
             {
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    // Takes the shared lock; lockTaken makes sure the finally block releases only
-                    // a lock this call holds.
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_ConnectionPoint == null)
                     {
                         Init();
@@ -71,13 +66,6 @@ namespace WlSoundTypes
                     // cookie.
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             // Unsubscribes the first sink whose FileStarted delegate equals value. Unknown values
@@ -86,10 +74,8 @@ namespace WlSoundTypes
             {
                 int count, index;
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         // The count is read before RemoveAt, so count equal to 1 identifies
@@ -130,13 +116,6 @@ namespace WlSoundTypes
                         }
                     }
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
         }
 
@@ -150,10 +129,8 @@ namespace WlSoundTypes
             {
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_ConnectionPoint == null)
                     {
                         Init();
@@ -165,23 +142,14 @@ namespace WlSoundTypes
                     sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             remove
             {
                 int count, index;
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         count = m_aEventSinkHelpers.Count;
@@ -212,13 +180,6 @@ namespace WlSoundTypes
                         }
                     }
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
         }
 
@@ -232,10 +193,8 @@ namespace WlSoundTypes
             {
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_ConnectionPoint == null)
                     {
                         Init();
@@ -247,23 +206,14 @@ namespace WlSoundTypes
                     sinkHelper.m_HeartbeatDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             remove
             {
                 int count, index;
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         count = m_aEventSinkHelpers.Count;
@@ -292,13 +242,6 @@ namespace WlSoundTypes
                             }
                             while (index < count);
                         }
-                    }
-                }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
                     }
                 }
             }

@@ -10,7 +10,6 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using System.Threading;
 
 namespace WlSoundTypes
 {
@@ -51,13 +50,9 @@ namespace WlSoundTypes
             {
                 IWlsbNotify_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                // Locking on this serializes every add and remove of all three events.
+                lock (this)
                 {
-                    // Locking on this serializes every add and remove of all three events.
-                    // lockTaken lets the finally block exit only a lock that was actually
-                    // acquired.
-                    Monitor.Enter(this, ref lockTaken);
                     // Null on the first add and after the last handler was removed; in both cases
                     // the connection point must be fetched again.
                     if (m_ConnectionPoint == null)
@@ -74,13 +69,6 @@ namespace WlSoundTypes
                     sinkHelper.m_MessageCompleteDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             // Removes only the first sink whose delegate equals value, so a handler added twice
@@ -89,10 +77,8 @@ namespace WlSoundTypes
             {
                 int count, index;
                 IWlsbNotify_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         // The count is taken before RemoveAt, so a count of 1 means the list has
@@ -135,13 +121,6 @@ namespace WlSoundTypes
                         }
                     }
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
         }
 
@@ -155,10 +134,8 @@ namespace WlSoundTypes
             {
                 IWlsbNotify_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_ConnectionPoint == null)
                     {
                         Init();
@@ -170,23 +147,14 @@ namespace WlSoundTypes
                     sinkHelper.m_MicRecordingStartedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             remove
             {
                 int count, index;
                 IWlsbNotify_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         count = m_aEventSinkHelpers.Count;
@@ -217,13 +185,6 @@ namespace WlSoundTypes
                         }
                     }
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
         }
 
@@ -237,10 +198,8 @@ namespace WlSoundTypes
             {
                 IWlsbNotify_SinkHelper sinkHelper;
                 int cookie;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_ConnectionPoint == null)
                     {
                         Init();
@@ -252,23 +211,14 @@ namespace WlSoundTypes
                     sinkHelper.m_MicRecordingStoppedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
-                    }
-                }
             }
 
             remove
             {
                 int count, index;
                 IWlsbNotify_SinkHelper sinkHelper;
-                bool lockTaken = default;
-                try
+                lock (this)
                 {
-                    Monitor.Enter(this, ref lockTaken);
                     if (m_aEventSinkHelpers != null)
                     {
                         count = m_aEventSinkHelpers.Count;
@@ -297,13 +247,6 @@ namespace WlSoundTypes
                             }
                             while (index < count);
                         }
-                    }
-                }
-                finally
-                {
-                    if (lockTaken)
-                    {
-                        Monitor.Exit(this);
                     }
                 }
             }
