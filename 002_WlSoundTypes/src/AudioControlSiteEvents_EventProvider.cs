@@ -34,10 +34,8 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint;
             Guid eventsGuid = typeof(AudioControlSiteEvents).GUID;
-            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = connectionPoint;
+            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out m_ConnectionPoint);
             // A new, empty list accompanies each fresh connection point.
             m_aEventSinkHelpers = new ArrayList();
         }
@@ -47,7 +45,6 @@ namespace WlSoundTypes
             add
             {
                 AudioControlSiteEvents_SinkHelper sinkHelper;
-                int cookie;
                 // Takes the instance lock shared by all six accessors.
                 lock (this)
                 {
@@ -61,8 +58,7 @@ namespace WlSoundTypes
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
                     // Advise registers the sink with the COM source and yields the cookie that
                     // ties this subscription to its sink.
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     // Each sink forwards exactly one handler.
                     sinkHelper.m_LoginCompleteDelegate = value;
                     // Listed only after a successful Advise, so remove can always unadvise a
@@ -131,7 +127,6 @@ namespace WlSoundTypes
             add
             {
                 AudioControlSiteEvents_SinkHelper sinkHelper;
-                int cookie;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -140,8 +135,7 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_ConnectionEndedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -195,7 +189,6 @@ namespace WlSoundTypes
             add
             {
                 AudioControlSiteEvents_SinkHelper sinkHelper;
-                int cookie;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -204,8 +197,7 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new AudioControlSiteEvents_SinkHelper();
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }

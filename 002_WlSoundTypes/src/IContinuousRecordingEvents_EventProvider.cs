@@ -35,10 +35,8 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint;
             Guid eventsGuid = typeof(IContinuousRecordingEvents).GUID;
-            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = connectionPoint;
+            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -47,7 +45,6 @@ namespace WlSoundTypes
             add
             {
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
-                int cookie;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -58,8 +55,7 @@ namespace WlSoundTypes
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
                     // The cookie from Advise is the only way to unadvise this sink later, so it is
                     // stored on the sink right away.
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     // Each sink holds this one handler.
                     sinkHelper.m_FileStartedDelegate = value;
                     // Adds the sink only after Advise succeeded, so every listed sink has a live
@@ -128,7 +124,6 @@ namespace WlSoundTypes
             add
             {
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
-                int cookie;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -137,8 +132,7 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -192,7 +186,6 @@ namespace WlSoundTypes
             add
             {
                 IContinuousRecordingEvents_SinkHelper sinkHelper;
-                int cookie;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -201,8 +194,7 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IContinuousRecordingEvents_SinkHelper();
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_HeartbeatDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }

@@ -37,10 +37,8 @@ namespace WlSoundTypes
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint;
             Guid eventsGuid = typeof(IWlsbNotify).GUID;
-            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = connectionPoint;
+            ((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref eventsGuid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -49,7 +47,6 @@ namespace WlSoundTypes
             add
             {
                 IWlsbNotify_SinkHelper sinkHelper;
-                int cookie;
                 // Locking on this serializes every add and remove of all three events.
                 lock (this)
                 {
@@ -63,8 +60,7 @@ namespace WlSoundTypes
                     sinkHelper = new IWlsbNotify_SinkHelper();
                     // Advise gives the sink to the COM source and returns the cookie for this
                     // subscription; if it throws, the sink never reaches the list.
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     // Each sink carries a single handler.
                     sinkHelper.m_MessageCompleteDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
@@ -133,7 +129,6 @@ namespace WlSoundTypes
             add
             {
                 IWlsbNotify_SinkHelper sinkHelper;
-                int cookie;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -142,8 +137,7 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_MicRecordingStartedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -197,7 +191,6 @@ namespace WlSoundTypes
             add
             {
                 IWlsbNotify_SinkHelper sinkHelper;
-                int cookie;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -206,8 +199,7 @@ namespace WlSoundTypes
                     }
 
                     sinkHelper = new IWlsbNotify_SinkHelper();
-                    m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_MicRecordingStoppedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
                 }
