@@ -31,15 +31,15 @@ internal partial class Module1
     internal static unsafe void CopyChartToClipboard(CFormHolderBase* b)
     {
         MemoryStream memoryStream1;
-        CWinFormsControlSite* c;
+        CWinFormsControlSite* site;
         DataObject dataObject1 = new DataObject();
         // The word at offset 140 of the holder is the control-site pointer; zero means no control
         // is hosted.
-        c = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
+        site = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
         Chart chart1 = null;
-        if (c != (CWinFormsControlSite*)0)
+        if (site != (CWinFormsControlSite*)0)
         {
-            chart1 = (Chart)GetSiteControl(c);
+            chart1 = (Chart)GetSiteControl(site);
         }
         memoryStream1 = new MemoryStream();
         chart1.SaveImage(memoryStream1, ImageFormat.Bmp);
@@ -71,11 +71,11 @@ internal partial class Module1
         Series series1;
         Title title1;
         Legend legend;
-        CWinFormsControlSite* c = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
+        CWinFormsControlSite* site = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
         chart1 = null;
-        if (c != (CWinFormsControlSite*)0)
+        if (site != (CWinFormsControlSite*)0)
         {
-            chart1 = (Chart)GetSiteControl(c);
+            chart1 = (Chart)GetSiteControl(site);
         }
         chartArea1 = new ChartArea();
         customLabel1 = new CustomLabel();
@@ -153,49 +153,49 @@ internal partial class Module1
     {
         if (Exf != (exf_stru*)0)
         {
-            sbyte* b;
-            b = exfq_place(Exf, Qso);
+            sbyte* text;
+            text = exfq_place(Exf, Qso);
             // The loop stops at the first non-space, which may be the terminating zero.
-            if (*b == ' ')
+            if (*text == ' ')
             {
                 do
                 {
-                    b = (sbyte*)((byte*)b + 1);
+                    text = (sbyte*)((byte*)text + 1);
                 }
-                while (*b == ' ');
+                while (*text == ' ');
             }
             if ((exf_attr(Exf) & 2) != 0)
             {
-                sbyte* c;
-                int e;
-                sbyte l = *b;
+                sbyte* end;
+                int value;
+                sbyte first = *text;
                 // In numeric mode an empty field, or one starting with '?', is skipped
                 // entirely, so it neither sums nor counts.
-                if (l != 0 && l != '?')
+                if (first != 0 && first != '?')
                 {
-                    c = b;
+                    end = text;
                     do
                     {
-                        c = (sbyte*)((byte*)c + 1);
+                        end = (sbyte*)((byte*)end + 1);
                     }
-                    while (*c != 0);
-                    // m is the count of characters from the first non-space to the terminator,
-                    // trailing spaces included, and is the length handed to cvt_long.
-                    int m = (int)((byte*)c - (byte*)b);
-                    e = (int)cvt_long(b, m);
+                    while (*end != 0);
+                    // length counts the characters from the first non-space to the terminator,
+                    // trailing spaces included, and is handed to cvt_long.
+                    int length = (int)((byte*)end - (byte*)text);
+                    value = (int)cvt_long(text, length);
                     // Total mode adds the parsed value itself, so negatives reduce the sum; count
                     // mode adds 1 only for a strictly positive value, so "0" adds nothing.
                     if (Total)
                     {
-                        *Result = (double)e + *Result;
+                        *Result = (double)value + *Result;
                     }
-                    else if (e > 0)
+                    else if (value > 0)
                     {
                         *Result = *Result + 1.0;
                     }
                 }
             }
-            else if (*b != 0)
+            else if (*text != 0)
             {
                 *Result = *Result + 1.0;
             }
@@ -241,11 +241,11 @@ internal partial class Module1
         Series series1;
         Legend legend;
         Title title1;
-        CWinFormsControlSite* c = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
+        CWinFormsControlSite* site = (CWinFormsControlSite*)*(int*)((byte*)b + 140);
         chart1 = null;
-        if (c != (CWinFormsControlSite*)0)
+        if (site != (CWinFormsControlSite*)0)
         {
-            chart1 = (Chart)GetSiteControl(c);
+            chart1 = (Chart)GetSiteControl(site);
         }
         chartArea1 = new ChartArea();
         customLabel1 = new CustomLabel();
@@ -493,9 +493,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe FormClickHandler GetFormClickHandler(GcHandleRef* b)
     {
-        IntPtr intPtr = new System.IntPtr(*(int*)b);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (FormClickHandler)gCHandle.Target;
+        return (FormClickHandler)((GCHandle)new IntPtr(*(int*)b)).Target;
     }
 
     /// <summary>
@@ -506,9 +504,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe GcHandleRef* SetFormClickHandler(GcHandleRef* b, FormClickHandler t)
     {
-        IntPtr intPtr = new System.IntPtr(*(int*)b);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = t;
+        GCHandle handle = (GCHandle)new IntPtr(*(int*)b);
+        handle.Target = t;
         return b;
     }
 
@@ -520,9 +517,7 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void FreeGcHandle(GcHandleRef* b)
     {
-        IntPtr intPtr = new System.IntPtr(*(int*)b);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        ((GCHandle)new IntPtr(*(int*)b)).Free();
         *(int*)b = 0;
     }
 
@@ -536,8 +531,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe GcHandleRef* AllocGcHandle(GcHandleRef* b)
     {
-        IntPtr handle = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null, GCHandleType.Normal);
-        *(int*)b = (int)handle.ToPointer();
+        *(int*)b = (int)((IntPtr)GCHandle.Alloc(null, GCHandleType.Normal)).ToPointer();
         return b;
     }
 
@@ -1314,8 +1308,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeControlInfoHandle(CControlCreationInfoEx* b)
     {
-        System.Runtime.InteropServices.GCHandle c = (GCHandle)new IntPtr(*(int*)((byte*)b + 4));
-        c.Free();
+        ((GCHandle)new IntPtr(*(int*)((byte*)b + 4))).Free();
         *(int*)((byte*)b + 4) = 0;
     }
 
@@ -1325,8 +1318,6 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe CWinFormsEventsHelper GetEventsHelper(HandleRef* b)
     {
-        IntPtr intPtr = new System.IntPtr(*(int*)b);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (CWinFormsEventsHelper)gCHandle.Target;
+        return (CWinFormsEventsHelper)((GCHandle)new IntPtr(*(int*)b)).Target;
     }
 }

@@ -286,8 +286,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool __scrt_is_safe_for_managed_code()
     {
-        uint num = __scrt_native_dllmain_reason;
-        if (num == 0U || num == 1U)
+        uint reason = __scrt_native_dllmain_reason;
+        if (reason == 0U || reason == 1U)
         {
             return false;
         }
@@ -420,9 +420,9 @@ internal partial class Module1
     {
         if (InitCounter != 0 && Interlocked.Exchange(ref UnloadFlag, 1) == 0)
         {
-            bool flag = Interlocked.Decrement(ref LoadCount) == 0;
+            bool lastUnload = Interlocked.Decrement(ref LoadCount) == 0;
             RunAppExitCallback();
-            if (flag)
+            if (lastUnload)
             {
                 UninitializeModule();
             }
@@ -438,9 +438,9 @@ internal partial class Module1
         // the original load failure.
         try
         {
-            bool flag = Interlocked.Decrement(ref LoadCount) == 0;
+            bool lastUnload = Interlocked.Decrement(ref LoadCount) == 0;
             RunAppExitCallback();
-            if (flag)
+            if (lastUnload)
             {
                 UninitializeModule();
             }
@@ -474,21 +474,21 @@ internal partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal unsafe static void LoadCppModule(ModuleLoader.LanguageSupport* exceptionContext)
     {
-        bool flag = false;
+        bool loadCountRaised = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
             SetHandleTarget((GcHandleSlot*)exceptionContext, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // Work in the finally block of a constrained region cannot be cut short by a thread
-            // abort, so flag is true exactly when LoadCount was raised.
+            // abort, so loadCountRaised is true exactly when LoadCount was raised.
             try
             {
             }
             finally
             {
                 Interlocked.Increment(ref LoadCount);
-                flag = true;
+                loadCountRaised = true;
             }
             InitializeModule(exceptionContext);
         }
@@ -496,7 +496,7 @@ internal partial class Module1
         {
             // The count is lowered only if it was raised. The failure is then rethrown with the
             // phase message from the handle slot and the original exception.
-            if (flag)
+            if (loadCountRaised)
             {
                 DecrementLoadCountOnFailure(exceptionContext, ex);
             }
@@ -558,16 +558,16 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void PushFacetNode(std._Facet_base* _This)
     {
-        std._Fac_node* ptr = (std._Fac_node*)@new(8U);
+        std._Fac_node* memory = (std._Fac_node*)@new(8U);
         std._Fac_node* node;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)FacetListHead;
-                *(int*)((uint)ptr + 4U) = (int)_This;
-                node = ptr;
+                *(int*)memory = (int)FacetListHead;
+                *(int*)((uint)memory + 4U) = (int)_This;
+                node = memory;
             }
             else
             {
@@ -579,7 +579,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)ptr, 8U);
+                delete((void*)memory, 8U);
             }
         }
         FacetListHead = node;
@@ -666,13 +666,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TryEnterMonitor()
     {
-        bool flag = false;
+        bool entered = false;
         if (HasStoredObject())
         {
             EnterMonitor();
-            flag = true;
+            entered = true;
         }
-        return flag;
+        return entered;
     }
 
     [SecurityCritical]
@@ -680,13 +680,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TryExitMonitor()
     {
-        bool flag = false;
+        bool exited = false;
         if (HasStoredObject())
         {
             ExitMonitor();
-            flag = true;
+            exited = true;
         }
-        return flag;
+        return exited;
     }
 
     /// <summary>
@@ -751,11 +751,11 @@ internal partial class Module1
                             {
                                 byteGrowth = 2048U;
                             }
-                            IntPtr ptr = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(bytes + byteGrowth)));
+                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(bytes + byteGrowth)));
                             // ReAllocHGlobal may move the block, so end is rebuilt from the saved
                             // byte length before begin is replaced.
-                            onexitend = (void**)((byte*)ptr.ToPointer() + used);
-                            onexitbegin = (void**)ptr.ToPointer();
+                            onexitend = (void**)((byte*)block.ToPointer() + used);
+                            onexitbegin = (void**)block.ToPointer();
                             uint size = *__pexit_list_size;
                             uint growth;
                             if (512U < size)
@@ -772,9 +772,9 @@ internal partial class Module1
                         {
                             // If the larger growth fails, a second reallocation asks for a small
                             // fixed increase of four entries, which the capacity then counts.
-                            IntPtr ptr2 = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(*__pexit_list_size * 4U + 16U)));
-                            onexitend = (void**)((byte*)ptr2.ToPointer() + used);
-                            onexitbegin = (void**)ptr2.ToPointer();
+                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)onexitbegin), new IntPtr((int)(*__pexit_list_size * 4U + 16U)));
+                            onexitend = (void**)((byte*)block.ToPointer() + used);
+                            onexitbegin = (void**)block.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4U;
                         }
                     }
@@ -814,8 +814,8 @@ internal partial class Module1
         int result = 0;
         if (EnsureStoredObject())
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            IntPtr list = Marshal.AllocHGlobal(128);
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(list.ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size = 32U;
             result = 1;
@@ -833,8 +833,8 @@ internal partial class Module1
     {
         if (EnsureStoredObject())
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            IntPtr list = Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(list.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32U;
         }
@@ -852,14 +852,13 @@ internal partial class Module1
     [SecurityPermission(SecurityAction.Assert, UnmanagedCode = true)]
     internal unsafe static int FilterCppException(_EXCEPTION_POINTERS* pExPtrs)
     {
-        EHExceptionRecord* ptr = (EHExceptionRecord*)(*(int*)pExPtrs);
-        if (*(int*)ptr != -529697949)
+        EHExceptionRecord* record = (EHExceptionRecord*)(*(int*)pExPtrs);
+        if (*(int*)record != -529697949)
         {
             return 0;
         }
-        *(int*)__current_exception() = (int)ptr;
-        int context = *(int*)((uint)pExPtrs + 4U);
-        *(int*)__current_exception_context() = context;
+        *(int*)__current_exception() = (int)record;
+        *(int*)__current_exception_context() = *(int*)((uint)pExPtrs + 4U);
         terminate();
         return 0;
     }

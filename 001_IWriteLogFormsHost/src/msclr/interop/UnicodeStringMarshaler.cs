@@ -24,8 +24,7 @@ namespace msclr.interop
 		/// </summary>
 		public unsafe UnicodeStringMarshaler(char** _to_object, string _from_object)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalUni(_from_object);
-			_ip = intPtr;
+			_ip = Marshal.StringToHGlobalUni(_from_object);
 			*_to_object = (char*)_ip.ToPointer();
 		}
 
