@@ -111,7 +111,7 @@ internal partial class Module1
         TidyVector((std.ta*)self);
     }
 
-    internal unsafe static void DestroyTaBufferAlt(std.ta* self)
+    internal unsafe static void DestroyTaBuffer(std.ta* self)
     {
         TidyVector(self);
     }
@@ -225,7 +225,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void ReleaseGuardAlt(std.i.__l2._Guard_type* self)
+    internal unsafe static void ReleaseGuard(std.i.__l2._Guard_type* self)
     {
         uint block = (uint)(*(int*)self);
         if (block != 0U)

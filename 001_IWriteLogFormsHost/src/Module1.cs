@@ -292,7 +292,7 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = 0;
-		*(int*)self = (int)CreateSentinelNodeAlt((std.MapTreeAllocatorBase*)self);
+		*(int*)self = (int)CreateSentinelNode((std.MapTreeAllocatorBase*)self);
 		return self;
 	}
 
@@ -575,7 +575,7 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = 0;
-		*(int*)self = (int)CreateTreeSentinelAlt((std.EntryAllocator*)self);
+		*(int*)self = (int)CreateTreeSentinel((std.EntryAllocator*)self);
 		return self;
 	}
 
@@ -1119,11 +1119,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same self-linked sentinel layout as CreateSentinelNode, built from the alternate allocator.
+	/// Same self-linked sentinel layout as the overload above, built from the base allocator.
 	/// </summary>
-	internal static unsafe std.MapTreeNodeBase* CreateSentinelNodeAlt(std.MapTreeAllocatorBase* _Al)
+	internal static unsafe std.MapTreeNodeBase* CreateSentinelNode(std.MapTreeAllocatorBase* _Al)
 	{
-		std.MapTreeNodeBase* node = AllocateNodes44Alt(_Al, 1u);
+		std.MapTreeNodeBase* node = AllocateNodes44(_Al, 1u);
 		*(int*)node = (int)node;
 		*(int*)((nint)node + 4) = (int)node;
 		*(int*)((nint)node + 8) = (int)node;
@@ -1165,7 +1165,7 @@ internal partial class Module1
 		return node;
 	}
 
-	internal static unsafe std.EntryNodeBlock* CreateTreeSentinelAlt(std.EntryAllocator* _Al)
+	internal static unsafe std.EntryNodeBlock* CreateTreeSentinel(std.EntryAllocator* _Al)
 	{
 		std.EntryNodeBlock* node = AllocateEntryArray(_Al, 1u);
 		*(int*)node = (int)node;
@@ -1277,7 +1277,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe std.MapTreeNodeBase* AllocateNodes44Alt(std.MapTreeAllocatorBase* self, uint _Count)
+	internal static unsafe std.MapTreeNodeBase* AllocateNodes44(std.MapTreeAllocatorBase* self, uint _Count)
 	{
 		if (_Count > 97612893)
 		{
