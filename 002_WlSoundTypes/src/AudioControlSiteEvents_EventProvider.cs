@@ -44,7 +44,6 @@ namespace WlSoundTypes
         {
             add
             {
-                AudioControlSiteEvents_SinkHelper sinkHelper;
                 // Takes the instance lock shared by all six accessors.
                 lock (this)
                 {
@@ -55,7 +54,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new AudioControlSiteEvents_SinkHelper();
+                    AudioControlSiteEvents_SinkHelper sinkHelper = new AudioControlSiteEvents_SinkHelper();
                     // Advise registers the sink with the COM source and yields the cookie that
                     // ties this subscription to its sink.
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
@@ -126,7 +125,6 @@ namespace WlSoundTypes
         {
             add
             {
-                AudioControlSiteEvents_SinkHelper sinkHelper;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -134,7 +132,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new AudioControlSiteEvents_SinkHelper();
+                    AudioControlSiteEvents_SinkHelper sinkHelper = new AudioControlSiteEvents_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_ConnectionEndedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
@@ -188,7 +186,6 @@ namespace WlSoundTypes
         {
             add
             {
-                AudioControlSiteEvents_SinkHelper sinkHelper;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -196,7 +193,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new AudioControlSiteEvents_SinkHelper();
+                    AudioControlSiteEvents_SinkHelper sinkHelper = new AudioControlSiteEvents_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);

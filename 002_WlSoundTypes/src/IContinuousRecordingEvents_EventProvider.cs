@@ -44,7 +44,6 @@ namespace WlSoundTypes
         {
             add
             {
-                IContinuousRecordingEvents_SinkHelper sinkHelper;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -52,7 +51,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new IContinuousRecordingEvents_SinkHelper();
+                    IContinuousRecordingEvents_SinkHelper sinkHelper = new IContinuousRecordingEvents_SinkHelper();
                     // The cookie from Advise is the only way to unadvise this sink later, so it is
                     // stored on the sink right away.
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
@@ -123,7 +122,6 @@ namespace WlSoundTypes
         {
             add
             {
-                IContinuousRecordingEvents_SinkHelper sinkHelper;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -131,7 +129,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new IContinuousRecordingEvents_SinkHelper();
+                    IContinuousRecordingEvents_SinkHelper sinkHelper = new IContinuousRecordingEvents_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_FailureMessageDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
@@ -185,7 +183,6 @@ namespace WlSoundTypes
         {
             add
             {
-                IContinuousRecordingEvents_SinkHelper sinkHelper;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -193,7 +190,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new IContinuousRecordingEvents_SinkHelper();
+                    IContinuousRecordingEvents_SinkHelper sinkHelper = new IContinuousRecordingEvents_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_HeartbeatDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);

@@ -46,7 +46,6 @@ namespace WlSoundTypes
         {
             add
             {
-                IWlsbNotify_SinkHelper sinkHelper;
                 // Locking on this serializes every add and remove of all three events.
                 lock (this)
                 {
@@ -57,7 +56,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new IWlsbNotify_SinkHelper();
+                    IWlsbNotify_SinkHelper sinkHelper = new IWlsbNotify_SinkHelper();
                     // Advise gives the sink to the COM source and returns the cookie for this
                     // subscription; if it throws, the sink never reaches the list.
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
@@ -128,7 +127,6 @@ namespace WlSoundTypes
         {
             add
             {
-                IWlsbNotify_SinkHelper sinkHelper;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -136,7 +134,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new IWlsbNotify_SinkHelper();
+                    IWlsbNotify_SinkHelper sinkHelper = new IWlsbNotify_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_MicRecordingStartedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
@@ -190,7 +188,6 @@ namespace WlSoundTypes
         {
             add
             {
-                IWlsbNotify_SinkHelper sinkHelper;
                 lock (this)
                 {
                     if (m_ConnectionPoint == null)
@@ -198,7 +195,7 @@ namespace WlSoundTypes
                         Init();
                     }
 
-                    sinkHelper = new IWlsbNotify_SinkHelper();
+                    IWlsbNotify_SinkHelper sinkHelper = new IWlsbNotify_SinkHelper();
                     m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_MicRecordingStoppedDelegate = value;
                     m_aEventSinkHelpers.Add(sinkHelper);
